@@ -1,7 +1,7 @@
 using Android.Animation;
 using Mahjong.Common;
 using Mahjong.GameModel;
-using Mahjong.GameModel.Tutorial;
+using static Mahjong.GameModel.Tutorial;
 using Mahjong.Utils;
 using Microsoft.Xna.Framework;
 using System;

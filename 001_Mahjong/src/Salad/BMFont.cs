@@ -1,0 +1,9 @@
+namespace Salad
+{
+	/// <summary>
+	/// A bitmap font.
+	/// </summary>
+	public class BMFont
+	{
+	}
+}

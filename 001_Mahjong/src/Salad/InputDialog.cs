@@ -1,0 +1,9 @@
+namespace Salad
+{
+	/// <summary>
+	/// A native dialog that asks the player for a line of text.
+	/// </summary>
+	public abstract class InputDialog
+	{
+	}
+}

@@ -1,0 +1,4 @@
+// Namespaces the files import that hold no type of their own.
+namespace Salad.Game { }
+namespace Salad.Notifications { }
+namespace Salad.Input { }

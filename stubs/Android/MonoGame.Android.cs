@@ -1,0 +1,32 @@
+// Stand-in of MonoGame's Android-only members: AndroidGameActivity, the static Game.Activity and the
+// GamerServices namespace.
+using Android.OS;
+
+namespace Microsoft.Xna.Framework
+{
+	public class AndroidGameActivity : Android.App.Activity
+	{
+		protected override void OnCreate(Bundle savedInstanceState)
+		{
+			Game.Activity = this;
+			base.OnCreate(savedInstanceState);
+		}
+	}
+
+	public static class GameActivityExtension
+	{
+		static AndroidGameActivity activity;
+
+		extension(Game)
+		{
+			/// <summary>The activity the game runs in.</summary>
+			public static AndroidGameActivity Activity
+			{
+				get => activity;
+				set => activity = value;
+			}
+		}
+	}
+}
+
+namespace Microsoft.Xna.Framework.GamerServices { }
