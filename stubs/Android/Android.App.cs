@@ -76,7 +76,17 @@ namespace Android.App
 				Device.Post(action);
 		}
 
-		public virtual void StartActivityForResult(Intent intent, int requestCode) => StartActivity(intent);
+		public virtual void StartActivityForResult(Intent intent, int requestCode)
+		{
+			StartActivity(intent);
+			// An installed app that handles the intent answers, as its activity does when it finishes.
+			var answer = InstalledApps.Find(intent);
+			if (answer != null)
+			{
+				var data = answer(intent);
+				Device.Post(() => OnActivityResult(requestCode, data != null ? Result.Ok : Result.Canceled, data));
+			}
+		}
 	}
 
 	public enum AlarmType { RtcWakeup = 0, Rtc = 1, ElapsedRealtimeWakeup = 2, ElapsedRealtime = 3 }

@@ -154,6 +154,7 @@ namespace Android.Emulation
 			lock (StartedActivities) StartedActivities.Clear();
 			lock (Notifications) Notifications.Clear();
 			ActivityStarter = null;
+			InstalledApps.Clear();
 			UiThreadId = Environment.CurrentManagedThreadId;
 		}
 	}

@@ -1,6 +1,7 @@
 // Stand-in of MonoGame's Android-only members: AndroidGameActivity, the static Game.Activity and the
 // GamerServices namespace.
 using Android.OS;
+using Microsoft.Xna.Framework;
 
 namespace Microsoft.Xna.Framework
 {
@@ -12,19 +13,21 @@ namespace Microsoft.Xna.Framework
 			base.OnCreate(savedInstanceState);
 		}
 	}
+}
 
-	public static class GameActivityExtension
+// In the global namespace, so that Game.Activity is found where Microsoft.Xna.Framework is not imported,
+// as a member of the real Game class would be.
+public static class GameActivityExtension
+{
+	static AndroidGameActivity activity;
+
+	extension(Game)
 	{
-		static AndroidGameActivity activity;
-
-		extension(Game)
+		/// <summary>The activity the game runs in.</summary>
+		public static AndroidGameActivity Activity
 		{
-			/// <summary>The activity the game runs in.</summary>
-			public static AndroidGameActivity Activity
-			{
-				get => activity;
-				set => activity = value;
-			}
+			get => activity;
+			set => activity = value;
 		}
 	}
 }

@@ -1,6 +1,7 @@
 // Stand-in of the Android host's part in starting an app: it finds the launcher activity, drives its
 // lifecycle as Android does and runs the UI thread's message loop until the activity finishes.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -18,18 +19,9 @@ namespace Host
 		/// <summary>The class marked [Activity(MainLauncher = true)] in the app's assemblies.</summary>
 		public static Type FindMainActivity()
 		{
-			foreach (var file in Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
-			{
-				Assembly asm;
-				try { asm = Assembly.Load(AssemblyName.GetAssemblyName(file)); }
-				catch (Exception) { continue; }
-				Type[] types;
-				try { types = asm.GetTypes(); }
-				catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
-				var main = types.FirstOrDefault(t => typeof(Activity).IsAssignableFrom(t) && t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
-				if (main != null)
-					return main;
-			}
+			var main = AppManifest.Types.FirstOrDefault(t => typeof(Activity).IsAssignableFrom(t) && t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
+			if (main != null)
+				return main;
 			throw new InvalidOperationException("no activity is marked MainLauncher");
 		}
 
@@ -55,6 +47,12 @@ namespace Host
 		{
 			Device.UiThreadId = Environment.CurrentManagedThreadId;
 			var activity = (Activity)Activator.CreateInstance(activityType);
+			// The activity is single-task: an intent that starts its class again reaches it as a new intent.
+			Device.ActivityStarter = started =>
+			{
+				if (started.ComponentType == activityType)
+					Device.Post(() => DeliverNewIntent(activity, started));
+			};
 			activity.Intent = intent ?? new Intent(Intent.ActionMain).AddCategory("android.intent.category.LAUNCHER");
 			Call(activity, "OnCreate", new object[] { null });
 			afterCreate?.Invoke(activity);
@@ -64,8 +62,13 @@ namespace Host
 		}
 
 		/// <summary>Sends the activity to the background, as the home button does.</summary>
+		static readonly HashSet<Activity> inBackground = new HashSet<Activity>();
+
+		public static bool IsInBackground(Activity activity) => inBackground.Contains(activity);
+
 		public static Bundle MoveToBackground(Activity activity)
 		{
+			inBackground.Add(activity);
 			Call(activity, "OnPause");
 			var state = new Bundle();
 			Call(activity, "OnSaveInstanceState", state);
@@ -75,8 +78,30 @@ namespace Host
 
 		public static void BringToForeground(Activity activity)
 		{
+			inBackground.Remove(activity);
 			Call(activity, "OnStart");
 			Call(activity, "OnResume");
+		}
+
+		/// <summary>
+		/// Hands a new intent to the activity as Android does to a single-task one: a stopped activity
+		/// gets it and comes to the foreground; a resumed one is paused around it.
+		/// </summary>
+		public static void DeliverNewIntent(Activity activity, Intent intent)
+		{
+			if (activity.IsDestroyed)
+				return;
+			if (IsInBackground(activity))
+			{
+				Call(activity, "OnNewIntent", intent);
+				BringToForeground(activity);
+			}
+			else
+			{
+				Call(activity, "OnPause");
+				Call(activity, "OnNewIntent", intent);
+				Call(activity, "OnResume");
+			}
 		}
 
 		/// <summary>Runs the UI thread's messages until the activity finishes (or the time is up), then destroys it.</summary>
@@ -96,8 +121,11 @@ namespace Host
 		{
 			if (!activity.IsFinishing)
 				activity.Finish();
-			Call(activity, "OnPause");
-			Call(activity, "OnStop");
+			if (!inBackground.Remove(activity))
+			{
+				Call(activity, "OnPause");
+				Call(activity, "OnStop");
+			}
 			Call(activity, "OnDestroy");
 			Device.RunPending();
 		}

@@ -1,5 +1,8 @@
-// The host program: starts the app the way Android does when its launcher icon is tapped.
+// The host program: starts the app the way Android does when its launcher icon is tapped, with the
+// studio's log server stand-in beside it, and takes commands on standard input (see Commands.cs).
 using System;
+using System.Net.Sockets;
+using Charon;
 
 namespace Host
 {
@@ -7,11 +10,24 @@ namespace Host
 	{
 		public static int Main(string[] args)
 		{
+			CharonServer logServer = null;
+			try
+			{
+				logServer = new CharonServer().Serve();
+				Console.WriteLine($"[host] log server stand-in at {CharonServer.Address}");
+			}
+			catch (SocketException e)
+			{
+				Console.WriteLine($"[host] log server stand-in not started: {e.Message}");
+			}
+
 			var activityType = Launcher.FindMainActivity();
 			Console.WriteLine($"[host] launching {activityType.FullName}");
 			var activity = Launcher.Launch(activityType);
+			Commands.ReadInput(activity);
 			Launcher.RunUntilFinished(activity);
 			Console.WriteLine("[host] the app has finished");
+			logServer?.Dispose();
 			return 0;
 		}
 	}

@@ -1,4 +1,5 @@
 using Android.App;
+using Android.Content;
 using Android.Content.PM;
 using Android.OS;
 using System.IO;
@@ -14,7 +15,8 @@ namespace Mahjong
 {
 	internal class CharonLogger
 	{
-		private const string Address = "http://203.0.113.10:8000/charon";
+		// The servers.txt asset shipped with the game sets the address.
+		private static readonly string Address = ServerSettings.Get("charon") ?? "http://203.0.113.10:8000/charon";
 		private const string ApiKey = "YOUR_API_KEY";
 		private const string Sender = "mahjong";
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Threading;
 using Android.App;
@@ -18,8 +19,19 @@ namespace Salad
 
 		public TGame Game { get; private set; }
 
-		Thread gameThread;
 		readonly ManualResetEventSlim startGame = new ManualResetEventSlim();
+		readonly ManualResetEventSlim gameEnded = new ManualResetEventSlim();
+
+		// MonoGame keeps the first thread that uses it as its UI thread, so one game thread serves
+		// the process: the games of the activities it starts run on it in turn.
+		static readonly BlockingCollection<Action> gameThreadJobs = StartGameThread();
+
+		static BlockingCollection<Action> StartGameThread()
+		{
+			var jobs = new BlockingCollection<Action>();
+			new Thread(() => { foreach (var job in jobs.GetConsumingEnumerable()) job(); }) { Name = "game", IsBackground = true }.Start();
+			return jobs;
+		}
 
 		/// <summary>
 		/// Runs inside OnCreate once the game exists and before it starts; game services are
@@ -56,7 +68,7 @@ namespace Salad
 			// also owns the game's window; UI work is posted back to this thread.
 			var created = new ManualResetEventSlim();
 			ExceptionHolder failure = new ExceptionHolder();
-			gameThread = new Thread(() =>
+			gameThreadJobs.Add(() =>
 			{
 				try
 				{
@@ -71,10 +83,10 @@ namespace Salad
 				created.Set();
 				startGame.Wait();
 				Game.Run();
+				gameEnded.Set();
 				// Closing the window ends the game, and with it the activity.
 				RunOnUiThread(() => { if (!IsFinishing) Finish(); });
-			}) { Name = "game", IsBackground = true };
-			gameThread.Start();
+			});
 			created.Wait();
 			if (failure.Exception != null)
 				throw failure.Exception;
@@ -82,9 +94,17 @@ namespace Salad
 			Initialize();
 
 			startGame.Set();
+
+			PushNotifications.PushNotificationController.Initialize(this, Intent);
 		}
 
 		class ExceptionHolder { public Exception Exception; }
+
+		protected override void OnNewIntent(Intent intent)
+		{
+			base.OnNewIntent(intent);
+			PushNotifications.PushNotificationController.Initialize(this, intent);
+		}
 
 		protected override void OnStart()
 		{
@@ -125,11 +145,11 @@ namespace Salad
 		protected override void OnDestroy()
 		{
 			ForEach<ILifecycleListener>(l => l.OnDestroy());
-			if (Game != null && gameThread.IsAlive)
+			if (Game != null && !gameEnded.IsSet)
 			{
 				startGame.Set();
 				Game.Exit();
-				gameThread.Join(5000);
+				gameEnded.Wait(5000);
 			}
 			base.OnDestroy();
 		}

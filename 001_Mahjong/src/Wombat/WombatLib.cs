@@ -1,3 +1,7 @@
+using Android.App;
+using Android.Content;
+using Wombat.Service;
+
 namespace Wombat
 {
 	/// <summary>
@@ -6,10 +10,42 @@ namespace Wombat
 	public static class WombatLib
 	{
 		const string Tag = "Wombat";
+		const PlatformType Platform = PlatformType.AndroidGooglePlay;
 
 		public static void LogPlatform(string message)
 		{
 			WombatAuxLogger.Log(Tag, message);
+		}
+
+		public static string GetLogTagPushNotifications()
+		{
+			return Tag + "Push";
+		}
+
+		/// <summary>
+		/// Registers the install's push token; runs in the messaging service, with no activity.
+		/// </summary>
+		public static void OnRegisterPushToken_AndroidService(Context context, string token)
+		{
+			PushRegistrationService.RegisterToken(context.PackageName, Platform.ToString(), token);
+		}
+
+		/// <summary>
+		/// Reports that the player opened the push of this promotion.
+		/// </summary>
+		public static void OnPushClickAction_AndroidService(Activity activity, string promotionId)
+		{
+			PushRegistrationService.ReportClick(activity.PackageName, promotionId);
+		}
+
+		/// <summary>
+		/// Opens the store page the full market URL names, in whichever store app handles it.
+		/// </summary>
+		public static void DetectAndLaunchStoreUsingFullMarketURL(string url)
+		{
+			var intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(url));
+			intent.AddFlags(ActivityFlags.NewTask);
+			Application.Context.StartActivity(intent);
 		}
 	}
 }
