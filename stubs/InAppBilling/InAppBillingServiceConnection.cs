@@ -1,6 +1,8 @@
 // Stand-in of Xamarin.InAppBilling's connection to the store's billing service.
 using System;
 using Android.App;
+using Android.Emulation;
+using Xamarin.InAppBilling.Emulation;
 
 namespace Xamarin.InAppBilling
 {
@@ -17,11 +19,17 @@ namespace Xamarin.InAppBilling
 
 		public bool Connected { get; private set; }
 
+		/// <summary>Made on each connect, as the component does.</summary>
+		public InAppBillingHandler BillingHandler { get; private set; }
+
 		public event Action OnConnected;
 		public event Action OnDisconnected;
 
 		public void Connect()
 		{
+			// The store app's purchase screen is on the device whenever its billing service is.
+			InstalledApps.Install(Store.PurchaseAction, Store.AnswerPurchase);
+			BillingHandler = new InAppBillingHandler(activity);
 			Connected = true;
 			OnConnected?.Invoke();
 		}

@@ -77,6 +77,8 @@ namespace Mahjong
 
 			base.OnCreate(bundle);
 
+			WombatConfig.InitBilling();
+
 			ReferrerVendorManager.CheckForAlririoPreinstall();
 
 			if (bundle != null)

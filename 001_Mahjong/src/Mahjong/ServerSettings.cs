@@ -9,13 +9,14 @@ namespace Mahjong
 	internal static class ServerSettings
 	{
 		/// <summary>
-		/// The address set for the name, or null when the asset does not set one.
+		/// The address set for the name, or null when the asset does not set one. Other settings
+		/// shipped as such an asset (billing.txt) are read by naming the asset.
 		/// </summary>
-		public static string Get(string name)
+		public static string Get(string name, string asset = "servers.txt")
 		{
 			try
 			{
-				using (var reader = new StreamReader(Application.Context.Assets.Open("servers.txt")))
+				using (var reader = new StreamReader(Application.Context.Assets.Open(asset)))
 				{
 					string line;
 					while ((line = reader.ReadLine()) != null)

@@ -9,9 +9,27 @@ namespace Salad.Billing
 
 		AndroidBillingSubsystem billing;
 
+		/// <summary>The billing subsystem starts at once.</summary>
 		public void RegisterBillingSubsystem(AndroidBillingSubsystem subsystem)
 		{
 			billing = subsystem;
+			Initialize();
+		}
+
+		/// <summary>Finds the products the store sells and grants the purchases not yet granted.</summary>
+		public void Initialize()
+		{
+			billing.Initialize();
+		}
+
+		public bool Initialized => billing != null && billing.Initialized;
+
+		/// <summary>Billing is connected and no step is under way.</summary>
+		public bool Ready => billing != null && billing.Ready;
+
+		public void Purchase(Product product)
+		{
+			billing.Purchase(product);
 		}
 	}
 }
