@@ -3,6 +3,7 @@
 using System;
 using System.Net.Sockets;
 using Charon;
+using Newsletter;
 
 namespace Host
 {
@@ -21,6 +22,10 @@ namespace Host
 				Console.WriteLine($"[host] log server stand-in not started: {e.Message}");
 			}
 
+			NewsletterServer newsletter = null;
+			try { newsletter = new NewsletterServer(); }
+			catch (System.Net.HttpListenerException e) { Console.WriteLine($"[host] newsletter stand-in not started: {e.Message}"); }
+
 			var activityType = Launcher.FindMainActivity();
 			Console.WriteLine($"[host] launching {activityType.FullName}");
 			var activity = Launcher.Launch(activityType);
@@ -28,6 +33,7 @@ namespace Host
 			Launcher.RunUntilFinished(activity);
 			Console.WriteLine("[host] the app has finished");
 			logServer?.Dispose();
+			newsletter?.Dispose();
 			return 0;
 		}
 	}
