@@ -132,7 +132,6 @@ namespace Android.Provider
 
 // Namespaces the files import without calling into: one type each, so that the import resolves.
 namespace Android.Animation { public class Animator : Java.Lang.Object { } }
-namespace Android.Graphics { public class Bitmap : Java.Lang.Object { } }
 namespace Android.Graphics.Drawables { public class Drawable : Java.Lang.Object { } }
 namespace Android.Text { public enum InputTypes { ClassText = 1 } }
 namespace Android.Views.Animations { public class Animation : Java.Lang.Object { } }

@@ -3,38 +3,36 @@ using System;
 
 namespace Java.Lang
 {
-	public class Object : IDisposable, Android.Runtime.IJavaObject
+	public partial class Object : IDisposable, Android.Runtime.IJavaObject
 	{
-		public virtual IntPtr Handle => IntPtr.Zero;
 		public void Dispose() { Dispose(true); GC.SuppressFinalize(this); }
-		protected virtual void Dispose(bool disposing) { }
+		protected virtual void Dispose(bool disposing) => Android.Emulation.Jvm.Release(ref handle, this);
 	}
 
-	public class Throwable : System.Exception, Android.Runtime.IJavaObject
+	public partial class Throwable : System.Exception, Android.Runtime.IJavaObject
 	{
 		public Throwable() { }
 		public Throwable(string message) : base(message) { }
 		public Throwable(string message, Throwable cause) : base(message, cause) { }
 		public Throwable Cause => InnerException as Throwable;
 		public virtual string LocalizedMessage => Message;
-		public IntPtr Handle => IntPtr.Zero;
 		public void Dispose() { }
 	}
 
-	public class Exception : Throwable
+	public partial class Exception : Throwable
 	{
 		public Exception() { }
 		public Exception(string message) : base(message) { }
 		public Exception(string message, Throwable cause) : base(message, cause) { }
 	}
 
-	public class RuntimeException : Exception
+	public partial class RuntimeException : Exception
 	{
 		public RuntimeException() { }
 		public RuntimeException(string message) : base(message) { }
 	}
 
-	public class IllegalStateException : RuntimeException
+	public partial class IllegalStateException : RuntimeException
 	{
 		public IllegalStateException(string message) : base(message) { }
 	}
@@ -48,7 +46,7 @@ namespace Java.IO
 		internal string Path { get; }
 	}
 
-	public class File : Java.Lang.Object
+	public partial class File : Java.Lang.Object
 	{
 		public File(string path) { AbsolutePath = path; }
 		public string AbsolutePath { get; }
@@ -56,7 +54,7 @@ namespace Java.IO
 		public override string ToString() => AbsolutePath;
 	}
 
-	public class IOException : Java.Lang.Exception
+	public partial class IOException : Java.Lang.Exception
 	{
 		public IOException(string message) : base(message) { }
 	}

@@ -4,18 +4,6 @@ using System;
 
 namespace Com.Vungle.Warren.UI
 {
-	/// <java-name>com/vungle/warren/ui/CloseDelegate</java-name>
-	[global::Android.Runtime.Register ("com/vungle/warren/ui/CloseDelegate", "", "Com.Vungle.Warren.UI.ICloseDelegateInvoker")]
-	internal interface ICloseDelegate : global::Android.Runtime.IJavaObject {
-
-		/// <summary>
-		/// The connector string names the invoker type and assembly, so renaming either breaks
-		/// registration of managed implementations.
-		/// </summary>
-		[global::Android.Runtime.Register ("close", "()V", "GetCloseHandler:Com.Vungle.Warren.UI.ICloseDelegateInvoker, Salad.Advertising.Vungle.Binding")]
-		void Close ();
-	}
-
 	[global::Android.Runtime.Register ("com/vungle/warren/ui/CloseDelegate", DoNotGenerateAcw=true)]
 	internal class ICloseDelegateInvoker : global::Java.Lang.Object, ICloseDelegate {
 
