@@ -148,7 +148,6 @@ namespace Android.Emulation
 		static readonly Dictionary<string, Type> javaTypes = new Dictionary<string, Type>();
 		static readonly Dictionary<string, List<Type>> registered = new Dictionary<string, List<Type>>();
 		static readonly HashSet<Assembly> scanned = new HashSet<Assembly>();
-		static readonly JClass stringClass = FindClass("java/lang/String");
 
 		/// <summary>Reads the Java-side classes and [Register]ed types of the assemblies loaded since the last look.</summary>
 		static void Scan()
@@ -189,9 +188,7 @@ namespace Android.Emulation
 				if (classes.TryGetValue(name, out var c))
 					return c;
 				Scan();
-				if (name == "java/lang/String")
-					return Define(name, FindClass("java/lang/Object"), null, null, Array.Empty<string>());
-				if (name.StartsWith("["))
+				if (name == "java/lang/String" || name.StartsWith("["))
 					return Define(name, FindClass("java/lang/Object"), null, null, Array.Empty<string>());
 				if (javaTypes.TryGetValue(name, out var java))
 				{
@@ -250,7 +247,7 @@ namespace Android.Emulation
 		public static JClass ClassOf(object o) => o switch
 		{
 			JObject j => j.Class,
-			string => stringClass,
+			string => FindClass("java/lang/String"),
 			Array => FindClass("[Ljava/lang/Object;"),
 			_ => ClassFor(o.GetType()),
 		};
@@ -274,17 +271,19 @@ namespace Android.Emulation
 					continue;
 				d[name] = m switch
 				{
-					ConstructorInfo c => (self, args) => Reflect(() => self == null ? c.Invoke(args) : c.Invoke(self, args)),
-					MethodInfo mi => (self, args) => Reflect(() => mi.Invoke(mi.IsStatic ? null : self, args)),
+					ConstructorInfo c => (self, args) => Reflect(() => self == null ? c.Invoke(args) : c.Invoke(self, args), true),
+					MethodInfo mi => (self, args) => Reflect(() => mi.Invoke(mi.IsStatic ? null : self, args), true),
 					_ => (self, args) => ((FieldInfo)m).GetValue(null),
 				};
 			}
 			return d;
 		}
 
-		static object Reflect(Func<object> call)
+		/// <summary>A reflected call, its exception as it was thrown; a null dereference in Java-side code is Java's NullPointerException.</summary>
+		static object Reflect(Func<object> call, bool java = false)
 		{
 			try { return call(); }
+			catch (TargetInvocationException e) when (java && e.InnerException is NullReferenceException) { throw new JavaException(new JNullPointerException(e.InnerException.Message)); }
 			catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
 		}
 
