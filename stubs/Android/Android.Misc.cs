@@ -136,7 +136,6 @@ namespace Android.Graphics { public class Bitmap : Java.Lang.Object { } }
 namespace Android.Graphics.Drawables { public class Drawable : Java.Lang.Object { } }
 namespace Android.Text { public enum InputTypes { ClassText = 1 } }
 namespace Android.Views.Animations { public class Animation : Java.Lang.Object { } }
-namespace Android.Widget { public class LinearLayout : Android.Views.View { } }
 namespace Android.Support.V4.App { public class Fragment : Java.Lang.Object { } }
 namespace Android.Support.V4.Widget { public class DrawerLayout : Android.Views.View { } }
 namespace Java.Util { public class Locale : Java.Lang.Object { } }

@@ -49,14 +49,15 @@ namespace Host
 
 		/// <summary>
 		/// Creates the activity on this thread, which becomes its UI thread, and brings it to the
-		/// foreground. afterCreate runs between OnCreate and OnStart.
+		/// foreground. afterCreate runs between OnCreate and OnStart; savedInstanceState is the state
+		/// a recreated activity gets back.
 		/// </summary>
-		public static Activity Launch(Type activityType, Intent intent = null, Action<Activity> afterCreate = null)
+		public static Activity Launch(Type activityType, Intent intent = null, Action<Activity> afterCreate = null, Bundle savedInstanceState = null)
 		{
 			Device.UiThreadId = Environment.CurrentManagedThreadId;
 			var activity = (Activity)Activator.CreateInstance(activityType);
 			activity.Intent = intent ?? new Intent(Intent.ActionMain).AddCategory("android.intent.category.LAUNCHER");
-			Call(activity, "OnCreate", new object[] { null });
+			Call(activity, "OnCreate", new object[] { savedInstanceState });
 			afterCreate?.Invoke(activity);
 			Call(activity, "OnStart");
 			Call(activity, "OnResume");

@@ -6,7 +6,13 @@ namespace Mahjong
 {
 	public class MahjongGame : SaladGame
 	{
+		/// <summary>Every session's events are sent.</summary>
+		const int AnalyticsSamplingPercent = 100;
+
 		public static MahjongGame Current { get; private set; }
+
+		/// <summary>The music track, an asset name.</summary>
+		string musicKey;
 
 		public MahjongGame()
 		{
@@ -17,9 +23,33 @@ namespace Mahjong
 
 		protected override void Initialize()
 		{
-			RegisterScreen("mainMenu", new MainMenu(this));
 			base.Initialize();
-			ShowScreen("mainMenu");
+			// The analytics service's ids are not part of this build.
+			MainActivity.InitAnalytics(AnalyticsSamplingPercent, null, null);
+
+			RegisterScreen("mainMenu", new MainMenu(this));
+			StartTransition("mainMenu");
+
+			SwitchMusic("sounds/gamesong");
+			if (AppSettingsManager.SaladSettings.SFXEnabled)
+				PlayMusic();
+		}
+
+		public void SwitchMusic(string musicKey)
+		{
+			this.musicKey = musicKey;
+		}
+
+		/// <summary>The activity's media player plays the track, looping, from the UI thread.</summary>
+		public void PlayMusic()
+		{
+			string file = AssetHelper.FileOf(musicKey);
+			PlatformHelper.DispatchOnUIThread(() => MainActivity.Current.PlaySound(file));
+		}
+
+		public void StopMusic()
+		{
+			PlatformHelper.DispatchOnUIThread(() => MainActivity.Current.StopSound());
 		}
 	}
 }

@@ -24,6 +24,9 @@ namespace Salad
 		public bool SignedIn => gameServices != null && gameServices.CurrentState == GameServicesState.SignedIn;
 		public string PlayerName => SignedIn ? gameServices.PlayerName : null;
 
+		public void SignIn() => gameServices.SignIn();
+		public void SignOut() => gameServices.SignOut();
+
 		/// <summary>Saves the settings on this device.</summary>
 		public void SaveSettings()
 		{

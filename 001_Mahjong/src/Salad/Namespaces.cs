@@ -2,3 +2,5 @@
 namespace Salad.Game { }
 namespace Salad.Notifications { }
 namespace Salad.Input { }
+namespace Salad.AD { }
+namespace Salad.Dialogs { }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Threading;
 using Android.App;
@@ -18,8 +19,33 @@ namespace Salad
 
 		public TGame Game { get; private set; }
 
-		Thread gameThread;
 		readonly ManualResetEventSlim startGame = new ManualResetEventSlim();
+		readonly ManualResetEventSlim gameEnded = new ManualResetEventSlim();
+
+		/// <summary>
+		/// MonoGame binds its graphics to the first thread that uses them, so every game of the
+		/// process runs on this one thread, one after the other.
+		/// </summary>
+		static readonly BlockingCollection<Action> gameThreadJobs = new BlockingCollection<Action>();
+		static Thread gameThread;
+		static readonly List<SaladGame> endedGames = new List<SaladGame>();
+
+		static void RunOnGameThread(Action job)
+		{
+			lock (gameThreadJobs)
+			{
+				if (gameThread == null)
+				{
+					gameThread = new Thread(() =>
+					{
+						foreach (var next in gameThreadJobs.GetConsumingEnumerable())
+							next();
+					}) { Name = "game", IsBackground = true };
+					gameThread.Start();
+				}
+			}
+			gameThreadJobs.Add(job);
+		}
 
 		/// <summary>
 		/// Runs inside OnCreate once the game exists and before it starts; game services are
@@ -52,11 +78,13 @@ namespace Salad
 		{
 			base.OnCreate(bundle);
 
+			SaladGame.PlatformHelper = new AndroidPlatformHelper(this);
+
 			// As MonoGame's Android view does, the game loop runs on a thread of its own, which
 			// also owns the game's window; UI work is posted back to this thread.
 			var created = new ManualResetEventSlim();
 			ExceptionHolder failure = new ExceptionHolder();
-			gameThread = new Thread(() =>
+			RunOnGameThread(() =>
 			{
 				try
 				{
@@ -70,11 +98,20 @@ namespace Salad
 				}
 				created.Set();
 				startGame.Wait();
-				Game.Run();
+				try
+				{
+					Game.Run();
+					// Kept from the finalizer, which would release the game's graphics from
+					// another thread, into the next game's window.
+					endedGames.Add(Game);
+				}
+				finally
+				{
+					gameEnded.Set();
+				}
 				// Closing the window ends the game, and with it the activity.
 				RunOnUiThread(() => { if (!IsFinishing) Finish(); });
-			}) { Name = "game", IsBackground = true };
-			gameThread.Start();
+			});
 			created.Wait();
 			if (failure.Exception != null)
 				throw failure.Exception;
@@ -102,6 +139,8 @@ namespace Salad
 		{
 			base.OnPause();
 			ForEach<ILifecycleListener>(l => l.OnPause());
+			// The app may be killed any time after a pause, so the settings are kept now.
+			AppSettingsManager.SaveSettings();
 		}
 
 		protected override void OnStop()
@@ -125,11 +164,11 @@ namespace Salad
 		protected override void OnDestroy()
 		{
 			ForEach<ILifecycleListener>(l => l.OnDestroy());
-			if (Game != null && gameThread.IsAlive)
+			if (Game != null && !gameEnded.IsSet)
 			{
 				startGame.Set();
 				Game.Exit();
-				gameThread.Join(5000);
+				gameEnded.Wait(5000);
 			}
 			base.OnDestroy();
 		}
