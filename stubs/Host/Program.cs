@@ -1,8 +1,11 @@
 // The host program: starts the app the way Android does when its launcher icon is tapped, with the
-// studio's log server stand-in beside it, and takes commands on standard input (see Commands.cs).
+// studio's log server stand-in beside it and the promotions its service stand-in serves, and takes
+// commands on standard input (see Commands.cs).
 using System;
+using System.IO;
 using System.Net.Sockets;
 using Charon;
+using Wombat.Service;
 
 namespace Host
 {
@@ -21,6 +24,7 @@ namespace Host
 				Console.WriteLine($"[host] log server stand-in not started: {e.Message}");
 			}
 
+			WombatService.PromotionsFolder = Path.Combine(AppContext.BaseDirectory, "promotions");
 			var activityType = Launcher.FindMainActivity();
 			Console.WriteLine($"[host] launching {activityType.FullName}");
 			var activity = Launcher.Launch(activityType);

@@ -96,7 +96,7 @@ namespace Mahjong.Tests
 
 			Launcher.MoveToBackground(activity);
 			notification.ContentIntent.Send();
-			App.RunUntil(() => PushRegistrationService.ClickCount(activity.PackageName, "promo-store") == 1);
+			App.RunUntil(() => WombatService.ClickCount(activity.PackageName, "promo-store") == 1);
 			Assert.Contains(Device.StartedActivities, i => i.Action == Intent.ActionView && i.Data.ToString() == store);
 
 			// A promotion that is not a store one reports its click and opens nothing.
@@ -107,7 +107,7 @@ namespace Mahjong.Tests
 			});
 			int started = Device.StartedActivities.Count;
 			Device.Notifications.Single(n => n.Id == 0).Notification.ContentIntent.Send();
-			App.RunUntil(() => PushRegistrationService.ClickCount(activity.PackageName, "promo-news") == 1);
+			App.RunUntil(() => WombatService.ClickCount(activity.PackageName, "promo-news") == 1);
 			Assert.Equal(started + 1, Device.StartedActivities.Count);
 			Close(activity);
 		}
@@ -119,7 +119,7 @@ namespace Mahjong.Tests
 			string token = Fcm.RefreshToken();
 
 			Assert.Equal(token, Firebase.Iid.FirebaseInstanceId.Instance.Token);
-			Assert.True(PushRegistrationService.IsRegistered(Application.Context.PackageName, "AndroidGooglePlay", token));
+			Assert.True(WombatService.IsRegistered(Application.Context.PackageName, "AndroidGooglePlay", token));
 		}
 
 		[Fact]

@@ -1,3 +1,5 @@
+using System.Globalization;
+using System.Net;
 using Android.App;
 using Android.Content;
 using Wombat.Service;
@@ -11,6 +13,24 @@ namespace Wombat
 	{
 		const string Tag = "Wombat";
 		const PlatformType Platform = PlatformType.AndroidGooglePlay;
+
+		/// <summary>
+		/// Whether the promotion popups are fetched and shown; on unless the game turns them off.
+		/// </summary>
+		public static bool LoadPopupAds { get; set; } = true;
+
+		/// <summary>The device's language as an ISO 639-1 code, e.g. "en", "zh", "ja".</summary>
+		public static string GetLanguageCode()
+		{
+			return CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
+		}
+
+		/// <summary>Adds the headers the studio's servers know the app by.</summary>
+		public static void SetRequestHeaders(WebHeaderCollection headers)
+		{
+			headers["X-Wombat-App"] = Application.Context.PackageName;
+			headers["X-Wombat-Platform"] = Platform.ToString();
+		}
 
 		public static void LogPlatform(string message)
 		{
@@ -27,7 +47,7 @@ namespace Wombat
 		/// </summary>
 		public static void OnRegisterPushToken_AndroidService(Context context, string token)
 		{
-			PushRegistrationService.RegisterToken(context.PackageName, Platform.ToString(), token);
+			WombatService.RegisterToken(context.PackageName, Platform.ToString(), token);
 		}
 
 		/// <summary>
@@ -35,7 +55,7 @@ namespace Wombat
 		/// </summary>
 		public static void OnPushClickAction_AndroidService(Activity activity, string promotionId)
 		{
-			PushRegistrationService.ReportClick(activity.PackageName, promotionId);
+			WombatService.ReportClick(activity.PackageName, promotionId);
 		}
 
 		/// <summary>
