@@ -4,3 +4,6 @@ namespace Salad.Notifications { }
 namespace Salad.Input { }
 namespace Salad.AD { }
 namespace Salad.Dialogs { }
+namespace Salad.Tweening { }
+// An empty namespace of the Android stand-in is not seen from this assembly.
+namespace Microsoft.Xna.Framework.GamerServices { }

@@ -1,6 +1,7 @@
 using System;
 using Microsoft.Xna.Framework;
 using Salad;
+using WombatUIHelpers;
 
 namespace Mahjong.Screens
 {
@@ -16,11 +17,14 @@ namespace Mahjong.Screens
 		public static class ButtonIndexes
 		{
 			public const int SETTINGS_BUTTON = 0;
+			public const int MORE_GAMES_BUTTON = 1;
 		}
 
 		SettingsScreen settingsScreen;
 		ExitConfirmDialog exitDialog;
 		ReviewDialog reviewDialog;
+		AdPopupDialogUI adPopupDialog;
+		AdCrossPromoDialogUI crossPromoDialog;
 
 		bool launchCounted;
 
@@ -35,11 +39,15 @@ namespace Mahjong.Screens
 
 			InitializeDrawMode(new DrawMode(1600, 960),
 				new GameButton(new Vector2(800, 620), "mainmenu/button1", game.GetResourceString("SettingsFlyoutTItle/Text"), "fonts/franklin_gothic_demi_cond_regular49",
+					Color.White, false, "sounds/button", 1.2f),
+				new GameButton(new Vector2(800, 780), "mainmenu/button1", game.GetResourceString("Crosspromo/Title"), "fonts/franklin_gothic_demi_cond_regular49",
 					Color.White, false, "sounds/button", 1.2f));
 
 			RegisterChild(settingsScreen = new SettingsScreen(game));
 			RegisterChild(exitDialog = new ExitConfirmDialog(game));
 			RegisterChild(reviewDialog = new ReviewDialog(game));
+			RegisterChild(adPopupDialog = new AdPopupDialogUI(game));
+			RegisterChild(crossPromoDialog = new AdCrossPromoDialogUI(game));
 		}
 
 		/// <summary>The first show of a run counts a launch.</summary>
@@ -65,6 +73,16 @@ namespace Mahjong.Screens
 		{
 			if (button == ButtonIndexes.SETTINGS_BUTTON)
 				settingsScreen.ChildFadeIn();
+			else if (button == ButtonIndexes.MORE_GAMES_BUTTON)
+				crossPromoDialog.ChildFadeIn();
+		}
+
+		/// <summary>While no dialog is open, a promotion popup may come.</summary>
+		public override void Update(GameTime gameTime)
+		{
+			base.Update(gameTime);
+			if (ActiveChild == null)
+				adPopupDialog.CheckIfPopupShouldBeShown(gameTime);
 		}
 
 		public override void Draw(GameTime gameTime)
