@@ -98,6 +98,7 @@ namespace Mahjong.Tests
 			Player.Tap(Player.Menu, MainMenu.ButtonIndexes.MORE_GAMES_BUTTON);
 			var carousel = Assert.IsType<AdCrossPromoDialogUI>(Player.Menu.ActiveChild);
 			App.RunUntil(() => carousel.GetSelectionState().numItems == 2);
+			Player.OnGame(() => { });
 			Player.Settled(carousel);
 			Assert.Equal(4, carousel.DrawMode.Buttons.Length);
 

@@ -27,7 +27,8 @@ namespace Mahjong.Tests
 			var activity = (MainActivity)Launcher.Launch(typeof(MainActivity), savedInstanceState: savedState);
 			running = activity;
 			if (waitForMenu)
-				App.RunUntil(() => activity.Game.CurrentScreen == "mainMenu" && !Menu.IsTransitioning);
+				// The game names the screen a moment before it starts to fade in.
+				App.RunUntil(() => activity.Game.CurrentScreen == "mainMenu" && Menu.Visible && !Menu.IsTransitioning);
 			return activity;
 		}
 

@@ -148,7 +148,7 @@ namespace Salad
 		protected override void Update(GameTime gameTime)
 		{
 			ReadInput();
-			while (gameThreadJobs.TryDequeue(out var job))
+			for (int n = gameThreadJobs.Count; n > 0 && gameThreadJobs.TryDequeue(out var job); n--)
 				job();
 
 			if (TransitionDest != CurrentScreen && (CurrentScreen == null || !screens[CurrentScreen].Visible))
