@@ -21,5 +21,12 @@ namespace Mahjong
 			base.Initialize();
 			ShowScreen("mainMenu");
 		}
+
+		protected override void Update(GameTime gameTime)
+		{
+			// Prizes are awarded when due, whichever screen is up; their messages wait for a reward dialog.
+			AppSettingsManager.AppSettings.ExecuteDelayedPrizeIfAny();
+			base.Update(gameTime);
+		}
 	}
 }

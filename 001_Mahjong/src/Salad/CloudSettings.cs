@@ -88,7 +88,8 @@ namespace Salad
                     {
                         TypeNameHandling = TypeNameHandling.All,
                         ObjectCreationHandling = ObjectCreationHandling.Replace,
-                        SerializationBinder = new GameDataTypeBinder()
+                        SerializationBinder = new GameDataTypeBinder(),
+                        ContractResolver = GameDataContractResolver.Instance
                     });
                     // Game state is swapped only when both parts are present. A partial or failed
                     // payload leaves the current settings untouched.

@@ -70,7 +70,8 @@ namespace Salad
                 {
                     TypeNameHandling = Newtonsoft.Json.TypeNameHandling.All,
                     ObjectCreationHandling = Newtonsoft.Json.ObjectCreationHandling.Replace,
-                    SerializationBinder = new GameDataTypeBinder()
+                    SerializationBinder = new GameDataTypeBinder(),
+                    ContractResolver = GameDataContractResolver.Instance
                 });
 
                 // Both settings objects are replaced together, and OnDeserialized runs on the new

@@ -1,3 +1,7 @@
+using System.Text;
+using System.Threading.Tasks;
+using Newtonsoft.Json;
+
 namespace Salad
 {
 	/// <summary>
@@ -20,13 +24,34 @@ namespace Salad
 			AppSettingsManager.LoadSettings();
 		}
 
-		public bool Ready => gameServices != null;
+		/// <summary>False while a sign-in is under way.</summary>
+		public bool Ready => gameServices != null && gameServices.CurrentState != GameServicesState.Working;
 		public bool SignedIn => gameServices != null && gameServices.CurrentState == GameServicesState.SignedIn;
 		public string PlayerName => SignedIn ? gameServices.PlayerName : null;
 
-		/// <summary>Saves the settings on this device.</summary>
+		public void SignIn() => gameServices.SignIn();
+
+		public void SignOut() => gameServices.SignOut();
+
+		/// <summary>Saves the settings on this device and, when signed in, to the cloud.</summary>
 		public void SaveSettings()
 		{
+			AppSettingsManager.SaveSettings();
+			if (!SignedIn)
+				return;
+			var holder = new CloudSettingsHolder();
+			CloudSettings.Prepare().Pack(holder);
+			gameServices.SaveAsync(Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(holder)));
+		}
+
+		/// <summary>Brings back the cloud copy of the settings, if there is one, and saves it on this device.</summary>
+		public async Task RestoreFromCloud()
+		{
+			byte[] data = await gameServices.LoadAsync();
+			CloudSettings cloud = data == null ? null : CloudSettings.Unpack(JsonConvert.DeserializeObject<CloudSettingsHolder>(Encoding.UTF8.GetString(data)));
+			if (cloud == null)
+				return;
+			cloud.Load();
 			AppSettingsManager.SaveSettings();
 		}
 	}

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Threading;
 using Android.App;
 using Android.Content;
@@ -58,6 +59,10 @@ namespace Salad
 			ExceptionHolder failure = new ExceptionHolder();
 			gameThread = new Thread(() =>
 			{
+				// MonoGame's Android view makes the thread that runs the game MonoGame's UI thread
+				// (Threading.ResetThread); DesktopGL keeps the first one, which fails a second game.
+				typeof(Microsoft.Xna.Framework.Game).Assembly.GetType("Microsoft.Xna.Framework.Threading")
+					.GetField("_mainThreadId", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, Environment.CurrentManagedThreadId);
 				try
 				{
 					Game = new TGame();

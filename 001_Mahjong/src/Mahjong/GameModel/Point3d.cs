@@ -1,3 +1,6 @@
+using System;
+using System.ComponentModel;
+using System.Globalization;
 using System.Runtime.Serialization;
 
 namespace Mahjong.GameModel
@@ -7,6 +10,7 @@ namespace Mahjong.GameModel
 	/// equal.
 	/// </summary>
 	[DataContract]
+	[TypeConverter(typeof(KeyConverter))]
 	public class Point3d
 	{
 		[DataMember]
@@ -37,6 +41,19 @@ namespace Mahjong.GameModel
 		{
 			var parts = s.Split(',');
 			return new Point3d(int.Parse(parts[0]), int.Parse(parts[1]), int.Parse(parts[2]));
+		}
+
+		/// <summary>
+		/// Lets JSON read a dictionary key back through Parse. It converts only from a string, so a
+		/// Point3d that is not a key is still written as an object.
+		/// </summary>
+		class KeyConverter : TypeConverter
+		{
+			public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType) => sourceType == typeof(string);
+
+			public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType) => false;
+
+			public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value) => Parse((string)value);
 		}
 	}
 }
