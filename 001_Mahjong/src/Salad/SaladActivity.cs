@@ -26,6 +26,8 @@ namespace Salad
 		// the process: the games of the activities it starts run on it in turn.
 		static readonly BlockingCollection<Action> gameThreadJobs = StartGameThread();
 
+		static readonly List<SaladGame> endedGames = new List<SaladGame>();
+
 		static BlockingCollection<Action> StartGameThread()
 		{
 			var jobs = new BlockingCollection<Action>();
@@ -64,6 +66,8 @@ namespace Salad
 		{
 			base.OnCreate(bundle);
 
+			SaladGame.PlatformHelper = new AndroidPlatformHelper(this);
+
 			// As MonoGame's Android view does, the game loop runs on a thread of its own, which
 			// also owns the game's window; UI work is posted back to this thread.
 			var created = new ManualResetEventSlim();
@@ -82,8 +86,17 @@ namespace Salad
 				}
 				created.Set();
 				startGame.Wait();
-				Game.Run();
-				gameEnded.Set();
+				try
+				{
+					Game.Run();
+					// Kept from the finalizer, which would release the game's graphics from
+					// another thread, into the next game's window.
+					endedGames.Add(Game);
+				}
+				finally
+				{
+					gameEnded.Set();
+				}
 				// Closing the window ends the game, and with it the activity.
 				RunOnUiThread(() => { if (!IsFinishing) Finish(); });
 			});
@@ -122,6 +135,8 @@ namespace Salad
 		{
 			base.OnPause();
 			ForEach<ILifecycleListener>(l => l.OnPause());
+			// The app may be killed any time after a pause, so the settings are kept now.
+			AppSettingsManager.SaveSettings();
 		}
 
 		protected override void OnStop()
