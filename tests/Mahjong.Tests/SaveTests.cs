@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Android.Emulation;
-using Host;
+using Mahjong.Screens;
 using Mahjong.Common;
 using Mahjong.GameModel;
 using Salad;
@@ -11,8 +11,10 @@ using static Salad.AppConstants.Video;
 
 namespace Mahjong.Tests
 {
-	public class SaveTests
+	public class SaveTests : IDisposable
 	{
+		public void Dispose() => Player.StopRunning();
+
 		static AppSettings Settings => AppSettingsManager.AppSettings;
 
 		/// <summary>A fresh device whose Google account keeps its saved games in a fresh cloud folder.</summary>
@@ -23,36 +25,96 @@ namespace Mahjong.Tests
 			GoogleAccount.CloudDir = Path.Combine(Path.GetTempPath(), "mahjong-cloud-" + Guid.NewGuid().ToString("N"));
 		}
 
-		static MainActivity StartApp()
+		static SettingsScreen OpenSettings()
 		{
-			var activity = (MainActivity)Launcher.Launch(Launcher.FindMainActivity());
 			App.RunUntil(() => GameServicesHelper.Instance.Ready);
-			return activity;
+			Player.Tap(Player.Menu, MainMenu.ButtonIndexes.SETTINGS_BUTTON);
+			var settings = (SettingsScreen)Player.Menu.ActiveChild;
+			Player.Settled(settings);
+			return settings;
+		}
+
+		/// <summary>Waits for the reward pop-up on the component and collects it.</summary>
+		static void Collect(SaladGameComponent on)
+		{
+			App.RunUntil(() => on.ActiveChild is AutomaticRewardCollectDialog);
+			Player.Tap(on.ActiveChild, 0);
+		}
+
+		[Fact]
+		public void SigningInFromSettingsShowsThePlayerNameAndSigningOutClearsIt()
+		{
+			FreshDeviceAndCloud();
+			var activity = Player.Start();
+			var settings = OpenSettings();
+			Assert.Null(GameServicesHelper.Instance.PlayerName);
+			Player.Tap(settings, settings.BUTTON_GOOGLE_PLAY);
+			App.RunUntil(() => GameServicesHelper.Instance.SignedIn);
+			Assert.Equal("Test Player", GameServicesHelper.Instance.PlayerName);
+			Player.Stop(activity);
+
+			// The next start signs the player in again without asking.
+			activity = Player.Start();
+			settings = OpenSettings();
+			Assert.Equal("Test Player", GameServicesHelper.Instance.PlayerName);
+			Player.Tap(settings, settings.BUTTON_GOOGLE_PLAY);
+			Assert.False(GameServicesHelper.Instance.SignedIn);
+			Assert.Null(GameServicesHelper.Instance.PlayerName);
+			Player.Stop(activity);
 		}
 
 		[Fact]
 		public void ProgressSavedWhileSignedInComesBackOnAFreshDataFolderAfterSignIn()
 		{
 			FreshDeviceAndCloud();
-			var activity = StartApp();
+			var activity = Player.Start();
 			GameServicesHelper.Instance.SignIn();
 			App.RunUntil(() => GameServicesHelper.Instance.SignedIn);
 			Settings.PlayerInfo.Coins = 4321;
 			GameServicesHelper.Instance.SaveSettings();
-			Launcher.Destroy(activity);
+			Player.Stop(activity);
 
 			App.FreshDevice();
-			activity = StartApp();
+			activity = Player.Start();
+			App.RunUntil(() => GameServicesHelper.Instance.Ready);
 			Assert.False(GameServicesHelper.Instance.SignedIn);
 			Assert.Equal(750, Settings.PlayerInfo.Coins);
 			GameServicesHelper.Instance.SignIn();
 			App.RunUntil(() => Settings.PlayerInfo.Coins == 4321);
-			Launcher.Destroy(activity);
+			GameServicesHelper.Instance.SignOut();
+			Player.Stop(activity);
 
 			// The cloud copy was kept on this device too.
 			AppSettingsManager.LoadSettings();
 			Assert.Equal(4321, Settings.PlayerInfo.Coins);
-			GameServicesHelper.Instance.SignOut();
+		}
+
+		[Fact]
+		public void TheDailyRewardIsOfferedOncePerIntervalAndThePickedBoxIsAddedOnceAndShown()
+		{
+			App.FreshDevice();
+			AppSettingsManager.LoadSettings();
+			Settings.LastDailyRewardGivenTime = DateTime.Now.AddHours(-AppConstants.Delays.DailyRewardIntervalInHours);
+			AppSettingsManager.SaveSettings();
+			var activity = Player.Start();
+			App.RunUntil(() => Player.Menu.ActiveChild is DailyRewardDialog);
+			var daily = (DailyRewardDialog)Player.Menu.ActiveChild;
+			Player.Settled(daily);
+
+			Player.Tap(daily, 1);
+			var reward = Assert.IsType<AutomaticRewardCollectDialog>(daily.ActiveChild);
+			var (coins, shuffles) = (Settings.PlayerInfo.Coins - 750, Settings.PlayerInfo.Shuffles - 3);
+			Assert.True(coins == 0 ? shuffles is 1 or 2 : shuffles == 0 && coins is 5 or 10 or 15 or 20, $"{coins} coins, {shuffles} shuffles");
+			Player.Tap(reward, 0);
+			App.RunUntil(() => Player.Menu.ActiveChild == null);
+			Assert.False(daily.Visible);
+			Player.Stop(activity);
+
+			activity = Player.Start();
+			Player.OnGame(() => { });
+			Assert.Null(Player.Menu.ActiveChild);
+			Assert.Equal((750 + coins, 3 + shuffles), (Settings.PlayerInfo.Coins, Settings.PlayerInfo.Shuffles));
+			Player.Stop(activity);
 		}
 
 		[Fact]
@@ -120,29 +182,39 @@ namespace Mahjong.Tests
 		}
 
 		[Fact]
-		public void OnlyTheHeadOfTheDelayedPrizesIsAwardedOnceItIsDue()
+		public void OnlyTheHeadOfTheDelayedPrizesIsAwardedWhenDueAndEachAwardIsShownAndSaved()
 		{
 			App.FreshDevice();
 			AppSettingsManager.LoadSettings();
 			DelayedPrize.CreateAndRegisterAwardCoins(100, DateTime.Now.AddHours(1));
 			DelayedPrize.CreateAndRegisterAwardShuffles(2, DateTime.Now.AddSeconds(-1));
-
 			// The due shuffles wait behind the coins that are not due yet.
 			Assert.False(Settings.CheckPrizeReady());
 			Settings.ExecuteDelayedPrizeIfAny();
 			Assert.Equal((750, 3), (Settings.PlayerInfo.Coins, Settings.PlayerInfo.Shuffles));
 
 			App.FreshDevice();
-			AppSettingsManager.LoadSettings();
-			DelayedPrize.CreateAndRegisterAwardShufflesWithGameOverTrigger(2, DateTime.Now.AddSeconds(-1));
-			DelayedPrize.CreateAndRegisterAwardCoins(100, DateTime.Now.AddSeconds(-1));
-			Settings.ExecuteDelayedPrizeIfAny();
-			Assert.Equal((750, 5), (Settings.PlayerInfo.Coins, Settings.PlayerInfo.Shuffles));
+			var activity = Player.Start();
+			bool collected = false;
+			Player.OnGame(() =>
+			{
+				AutomaticRewardCollectDialog.EnqueueMessage("", "", "OK", AutomaticRewardCollectDialog.ImageMode.ImageModeNone, () => collected = true);
+				DelayedPrize.CreateAndRegisterAwardShufflesWithGameOverTrigger(2, DateTime.Now.AddSeconds(-1));
+				DelayedPrize.CreateAndRegisterAwardCoins(100, DateTime.Now.AddSeconds(-1));
+			});
+			App.RunUntil(() => Settings.PlayerInfo.Coins == 850);
+			Assert.Equal(5, Settings.PlayerInfo.Shuffles);
 			Assert.True(Settings.WasGameOverRewardGiven);
+			Collect(Player.Menu);
+			Assert.True(collected);
+			Collect(Player.Menu);
+			Collect(Player.Menu);
+			Player.OnGame(() => { });
+			Assert.Null(Player.Menu.ActiveChild);
+			Player.Stop(activity);
 
-			// Each award is saved at once, without the prize it paid.
+			// Each award was saved with its prize gone.
 			AppSettingsManager.LoadSettings();
-			Settings.ExecuteDelayedPrizeIfAny();
 			Settings.ExecuteDelayedPrizeIfAny();
 			Assert.Equal((850, 5), (Settings.PlayerInfo.Coins, Settings.PlayerInfo.Shuffles));
 		}

@@ -1,12 +1,13 @@
 using System;
 using System.Runtime.Serialization;
+using Mahjong.Screens;
 using Salad;
 
 namespace Mahjong.Common
 {
 	/// <summary>
 	/// Coins or shuffles owed to the player from a given time on; the running game awards them
-	/// through AppSettings.ExecuteDelayedPrizeIfAny.
+	/// through AppSettings.ExecuteDelayedPrizeIfAny, and an AutomaticRewardCollectDialog shows each award.
 	/// </summary>
 	[DataContract]
 	public class DelayedPrize
@@ -40,10 +41,13 @@ namespace Mahjong.Common
 		public void ExecuteAward()
 		{
 			var settings = AppSettingsManager.AppSettings;
-			if (Kind == PrizeKind.Coins)
+			bool coins = Kind == PrizeKind.Coins;
+			if (coins)
 				settings.PlayerInfo.Coins += Amount;
 			else
 				settings.PlayerInfo.Shuffles += Amount;
+			AutomaticRewardCollectDialog.EnqueueMessage(SaladGame.Instance.GetResourceString(coins ? "Dialog/TitleFreeCoins" : "Dialog/TitleFreeShuffles"), "+" + Amount,
+				SaladGame.Instance.GetResourceString("OK"), coins ? AutomaticRewardCollectDialog.ImageMode.ImageModeCoins : AutomaticRewardCollectDialog.ImageMode.ImageModeShuffles);
 
 			if (GameOverTrigger)
 				settings.WasGameOverRewardGiven = true;

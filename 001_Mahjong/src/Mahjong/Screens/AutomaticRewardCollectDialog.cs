@@ -152,6 +152,7 @@ namespace Mahjong.Screens
             if (button == 0)
             {
                 this.ChildPopOut();
+                currentMessage.callback?.Invoke();
                 // The callback fires at most once and is then cleared, so the caller must set it
                 // again for each reward it wants reported.
                 if (OnUserCollectedRewardCallbackSingleShot != null)

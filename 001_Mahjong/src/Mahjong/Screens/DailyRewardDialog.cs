@@ -135,9 +135,9 @@ namespace Mahjong.Screens
             {
                 numFramesToCheckAgainForReward = checkForAwardEveryThisManyFrames;
                 var now = DateTime.Now;
-                // Grants a new reward once more than 18 hours have passed since the last one, a
-                // bit under a day so daily play does not slowly drift later.
-                if ((now - AppSettingsManager.AppSettings.LastDailyRewardGivenTime).TotalHours > 18)
+                // Grants a new reward once DailyRewardIntervalInHours (18) have passed since the
+                // last one, a bit under a day so daily play does not slowly drift later.
+                if ((now - AppSettingsManager.AppSettings.LastDailyRewardGivenTime).TotalHours >= AppConstants.Delays.DailyRewardIntervalInHours)
                 {
                     // The time is saved before the dialog opens, so closing it without picking a
                     // box still uses up the day's reward.

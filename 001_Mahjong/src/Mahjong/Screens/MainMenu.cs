@@ -6,7 +6,8 @@ namespace Mahjong.Screens
 {
 	/// <summary>
 	/// The screen the game opens on, and the hub of its dialogs: settings, the exit question on
-	/// back, and the review request every few launches until the player has reviewed the game.
+	/// back, the review request every few launches until the player has reviewed the game, the daily
+	/// reward once per interval, and the pop-ups of prizes awarded.
 	/// </summary>
 	public class MainMenu : SaladGameComponent
 	{
@@ -21,6 +22,8 @@ namespace Mahjong.Screens
 		SettingsScreen settingsScreen;
 		ExitConfirmDialog exitDialog;
 		ReviewDialog reviewDialog;
+		DailyRewardDialog dailyRewardDialog;
+		AutomaticRewardCollectDialog rewardDialog;
 
 		bool launchCounted;
 
@@ -40,6 +43,18 @@ namespace Mahjong.Screens
 			RegisterChild(settingsScreen = new SettingsScreen(game));
 			RegisterChild(exitDialog = new ExitConfirmDialog(game));
 			RegisterChild(reviewDialog = new ReviewDialog(game));
+			RegisterChild(dailyRewardDialog = new DailyRewardDialog(game));
+			RegisterChild(rewardDialog = new AutomaticRewardCollectDialog(game));
+		}
+
+		/// <summary>While no dialog is open, a prize's pop-up comes first, then the daily reward when due.</summary>
+		public override void Update(GameTime gameTime)
+		{
+			base.Update(gameTime);
+			if (ActiveChild == null)
+				rewardDialog.ProcessMessages();
+			if (ActiveChild == null)
+				dailyRewardDialog.CheckForReward();
 		}
 
 		/// <summary>The first show of a run counts a launch.</summary>
