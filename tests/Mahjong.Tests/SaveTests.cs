@@ -71,7 +71,7 @@ namespace Mahjong.Tests
 			GameServicesHelper.Instance.SignIn();
 			App.RunUntil(() => GameServicesHelper.Instance.SignedIn);
 			Settings.PlayerInfo.Coins = 4321;
-			GameServicesHelper.Instance.SaveSettings();
+			// The pause saves the settings.
 			Player.Stop(activity);
 
 			App.FreshDevice();

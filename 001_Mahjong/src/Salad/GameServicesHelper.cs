@@ -30,7 +30,6 @@ namespace Salad
 		public string PlayerName => SignedIn ? gameServices.PlayerName : null;
 
 		public void SignIn() => gameServices.SignIn();
-
 		public void SignOut() => gameServices.SignOut();
 
 		/// <summary>Saves the settings on this device and, when signed in, to the cloud.</summary>

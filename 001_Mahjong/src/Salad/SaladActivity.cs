@@ -136,7 +136,7 @@ namespace Salad
 			base.OnPause();
 			ForEach<ILifecycleListener>(l => l.OnPause());
 			// The app may be killed any time after a pause, so the settings are kept now.
-			AppSettingsManager.SaveSettings();
+			GameServicesHelper.Instance.SaveSettings();
 		}
 
 		protected override void OnStop()
