@@ -7,7 +7,8 @@ namespace Mahjong.Screens
 {
 	/// <summary>
 	/// The screen the game opens on, and the hub of its dialogs: settings, the exit question on
-	/// back, and the review request every few launches until the player has reviewed the game.
+	/// back, the review request every few launches until the player has reviewed the game, the daily
+	/// reward once per interval, the pop-ups of prizes awarded, and the studio's other games.
 	/// </summary>
 	public class MainMenu : SaladGameComponent
 	{
@@ -23,6 +24,8 @@ namespace Mahjong.Screens
 		SettingsScreen settingsScreen;
 		ExitConfirmDialog exitDialog;
 		ReviewDialog reviewDialog;
+		DailyRewardDialog dailyRewardDialog;
+		AutomaticRewardCollectDialog rewardDialog;
 		AdPopupDialogUI adPopupDialog;
 		AdCrossPromoDialogUI crossPromoDialog;
 
@@ -46,8 +49,25 @@ namespace Mahjong.Screens
 			RegisterChild(settingsScreen = new SettingsScreen(game));
 			RegisterChild(exitDialog = new ExitConfirmDialog(game));
 			RegisterChild(reviewDialog = new ReviewDialog(game));
+			RegisterChild(dailyRewardDialog = new DailyRewardDialog(game));
+			RegisterChild(rewardDialog = new AutomaticRewardCollectDialog(game));
 			RegisterChild(adPopupDialog = new AdPopupDialogUI(game));
 			RegisterChild(crossPromoDialog = new AdCrossPromoDialogUI(game));
+		}
+
+		/// <summary>
+		/// While no dialog is open, a prize's pop-up comes first, then the daily reward when due, then
+		/// a promotion's popup.
+		/// </summary>
+		public override void Update(GameTime gameTime)
+		{
+			base.Update(gameTime);
+			if (ActiveChild == null)
+				rewardDialog.ProcessMessages();
+			if (ActiveChild == null)
+				dailyRewardDialog.CheckForReward();
+			if (ActiveChild == null)
+				adPopupDialog.CheckIfPopupShouldBeShown(gameTime);
 		}
 
 		/// <summary>The first show of a run counts a launch.</summary>
@@ -75,14 +95,6 @@ namespace Mahjong.Screens
 				settingsScreen.ChildFadeIn();
 			else if (button == ButtonIndexes.MORE_GAMES_BUTTON)
 				crossPromoDialog.ChildFadeIn();
-		}
-
-		/// <summary>While no dialog is open, a promotion popup may come.</summary>
-		public override void Update(GameTime gameTime)
-		{
-			base.Update(gameTime);
-			if (ActiveChild == null)
-				adPopupDialog.CheckIfPopupShouldBeShown(gameTime);
 		}
 
 		public override void Draw(GameTime gameTime)
