@@ -1,12 +1,14 @@
 using System;
 using Microsoft.Xna.Framework;
 using Salad;
+using WombatUIHelpers;
 
 namespace Mahjong.Screens
 {
 	/// <summary>
 	/// The screen the game opens on, and the hub of its dialogs: settings, the exit question on
-	/// back, and the review request every few launches until the player has reviewed the game.
+	/// back, the review request every few launches until the player has reviewed the game, the daily
+	/// reward once per interval, the pop-ups of prizes awarded, and the studio's other games.
 	/// </summary>
 	public class MainMenu : SaladGameComponent
 	{
@@ -16,11 +18,16 @@ namespace Mahjong.Screens
 		public static class ButtonIndexes
 		{
 			public const int SETTINGS_BUTTON = 0;
+			public const int MORE_GAMES_BUTTON = 1;
 		}
 
 		SettingsScreen settingsScreen;
 		ExitConfirmDialog exitDialog;
 		ReviewDialog reviewDialog;
+		DailyRewardDialog dailyRewardDialog;
+		AutomaticRewardCollectDialog rewardDialog;
+		AdPopupDialogUI adPopupDialog;
+		AdCrossPromoDialogUI crossPromoDialog;
 
 		bool launchCounted;
 
@@ -35,11 +42,32 @@ namespace Mahjong.Screens
 
 			InitializeDrawMode(new DrawMode(1600, 960),
 				new GameButton(new Vector2(800, 620), "mainmenu/button1", game.GetResourceString("SettingsFlyoutTItle/Text"), "fonts/franklin_gothic_demi_cond_regular49",
+					Color.White, false, "sounds/button", 1.2f),
+				new GameButton(new Vector2(800, 780), "mainmenu/button1", game.GetResourceString("Crosspromo/Title"), "fonts/franklin_gothic_demi_cond_regular49",
 					Color.White, false, "sounds/button", 1.2f));
 
 			RegisterChild(settingsScreen = new SettingsScreen(game));
 			RegisterChild(exitDialog = new ExitConfirmDialog(game));
 			RegisterChild(reviewDialog = new ReviewDialog(game));
+			RegisterChild(dailyRewardDialog = new DailyRewardDialog(game));
+			RegisterChild(rewardDialog = new AutomaticRewardCollectDialog(game));
+			RegisterChild(adPopupDialog = new AdPopupDialogUI(game));
+			RegisterChild(crossPromoDialog = new AdCrossPromoDialogUI(game));
+		}
+
+		/// <summary>
+		/// While no dialog is open, a prize's pop-up comes first, then the daily reward when due, then
+		/// a promotion's popup.
+		/// </summary>
+		public override void Update(GameTime gameTime)
+		{
+			base.Update(gameTime);
+			if (ActiveChild == null)
+				rewardDialog.ProcessMessages();
+			if (ActiveChild == null)
+				dailyRewardDialog.CheckForReward();
+			if (ActiveChild == null)
+				adPopupDialog.CheckIfPopupShouldBeShown(gameTime);
 		}
 
 		/// <summary>The first show of a run counts a launch.</summary>
@@ -65,6 +93,8 @@ namespace Mahjong.Screens
 		{
 			if (button == ButtonIndexes.SETTINGS_BUTTON)
 				settingsScreen.ChildFadeIn();
+			else if (button == ButtonIndexes.MORE_GAMES_BUTTON)
+				crossPromoDialog.ChildFadeIn();
 		}
 
 		public override void Draw(GameTime gameTime)
