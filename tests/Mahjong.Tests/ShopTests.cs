@@ -1,6 +1,5 @@
-using System.Linq;
+using System;
 using Android.Emulation;
-using Host;
 using Mahjong.Common.IAP;
 using Salad;
 using Salad.Billing;
@@ -9,25 +8,21 @@ using Xunit;
 
 namespace Mahjong.Tests
 {
-	public class ShopTests
+	public class ShopTests : IDisposable
 	{
 		const string ChestId = "com.lorvivio.mahjong.coins_chest";
+		const int Chest = AppConstants.Currency.IAPCoins.RecieveNumCoinsChest;
+
+		public void Dispose() => Player.StopRunning();
 
 		static MainActivity Start()
 		{
-			var activity = (MainActivity)Launcher.Launch(typeof(MainActivity));
+			var activity = Player.Start();
 			App.RunUntil(() => PurchaseManager.Instance.Initialized);
 			return activity;
 		}
 
 		static int Coins => AppSettingsManager.AppSettings.PlayerInfo.Coins;
-
-		/// <summary>Awards the prizes that are due, as the game loop does.</summary>
-		static void RunUntilCoins(int coins) => App.RunUntil(() =>
-		{
-			AppSettingsManager.AppSettings.ExecuteDelayedPrizeIfAny();
-			return Coins == coins;
-		});
 
 		[Fact]
 		public void BoughtCoinsArriveOnlyOnceTheStoreIsPaid()
@@ -39,13 +34,13 @@ namespace Mahjong.Tests
 			PurchaseManager.Instance.Purchase(MahjongStoreProductDefinitions.CoinsChest);
 			App.RunUntil(() => PurchaseManager.Instance.Ready);
 			Assert.Contains(Device.StartedActivities, i => i.GetStringExtra("sku") == ChestId);
-			AppSettingsManager.AppSettings.ExecuteDelayedPrizeIfAny();
+			Player.OnGame(() => { });
 			Assert.Equal(coins, Coins);
 
 			Store.CompleteNextPurchase();
 			PurchaseManager.Instance.Purchase(MahjongStoreProductDefinitions.CoinsChest);
-			RunUntilCoins(coins + AppConstants.Currency.IAPCoins.RecieveNumCoinsChest);
-			Launcher.Destroy(activity);
+			App.RunUntil(() => Coins == coins + Chest);
+			Player.Stop(activity);
 		}
 
 		[Fact]
@@ -55,18 +50,17 @@ namespace Mahjong.Tests
 			// Paid while the game was not running.
 			var purchase = Store.Buy(ChestId);
 			var activity = Start();
-			int coins = AppConstants.Currency.InitialCoins + AppConstants.Currency.IAPCoins.RecieveNumCoinsChest;
-			RunUntilCoins(coins);
-			Launcher.Destroy(activity);
+			int coins = AppConstants.Currency.InitialCoins + Chest;
+			App.RunUntil(() => Coins == coins);
+			Player.Stop(activity);
 
-			// The store still owns it, as when the consume never reached it.
+			// The store owns it again, as when the consume never reached it.
 			Store.Own(purchase);
 			activity = Start();
-			Device.RunPending();
-			AppSettingsManager.AppSettings.ExecuteDelayedPrizeIfAny();
+			Player.OnGame(() => { });
 			Assert.Equal(coins, Coins);
 			Assert.Empty(Store.Owned);
-			Launcher.Destroy(activity);
+			Player.Stop(activity);
 		}
 	}
 }
