@@ -28,6 +28,7 @@ namespace Mahjong
 			MainActivity.InitAnalytics(AnalyticsSamplingPercent, null, null);
 
 			RegisterScreen("mainMenu", new MainMenu(this));
+			RegisterScreen("gameModel", new GameModel.GameModelUI(this));
 			StartTransition("mainMenu");
 
 			SwitchMusic("sounds/gamesong");

@@ -4,3 +4,6 @@ namespace Salad.Notifications { }
 namespace Salad.Input { }
 namespace Salad.AD { }
 namespace Salad.Dialogs { }
+namespace Salad.Tweening { }
+namespace Salad.Tweening.Easings { }
+namespace Mahjong.Utils.Extensions { }

@@ -89,8 +89,8 @@ namespace Mahjong.GameModel
 		
 		public static TileAnimation CreateMoveToAnimation(TileUI parent, AnimationType animType, Vector2 delta, float time)
 		{
-			// From is left at its default here, so the end snap lands on Delta itself rather than
-			// on the current position plus Delta.
+			// From is left at its default here; AnimCollection sets it to the tile's position when
+			// the step starts, so the end snap lands on that position plus Delta.
 			return new TileAnimation(){ Parent = parent, AnimationType = animType, Time = time, Delta = delta };
 		}
 		

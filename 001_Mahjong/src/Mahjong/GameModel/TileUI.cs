@@ -27,8 +27,8 @@ namespace Mahjong.GameModel
 		public void StartShake()
 		{
 			IsShaking = true;
-			// Only the first step has an explicit From; the next three take their Delta as an end
-			// point, giving the offsets +10, -10, +5, -5 around the origin.
+			// Only the first step has an explicit From; the next three start where the previous one
+			// ended (AnimCollection sets their From), moving +10, -10, +5, -5 back to the start.
 			var anim = new AnimCollection(new TileAnimation[]{
 				TileAnimation.CreateMoveToAnimation(this, AnimationType.MoveTo, Position, Position + new Vector2(10, 0), 0.1f),
 				TileAnimation.CreateMoveToAnimation(this, AnimationType.MoveTo, new Vector2(-10, 0), 0.1f),

@@ -1,4 +1,6 @@
 using System;
+using Mahjong.Common.Screens;
+using Mahjong.GameModel;
 using Microsoft.Xna.Framework;
 using Salad;
 
@@ -16,11 +18,17 @@ namespace Mahjong.Screens
 		public static class ButtonIndexes
 		{
 			public const int SETTINGS_BUTTON = 0;
+			public const int PLAY_BUTTON = 1;
+			public const int DAILY_BUTTON = 2;
+			public const int CONTINUE_BUTTON = 3;
 		}
 
 		SettingsScreen settingsScreen;
 		ExitConfirmDialog exitDialog;
 		ReviewDialog reviewDialog;
+		LevelSelectDialog levelSelectDialog;
+		DailyInfoDialog dailyInfoDialog;
+		ThemeDialog themeDialog;
 
 		bool launchCounted;
 
@@ -35,17 +43,33 @@ namespace Mahjong.Screens
 
 			InitializeDrawMode(new DrawMode(1600, 960),
 				new GameButton(new Vector2(800, 620), "mainmenu/button1", game.GetResourceString("SettingsFlyoutTItle/Text"), "fonts/franklin_gothic_demi_cond_regular49",
+					Color.White, false, "sounds/button", 1.2f),
+				new GameButton(new Vector2(800, 420), "mainmenu/button1", game.GetResourceString("MainMenu/Play"), "fonts/franklin_gothic_demi_cond_regular49",
+					Color.White, false, "sounds/button", 1.2f),
+				new GameButton(new Vector2(800, 520), "mainmenu/button1", game.GetResourceString("MainMenu/Daily"), "fonts/franklin_gothic_demi_cond_regular49",
+					Color.White, false, "sounds/button", 1.2f),
+				new GameButton(new Vector2(800, 720), "mainmenu/button1", game.GetResourceString("MainMenu/Continue"), "fonts/franklin_gothic_demi_cond_regular49",
 					Color.White, false, "sounds/button", 1.2f));
 
 			RegisterChild(settingsScreen = new SettingsScreen(game));
 			RegisterChild(exitDialog = new ExitConfirmDialog(game));
 			RegisterChild(reviewDialog = new ReviewDialog(game));
+			RegisterChild(levelSelectDialog = new LevelSelectDialog(game));
+			RegisterChild(dailyInfoDialog = new DailyInfoDialog(game));
+			RegisterChild(themeDialog = new ThemeDialog(game));
 		}
 
 		/// <summary>The first show of a run counts a launch.</summary>
 		protected override void OnVisibleChanged(object sender, EventArgs args)
 		{
 			base.OnVisibleChanged(sender, args);
+			// Today's daily puzzle is picked whenever the menu shows.
+			if (Visible)
+			{
+				AppSettingsManager.AppSettings.ProcessDailyPuzzle();
+				if (AppSettingsManager.AppSettings.NewDailyPuzzle)
+					AppSettingsManager.SaveSettings();
+			}
 			if (!Visible || launchCounted)
 				return;
 			launchCounted = true;
@@ -63,8 +87,34 @@ namespace Mahjong.Screens
 
 		public override void ButtonSelected(int button)
 		{
+			var settings = AppSettingsManager.AppSettings;
 			if (button == ButtonIndexes.SETTINGS_BUTTON)
 				settingsScreen.ChildFadeIn();
+			else if (button == ButtonIndexes.PLAY_BUTTON)
+				levelSelectDialog.ChildFadeIn();
+			else if (button == ButtonIndexes.DAILY_BUTTON)
+				dailyInfoDialog.ChildFadeIn();
+			else if (button == ButtonIndexes.CONTINUE_BUTTON)
+			{
+				var start = settings.CurrentLevelStartingState;
+				((GameModelUI)game["gameModel"]).NewGame(start.CurrentLevelDificulty, start.CurrentLevelId, start.CurrentLevelTheme, true);
+				game.StartTransition("gameModel");
+			}
+		}
+
+		/// <summary>Continue shows while a game is kept in progress.</summary>
+		protected override GameButtonState GetButtonState(int button)
+		{
+			if (button == ButtonIndexes.CONTINUE_BUTTON && AppSettingsManager.AppSettings.CurrentGameData.Count == 0)
+				return GameButtonState.NonClickableInvisible;
+			return GameButtonState.ClickableNormal;
+		}
+
+		/// <summary>The level picked (and its new game confirmed) is played with the theme picked next.</summary>
+		public void StartNewGameByShowingThemeSelectDialog(LevelDifficulty difficulty, int levelId)
+		{
+			levelSelectDialog.ChildPopOut();
+			themeDialog.Show(difficulty, levelId);
 		}
 
 		public override void Draw(GameTime gameTime)
