@@ -87,7 +87,6 @@ namespace Mahjong.Screens
 
 		public override void ButtonSelected(int button)
 		{
-			var settings = AppSettingsManager.AppSettings;
 			if (button == ButtonIndexes.SETTINGS_BUTTON)
 				settingsScreen.ChildFadeIn();
 			else if (button == ButtonIndexes.PLAY_BUTTON)
@@ -96,7 +95,7 @@ namespace Mahjong.Screens
 				dailyInfoDialog.ChildFadeIn();
 			else if (button == ButtonIndexes.CONTINUE_BUTTON)
 			{
-				var start = settings.CurrentLevelStartingState;
+				var start = AppSettingsManager.AppSettings.CurrentLevelStartingState;
 				((GameModelUI)game["gameModel"]).NewGame(start.CurrentLevelDificulty, start.CurrentLevelId, start.CurrentLevelTheme, true);
 				game.StartTransition("gameModel");
 			}
