@@ -22,29 +22,17 @@ namespace Salad
 		readonly ManualResetEventSlim startGame = new ManualResetEventSlim();
 		readonly ManualResetEventSlim gameEnded = new ManualResetEventSlim();
 
-		/// <summary>
-		/// MonoGame binds its graphics to the first thread that uses them, so every game of the
-		/// process runs on this one thread, one after the other.
-		/// </summary>
-		static readonly BlockingCollection<Action> gameThreadJobs = new BlockingCollection<Action>();
-		static Thread gameThread;
+		// MonoGame keeps the first thread that uses it as its UI thread, so one game thread serves
+		// the process: the games of the activities it starts run on it in turn.
+		static readonly BlockingCollection<Action> gameThreadJobs = StartGameThread();
+
 		static readonly List<SaladGame> endedGames = new List<SaladGame>();
 
-		static void RunOnGameThread(Action job)
+		static BlockingCollection<Action> StartGameThread()
 		{
-			lock (gameThreadJobs)
-			{
-				if (gameThread == null)
-				{
-					gameThread = new Thread(() =>
-					{
-						foreach (var next in gameThreadJobs.GetConsumingEnumerable())
-							next();
-					}) { Name = "game", IsBackground = true };
-					gameThread.Start();
-				}
-			}
-			gameThreadJobs.Add(job);
+			var jobs = new BlockingCollection<Action>();
+			new Thread(() => { foreach (var job in jobs.GetConsumingEnumerable()) job(); }) { Name = "game", IsBackground = true }.Start();
+			return jobs;
 		}
 
 		/// <summary>
@@ -84,7 +72,7 @@ namespace Salad
 			// also owns the game's window; UI work is posted back to this thread.
 			var created = new ManualResetEventSlim();
 			ExceptionHolder failure = new ExceptionHolder();
-			RunOnGameThread(() =>
+			gameThreadJobs.Add(() =>
 			{
 				try
 				{
@@ -119,9 +107,17 @@ namespace Salad
 			Initialize();
 
 			startGame.Set();
+
+			PushNotifications.PushNotificationController.Initialize(this, Intent);
 		}
 
 		class ExceptionHolder { public Exception Exception; }
+
+		protected override void OnNewIntent(Intent intent)
+		{
+			base.OnNewIntent(intent);
+			PushNotifications.PushNotificationController.Initialize(this, intent);
+		}
 
 		protected override void OnStart()
 		{
