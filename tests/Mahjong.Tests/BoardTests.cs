@@ -28,6 +28,19 @@ namespace Mahjong.Tests
 
 		static void Pick(Point3d p) => Player.OnGame(() => Board.Pick(p));
 
+		static void NewGame(LevelDifficulty difficulty, int levelId)
+		{
+			Player.OnGame(() => { Board.NewGame(difficulty, levelId, ThemeManager.Theme.Modern, false); MahjongGame.Current.StartTransition("gameModel"); });
+			BoardIdle();
+		}
+
+		static void TakeFreePair()
+		{
+			var pair = OnGame(() => BoardRules.FindFreePair(Board.board));
+			Pick(pair.First);
+			Pick(pair.Second);
+		}
+
 		/// <summary>A fresh install past its tutorial, on the main menu.</summary>
 		static Android.App.Activity StartPastTutorial()
 		{
@@ -96,12 +109,9 @@ namespace Mahjong.Tests
 		public void UndoHintReshuffleAndPauseActOnTheBoard()
 		{
 			var activity = StartPastTutorial();
-			Player.OnGame(() => { Board.NewGame(LevelDifficulty.Medium, 1, ThemeManager.Theme.Traditional, false); MahjongGame.Current.StartTransition("gameModel"); });
-			BoardIdle();
+			NewGame(LevelDifficulty.Medium, 1);
 			var before = OnGame(() => Board.board.ToDictionary(p => p.Key, p => p.Value));
-			var pair = OnGame(() => BoardRules.FindFreePair(Board.board));
-			Pick(pair.First);
-			Pick(pair.Second);
+			TakeFreePair();
 			Player.OnGame(Board.Undo);
 			Assert.Equal((0, 0, 0), OnGame(() => (Board.Score, Board.Moves, Board.history.Count)));
 			Assert.Equal(before.OrderBy(p => p.Key.ToString()), OnGame(() => Board.board.OrderBy(p => p.Key.ToString()).ToList()));
@@ -171,8 +181,7 @@ namespace Mahjong.Tests
 		{
 			App.FreshDevice();
 			var activity = Player.Start();
-			Player.OnGame(() => { Board.NewGame(LevelDifficulty.Easy, 0, ThemeManager.Theme.Traditional, false); MahjongGame.Current.StartTransition("gameModel"); });
-			BoardIdle();
+			NewGame(LevelDifficulty.Easy, 0);
 			Assert.Equal(Levels.GetLayout(Levels.Tutorial).Count, OnGame(() => Board.board.Count));
 
 			// Leaving asks first; no goes on.
@@ -235,14 +244,9 @@ namespace Mahjong.Tests
 		public void AGameInProgressIsThereAgainAfterARestart()
 		{
 			var activity = StartPastTutorial();
-			Player.OnGame(() => { Board.NewGame(LevelDifficulty.Hard, 2, ThemeManager.Theme.Modern, false); MahjongGame.Current.StartTransition("gameModel"); });
-			BoardIdle();
-			for (int i = 0; i < 2; i++)
-			{
-				var pair = OnGame(() => BoardRules.FindFreePair(Board.board));
-				Pick(pair.First);
-				Pick(pair.Second);
-			}
+			NewGame(LevelDifficulty.Hard, 2);
+			TakeFreePair();
+			TakeFreePair();
 			var board = OnGame(() => Board.board.ToDictionary(p => p.Key, p => (p.Value.Type, p.Value.Kind)));
 			var last = OnGame(() => Board.history.Peek());
 			Player.Stop(activity);
