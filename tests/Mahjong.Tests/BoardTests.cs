@@ -56,7 +56,7 @@ namespace Mahjong.Tests
 			Player.OnGame(() =>
 			{
 				var data = Settings.CurrentGameData;
-				data["Tiles"] = tiles.Select(t => new Pair<Point3d, Tile>(t.Item1, t.Item2)).ToList();
+				data["Tiles"] = tiles.ToDictionary(t => t.Item1, t => t.Item2);
 				data["History"] = new Stack<Move>();
 				data["Score"] = data["Moves"] = data["Hints"] = 0;
 				data["Time"] = 0.0;

@@ -117,11 +117,8 @@ namespace Mahjong.GameModel
 			var data = Settings.CurrentGameData;
 			if (resume && data.ContainsKey("Tiles"))
 			{
-				foreach (var pair in (IEnumerable<Pair<Point3d, Tile>>)data["Tiles"])
-					board[pair.First] = pair.Second;
-				// Each move records the number of moves before it, so this order is the order they
-				// were made in, however the stack was read back.
-				history = new Stack<Move>(((IEnumerable<Move>)data["History"]).OrderBy(m => m.Moves));
+				board = (Dictionary<Point3d, Tile>)data["Tiles"];
+				history = (Stack<Move>)data["History"];
 				Score = Convert.ToInt32(data["Score"]);
 				Moves = Convert.ToInt32(data["Moves"]);
 				HintsLeft = Convert.ToInt32(data["Hints"]);
@@ -394,7 +391,7 @@ namespace Mahjong.GameModel
 		{
 			var data = Settings.CurrentGameData;
 			data.Clear();
-			data["Tiles"] = board.Select(p => new Pair<Point3d, Tile>(p.Key, p.Value)).ToList();
+			data["Tiles"] = board;
 			data["History"] = history;
 			data["Score"] = Score;
 			data["Moves"] = Moves;
