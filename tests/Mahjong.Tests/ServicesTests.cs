@@ -17,9 +17,10 @@ namespace Mahjong.Tests
 {
 	public class ServicesTests
 	{
+		/// <summary>Launches the app and waits for its main menu, which picks the day's puzzle when it shows.</summary>
 		static MainActivity Start()
 		{
-			return (MainActivity)Launcher.Launch(typeof(MainActivity));
+			return Player.Start();
 		}
 
 		static void Close(Activity activity)
