@@ -1,5 +1,7 @@
 using System;
 using Android.Emulation;
+using Mahjong.GameModel;
+using Mahjong.Screens;
 using Mahjong.Common.IAP;
 using Salad;
 using Salad.Billing;
@@ -60,6 +62,27 @@ namespace Mahjong.Tests
 			Player.OnGame(() => { });
 			Assert.Equal(coins, Coins);
 			Assert.Empty(Store.Owned);
+			Player.Stop(activity);
+		}
+
+		[Fact]
+		public void AThemeBoughtWithCoinsIsUnlockedAndPlayable()
+		{
+			App.FreshDevice();
+			var activity = Player.Start();
+			var settings = AppSettingsManager.AppSettings;
+			Player.OnGame(() => Player.Menu.StartNewGameByShowingThemeSelectDialog(LevelDifficulty.Easy, 0));
+			var themes = (ThemeDialog)Player.Menu.ActiveChild;
+			Player.Settled(themes);
+
+			Player.Tap(themes, (int)ThemeManager.Theme.Food);
+			Player.Tap(themes.ActiveChild, ConfirmDialog.ButtonIndexes.OK_BUTTON);
+			Assert.True(settings.IsThemeUnlocked(ThemeManager.Theme.Food));
+			Assert.Equal(AppConstants.Currency.InitialCoins - AppConstants.Currency.IAPTilesets.TilesetFoodCostInCoins, Coins);
+
+			Player.Tap(themes, (int)ThemeManager.Theme.Food);
+			App.RunUntil(() => MahjongGame.Current.CurrentScreen == "gameModel");
+			Assert.Equal(ThemeManager.Theme.Food, settings.CurrentLevelStartingState.CurrentLevelTheme);
 			Player.Stop(activity);
 		}
 	}

@@ -57,7 +57,18 @@ namespace Mahjong.Screens
 			for (int i = 0; i < Themes.Length; i++)
 				buttons[i + 1] = new GameButton(new Vector2(480 + 320 * (i % 3), 320 + 320 * (i / 3)), "gamemodel/themes/" + (int)Themes[i] + "/themebutton", null, null, null, false, "sounds/button");
 			InitializeDrawMode(mainDraw, buttons);
-			RegisterChild(purchaseConfirmScreen = new ThemePurchaseConfirmScreen(game, null));
+			RegisterChild(purchaseConfirmScreen = new ThemePurchaseConfirmScreen(game, BuySelectedTheme));
+		}
+
+		/// <summary>The confirmed theme is paid for in coins and unlocked.</summary>
+		void BuySelectedTheme()
+		{
+			var settings = AppSettingsManager.AppSettings;
+			if (settings.PlayerInfo.Coins < SelectedThemePrice)
+				return;
+			settings.PlayerInfo.Coins -= SelectedThemePrice;
+			settings.UnlockTheme(SelectedThemeButton);
+			GameServicesHelper.Instance.SaveSettings();
 		}
 
 		/// <summary>Opens the dialog for a game of the level.</summary>
