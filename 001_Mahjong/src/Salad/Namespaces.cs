@@ -7,3 +7,5 @@ namespace Salad.Dialogs { }
 namespace Salad.Tweening { }
 namespace Salad.Tweening.Easings { }
 namespace Mahjong.Utils.Extensions { }
+// An empty namespace of the Android stand-in is not seen from this assembly.
+namespace Microsoft.Xna.Framework.GamerServices { }

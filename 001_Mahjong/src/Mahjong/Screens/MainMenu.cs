@@ -3,13 +3,14 @@ using Mahjong.Common.Screens;
 using Mahjong.GameModel;
 using Microsoft.Xna.Framework;
 using Salad;
+using WombatUIHelpers;
 
 namespace Mahjong.Screens
 {
 	/// <summary>
 	/// The screen the game opens on, and the hub of its dialogs: settings, the exit question on
 	/// back, the review request every few launches until the player has reviewed the game, the daily
-	/// reward once per interval, and the pop-ups of prizes awarded.
+	/// reward once per interval, the pop-ups of prizes awarded, and the studio's other games.
 	/// </summary>
 	public class MainMenu : SaladGameComponent
 	{
@@ -19,9 +20,10 @@ namespace Mahjong.Screens
 		public static class ButtonIndexes
 		{
 			public const int SETTINGS_BUTTON = 0;
-			public const int PLAY_BUTTON = 1;
-			public const int DAILY_BUTTON = 2;
-			public const int CONTINUE_BUTTON = 3;
+			public const int MORE_GAMES_BUTTON = 1;
+			public const int PLAY_BUTTON = 2;
+			public const int DAILY_BUTTON = 3;
+			public const int CONTINUE_BUTTON = 4;
 		}
 
 		SettingsScreen settingsScreen;
@@ -32,6 +34,8 @@ namespace Mahjong.Screens
 		ThemeDialog themeDialog;
 		DailyRewardDialog dailyRewardDialog;
 		AutomaticRewardCollectDialog rewardDialog;
+		AdPopupDialogUI adPopupDialog;
+		AdCrossPromoDialogUI crossPromoDialog;
 
 		bool launchCounted;
 
@@ -47,11 +51,13 @@ namespace Mahjong.Screens
 			InitializeDrawMode(new DrawMode(1600, 960),
 				new GameButton(new Vector2(800, 620), "mainmenu/button1", game.GetResourceString("SettingsFlyoutTItle/Text"), "fonts/franklin_gothic_demi_cond_regular49",
 					Color.White, false, "sounds/button", 1.2f),
-				new GameButton(new Vector2(800, 420), "mainmenu/button1", game.GetResourceString("MainMenu/Play"), "fonts/franklin_gothic_demi_cond_regular49",
+				new GameButton(new Vector2(800, 780), "mainmenu/button1", game.GetResourceString("Crosspromo/Title"), "fonts/franklin_gothic_demi_cond_regular49",
 					Color.White, false, "sounds/button", 1.2f),
-				new GameButton(new Vector2(800, 520), "mainmenu/button1", game.GetResourceString("MainMenu/Daily"), "fonts/franklin_gothic_demi_cond_regular49",
+				new GameButton(new Vector2(620, 470), "mainmenu/button1", game.GetResourceString("MainMenu/Play"), "fonts/franklin_gothic_demi_cond_regular49",
 					Color.White, false, "sounds/button", 1.2f),
-				new GameButton(new Vector2(800, 720), "mainmenu/button1", game.GetResourceString("MainMenu/Continue"), "fonts/franklin_gothic_demi_cond_regular49",
+				new GameButton(new Vector2(980, 470), "mainmenu/button1", game.GetResourceString("MainMenu/Daily"), "fonts/franklin_gothic_demi_cond_regular49",
+					Color.White, false, "sounds/button", 1.2f),
+				new GameButton(new Vector2(800, 370), "mainmenu/button1", game.GetResourceString("MainMenu/Continue"), "fonts/franklin_gothic_demi_cond_regular49",
 					Color.White, false, "sounds/button", 1.2f));
 
 			RegisterChild(settingsScreen = new SettingsScreen(game));
@@ -62,9 +68,14 @@ namespace Mahjong.Screens
 			RegisterChild(themeDialog = new ThemeDialog(game));
 			RegisterChild(dailyRewardDialog = new DailyRewardDialog(game));
 			RegisterChild(rewardDialog = new AutomaticRewardCollectDialog(game));
+			RegisterChild(adPopupDialog = new AdPopupDialogUI(game));
+			RegisterChild(crossPromoDialog = new AdCrossPromoDialogUI(game));
 		}
 
-		/// <summary>While no dialog is open, a prize's pop-up comes first, then the daily reward when due.</summary>
+		/// <summary>
+		/// While no dialog is open, a prize's pop-up comes first, then the daily reward when due, then
+		/// a promotion's popup.
+		/// </summary>
 		public override void Update(GameTime gameTime)
 		{
 			base.Update(gameTime);
@@ -72,6 +83,8 @@ namespace Mahjong.Screens
 				rewardDialog.ProcessMessages();
 			if (ActiveChild == null)
 				dailyRewardDialog.CheckForReward();
+			if (ActiveChild == null)
+				adPopupDialog.CheckIfPopupShouldBeShown(gameTime);
 		}
 
 		/// <summary>The first show of a run counts a launch.</summary>
@@ -104,6 +117,8 @@ namespace Mahjong.Screens
 		{
 			if (button == ButtonIndexes.SETTINGS_BUTTON)
 				settingsScreen.ChildFadeIn();
+			else if (button == ButtonIndexes.MORE_GAMES_BUTTON)
+				crossPromoDialog.ChildFadeIn();
 			else if (button == ButtonIndexes.PLAY_BUTTON)
 				levelSelectDialog.ChildFadeIn();
 			else if (button == ButtonIndexes.DAILY_BUTTON)
