@@ -81,7 +81,12 @@ namespace Mahjong.Tests
 
 		public static void Tap(SaladGameComponent component, int button) => Tap(component, component.DrawMode.Buttons[button].Center);
 
-		public static void Back() => OnGame(() => MahjongGame.Current.BackPressed = true);
+		/// <summary>The back key, and a frame later, once the frame that took it has run.</summary>
+		public static void Back()
+		{
+			OnGame(() => MahjongGame.Current.BackPressed = true);
+			OnGame(() => { });
+		}
 
 		public static void Settled(SaladGameComponent component) => App.RunUntil(() => !component.IsTransitioning);
 	}
