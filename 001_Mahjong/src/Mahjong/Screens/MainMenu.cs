@@ -20,10 +20,10 @@ namespace Mahjong.Screens
 		public static class ButtonIndexes
 		{
 			public const int SETTINGS_BUTTON = 0;
-			public const int MORE_GAMES_BUTTON = 1;
-			public const int PLAY_BUTTON = 2;
-			public const int DAILY_BUTTON = 3;
-			public const int CONTINUE_BUTTON = 4;
+			public const int PLAY_BUTTON = 1;
+			public const int DAILY_BUTTON = 2;
+			public const int CONTINUE_BUTTON = 3;
+			public const int MORE_GAMES_BUTTON = 4;
 		}
 
 		SettingsScreen settingsScreen;
@@ -51,13 +51,13 @@ namespace Mahjong.Screens
 			InitializeDrawMode(new DrawMode(1600, 960),
 				new GameButton(new Vector2(800, 620), "mainmenu/button1", game.GetResourceString("SettingsFlyoutTItle/Text"), "fonts/franklin_gothic_demi_cond_regular49",
 					Color.White, false, "sounds/button", 1.2f),
-				new GameButton(new Vector2(800, 780), "mainmenu/button1", game.GetResourceString("Crosspromo/Title"), "fonts/franklin_gothic_demi_cond_regular49",
+				new GameButton(new Vector2(800, 420), "mainmenu/button1", game.GetResourceString("MainMenu/Play"), "fonts/franklin_gothic_demi_cond_regular49",
 					Color.White, false, "sounds/button", 1.2f),
-				new GameButton(new Vector2(620, 470), "mainmenu/button1", game.GetResourceString("MainMenu/Play"), "fonts/franklin_gothic_demi_cond_regular49",
+				new GameButton(new Vector2(800, 520), "mainmenu/button1", game.GetResourceString("MainMenu/Daily"), "fonts/franklin_gothic_demi_cond_regular49",
 					Color.White, false, "sounds/button", 1.2f),
-				new GameButton(new Vector2(980, 470), "mainmenu/button1", game.GetResourceString("MainMenu/Daily"), "fonts/franklin_gothic_demi_cond_regular49",
+				new GameButton(new Vector2(800, 720), "mainmenu/button1", game.GetResourceString("MainMenu/Continue"), "fonts/franklin_gothic_demi_cond_regular49",
 					Color.White, false, "sounds/button", 1.2f),
-				new GameButton(new Vector2(800, 370), "mainmenu/button1", game.GetResourceString("MainMenu/Continue"), "fonts/franklin_gothic_demi_cond_regular49",
+				new GameButton(new Vector2(800, 820), "mainmenu/button1", game.GetResourceString("Crosspromo/Title"), "fonts/franklin_gothic_demi_cond_regular49",
 					Color.White, false, "sounds/button", 1.2f));
 
 			RegisterChild(settingsScreen = new SettingsScreen(game));
