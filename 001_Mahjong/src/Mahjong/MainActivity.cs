@@ -77,6 +77,8 @@ namespace Mahjong
 
 			base.OnCreate(bundle);
 
+			AdSettings.StartAds();
+
 			ReferrerVendorManager.CheckForAlririoPreinstall();
 
 			if (bundle != null)

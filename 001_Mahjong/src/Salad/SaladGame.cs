@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
@@ -16,6 +18,8 @@ namespace Salad
 		protected readonly GraphicsDeviceManager graphics;
 
 		readonly Dictionary<string, GameComponent> screens = new Dictionary<string, GameComponent>();
+
+		readonly ConcurrentQueue<Action> gameThreadJobs = new ConcurrentQueue<Action>();
 
 		public SaladGame()
 		{
@@ -56,6 +60,19 @@ namespace Salad
 		public string GetResourceString(string key)
 		{
 			return PlatformHelper?.GetResourceString(key) ?? key;
+		}
+
+		/// <summary>Runs the job on the game thread, at the start of the next frame's update.</summary>
+		public void DispatchOnGameThread(Action job)
+		{
+			gameThreadJobs.Enqueue(job);
+		}
+
+		protected override void Update(GameTime gameTime)
+		{
+			while (gameThreadJobs.TryDequeue(out var job))
+				job();
+			base.Update(gameTime);
 		}
 
 		protected override void Draw(GameTime gameTime)

@@ -20,6 +20,28 @@ namespace Salad.Advertising
 	}
 
 	/// <summary>
+	/// A placement of an ad SDK that loads and shows through the SDK's two calls, each of which
+	/// answers with success.
+	/// </summary>
+	class SdkAdProvider : AdProvider
+	{
+		readonly string placement;
+		readonly Action<string, Action<bool>> load, show;
+
+		public SdkAdProvider(string backendName, string placement, Action<string, Action<bool>> load, Action<string, Action<bool>> show) : base(backendName)
+		{
+			this.placement = placement;
+			this.load = load;
+			this.show = show;
+		}
+
+		public override string ToString() => BackendName + " " + placement;
+
+		public override void LoadAd(SaladTask loadAdTask) => load(placement, loadAdTask.Finish);
+		public override void ShowAd(ShowAdTask showAdTask) => show(placement, showAdTask.Finish);
+	}
+
+	/// <summary>
 	/// An asynchronous job that a provider finishes once, from any thread.
 	/// </summary>
 	public class SaladTask

@@ -1,43 +1,29 @@
 using Android.App;
+using Com.Ironsource.Mediationsdk;
 
 namespace Salad.Advertising.IronSource
 {
 	/// <summary>
 	/// The IronSource network: one client a game, shared by its rewarded and interstitial placements.
+	/// The SDK needs to hear the activity's resume and pause.
 	/// </summary>
 	public class IronSourceClient : ILifecycleListener
 	{
 		readonly Activity activity;
-		readonly string appId;
 
 		public IronSourceClient(Activity activity, string appId)
 		{
 			this.activity = activity;
-			this.appId = appId;
+			Com.Ironsource.Mediationsdk.IronSource.Init(activity, appId);
 		}
 
-		public AdProvider CreateVideoAdProvider(string placement) => new Provider(placement);
+		public AdProvider CreateVideoAdProvider(string placement) => CreateInterstitialAdProvider(placement);
 
-		public AdProvider CreateInterstitialAdProvider(string placement) => new Provider(placement);
+		public AdProvider CreateInterstitialAdProvider(string placement) =>
+			new SdkAdProvider(BackendVideoAdProvidersList.AndroidGoogle.IronSource, placement, Com.Ironsource.Mediationsdk.IronSource.LoadAd, Com.Ironsource.Mediationsdk.IronSource.ShowAd);
 
-		public void OnResume() { }
-		public void OnPause() { }
+		public void OnResume() => Com.Ironsource.Mediationsdk.IronSource.OnResume(activity);
+		public void OnPause() => Com.Ironsource.Mediationsdk.IronSource.OnPause(activity);
 		public void OnDestroy() { }
-
-		class Provider : AdProvider
-		{
-			readonly string placement;
-
-			public Provider(string placement) : base(BackendVideoAdProvidersList.AndroidGoogle.IronSource)
-			{
-				this.placement = placement;
-			}
-
-			public override string ToString() => "IronSource " + placement;
-
-			// No SDK is connected yet: nothing loads and nothing shows.
-			public override void LoadAd(SaladTask loadAdTask) => loadAdTask.Finish(false);
-			public override void ShowAd(ShowAdTask showAdTask) => showAdTask.Finish(false);
-		}
 	}
 }

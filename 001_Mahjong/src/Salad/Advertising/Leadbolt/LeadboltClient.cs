@@ -1,4 +1,5 @@
 using Android.Content;
+using Com.Apptracker.Android.Track;
 
 namespace Salad.Advertising.Leadbolt
 {
@@ -7,26 +8,15 @@ namespace Salad.Advertising.Leadbolt
 	/// </summary>
 	public class LeadboltClient
 	{
-		readonly Context context;
-		readonly string apiKey;
+		/// <summary>The SDK's location of full-screen ads shown inside the app.</summary>
+		const string InAppLocation = "inapp";
 
 		public LeadboltClient(Context context, string apiKey)
 		{
-			this.context = context;
-			this.apiKey = apiKey;
+			AppTracker.StartSession(context, apiKey);
 		}
 
-		public AdProvider CreateInterstitialAdProvider() => new Provider();
-
-		class Provider : AdProvider
-		{
-			public Provider() : base(BackendVideoAdProvidersList.AndroidGoogle.Leadbolt) { }
-
-			public override string ToString() => "Leadbolt";
-
-			// No SDK is connected yet: nothing loads and nothing shows.
-			public override void LoadAd(SaladTask loadAdTask) => loadAdTask.Finish(false);
-			public override void ShowAd(ShowAdTask showAdTask) => showAdTask.Finish(false);
-		}
+		public AdProvider CreateInterstitialAdProvider() =>
+			new SdkAdProvider(BackendVideoAdProvidersList.AndroidGoogle.Leadbolt, InAppLocation, AppTracker.CacheAd, AppTracker.ShowAd);
 	}
 }
