@@ -33,8 +33,6 @@ namespace Salad
 		public SoundsEngine SoundsEngine { get; } = new SoundsEngine();
 		public SaladUtil Util { get; } = new SaladUtil();
 
-		readonly ConcurrentQueue<Action> gameThreadJobs = new ConcurrentQueue<Action>();
-
 		public SaladGame()
 		{
 			Instance = this;
@@ -173,19 +171,6 @@ namespace Salad
 			component.Update(gameTime);
 			foreach (var child in component.Children.ToArray())
 				UpdateComponent(child, gameTime, seconds);
-		}
-
-		/// <summary>Runs the job on the game thread, at the start of the next frame's update.</summary>
-		public void DispatchOnGameThread(Action job)
-		{
-			gameThreadJobs.Enqueue(job);
-		}
-
-		protected override void Update(GameTime gameTime)
-		{
-			while (gameThreadJobs.TryDequeue(out var job))
-				job();
-			base.Update(gameTime);
 		}
 
 		protected override void Draw(GameTime gameTime)
