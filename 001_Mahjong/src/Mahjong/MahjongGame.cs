@@ -51,5 +51,12 @@ namespace Mahjong
 		{
 			PlatformHelper.DispatchOnUIThread(() => MainActivity.Current.StopSound());
 		}
+
+		protected override void Update(GameTime gameTime)
+		{
+			// Prizes are awarded when due, whichever screen is up; their messages wait for a reward dialog.
+			AppSettingsManager.AppSettings.ExecuteDelayedPrizeIfAny();
+			base.Update(gameTime);
+		}
 	}
 }
