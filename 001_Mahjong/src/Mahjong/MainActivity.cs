@@ -78,6 +78,7 @@ namespace Mahjong
 			base.OnCreate(bundle);
 
 			WombatConfig.InitBilling();
+			AdSettings.StartAds();
 
 			ReferrerVendorManager.CheckForAlririoPreinstall();
 
