@@ -1,8 +1,9 @@
 // Stand-in of Android's dialogs and the widgets put in them: AlertDialog with its Builder, EditText,
 // Button and LinearLayout. A shown dialog is listed in Android.Emulation.DialogWindows (and printed),
-// where a run or a test finds it and presses its buttons as the player would.
+// where a run or a test finds it, types into it and presses its buttons as the player would.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Android.Content;
 using Android.Emulation;
 using Android.Views;
@@ -19,6 +20,12 @@ namespace Android.Emulation
 
 		internal static void Add(Android.App.Dialog dialog) { lock (showing) showing.Add(dialog); }
 		internal static void Remove(Android.App.Dialog dialog) { lock (showing) showing.Remove(dialog); }
+
+		/// <summary>The user types the text into the dialog's first text field.</summary>
+		public static void EnterText(Android.App.AlertDialog dialog, string text)
+		{
+			((Android.Widget.LinearLayout)dialog.View).Children.OfType<Android.Widget.EditText>().First().Text = text;
+		}
 	}
 }
 
@@ -63,6 +70,8 @@ namespace Android.App
 		string title;
 		View view;
 		readonly Dictionary<int, Button> buttons = new Dictionary<int, Button>();
+
+		internal View View => view;
 
 		public Button GetButton(int whichButton) => buttons.TryGetValue(whichButton, out var b) ? b : null;
 
@@ -139,6 +148,7 @@ namespace Android.Widget
 		readonly List<View> children = new List<View>();
 		public LinearLayout(Context context) { }
 		public Orientation Orientation { get; set; }
+		internal IReadOnlyList<View> Children => children;
 		public void AddView(View child) => children.Add(child);
 	}
 }

@@ -9,3 +9,4 @@ namespace Salad.Tweening.Easings { }
 namespace Mahjong.Utils.Extensions { }
 // An empty namespace of the Android stand-in is not seen from this assembly.
 namespace Microsoft.Xna.Framework.GamerServices { }
+namespace Salad.Advertising.VideoProviders { }

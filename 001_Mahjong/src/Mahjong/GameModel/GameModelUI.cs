@@ -61,6 +61,7 @@ namespace Mahjong.GameModel
 
 		internal PauseDialog pauseDialog;
 		internal GameOverDialog gameOverDialog;
+		PurchaseScreen purchaseScreen;
 		internal ConfirmDialog askReshuffle, askBuyShuffles, askReshuffleOnGameOver, askBuyShufflesOnGameOver, tutorialFinished, tutorialQuit;
 
 		public GameModelUI(SaladGame game) : base(game)
@@ -90,6 +91,9 @@ namespace Mahjong.GameModel
 				() => { EndTutorial(); NewGame(Settings.CurrentLevelStartingState.CurrentLevelDificulty, Settings.CurrentLevelStartingState.CurrentLevelId, Settings.CurrentLevelStartingState.CurrentLevelTheme, false); },
 				() => { EndTutorial(); game.StartTransition("mainMenu"); }));
 			RegisterChild(tutorialQuit = new ConfirmDialog(game, ConfirmDialog.Mode.ModeTutorialQuitAsk, () => { EndTutorial(); game.StartTransition("mainMenu"); }));
+			RegisterChild(purchaseScreen = new PurchaseScreen(game));
+			// The coin and shuffle counters open the shop.
+			RegisterChild(new CurrencyControls(this, mainDraw.BaseWidth, mainDraw.BaseHeight, game, purchaseScreen, new Vector2(130, 180), new Vector2(130, 250), 1, false, CurrencyControls.SnapMode.TopLeft));
 		}
 
 		void EndTutorial()

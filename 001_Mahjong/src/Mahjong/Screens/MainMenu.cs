@@ -10,7 +10,7 @@ namespace Mahjong.Screens
 	/// <summary>
 	/// The screen the game opens on, and the hub of its dialogs: settings, the exit question on
 	/// back, the review request every few launches until the player has reviewed the game, the daily
-	/// reward once per interval, the pop-ups of prizes awarded, and the studio's other games.
+	/// reward once per interval, the pop-ups of prizes awarded, the studio's other games, and the shop.
 	/// </summary>
 	public class MainMenu : SaladGameComponent
 	{
@@ -36,6 +36,7 @@ namespace Mahjong.Screens
 		AutomaticRewardCollectDialog rewardDialog;
 		AdPopupDialogUI adPopupDialog;
 		AdCrossPromoDialogUI crossPromoDialog;
+		PurchaseScreen purchaseScreen;
 
 		bool launchCounted;
 
@@ -70,6 +71,9 @@ namespace Mahjong.Screens
 			RegisterChild(rewardDialog = new AutomaticRewardCollectDialog(game));
 			RegisterChild(adPopupDialog = new AdPopupDialogUI(game));
 			RegisterChild(crossPromoDialog = new AdCrossPromoDialogUI(game));
+			RegisterChild(purchaseScreen = new PurchaseScreen(game));
+			// The coin and shuffle counters open the shop.
+			RegisterChild(new CurrencyControls(this, DrawMode.BaseWidth, DrawMode.BaseHeight, game, purchaseScreen, new Vector2(130, 40), new Vector2(130, 110), 1, false, CurrencyControls.SnapMode.TopLeft));
 		}
 
 		/// <summary>

@@ -344,7 +344,7 @@ namespace Mahjong.Screens {
             
             // The currency controls are placed on the same base canvas and are set up again on
             // every resize.
-            currencyControls = new CurrencyControls(this, drawMode.BaseWidth, drawMode.BaseHeight, game, this, new Vector2(130, 40), new Vector2(130, 110));
+            currencyControls = new CurrencyControls(this, drawMode.BaseWidth, drawMode.BaseHeight, game, this, new Vector2(130, 40), new Vector2(130, 110), 1, false, CurrencyControls.SnapMode.TopLeft);
             currencyControls.Initialize();
 
             var demandNames = new string[] {
@@ -949,7 +949,7 @@ namespace Mahjong.Screens {
                 
                 batch.DrawWrappedString(AssetHelper.GetBMFont("fonts/franklin_gothic_demi_cond_regular_49blue"), new WrappedTextCall(str, rectNW, FontMode.Center, VerticalAlign.Center, color));
                 batch.DrawWrappedString(AssetHelper.GetBMFont("fonts/franklin_gothic_demi_cond_regular49"), new WrappedTextCall(str2, rectName, FontMode.Center, VerticalAlign.Center, color));
-                batch.DrawWrappedString(AssetHelper.GetBMFont("fonts/franklin_gothic_demi_cond_regular49"), new WrappedTextCall(str3, rectPrice, countInNormalRect ? FontMode.Left : FontMode.Center, VerticalAlign.Center, color));
+                batch.DrawWrappedString(AssetHelper.GetBMFont("fonts/franklin_gothic_demi_cond_regular49"), new WrappedTextCall(str3, rectPrice, countInNormalRect ? FontMode.LeftJustify : FontMode.Center, VerticalAlign.Center, color));
             }
         }
 
@@ -1001,7 +1001,7 @@ namespace Mahjong.Screens {
         /// </summary>
         protected async Task<bool> SubscribeToNewsletter(string emailAddress) {
             try {
-                var request = WebRequest.Create("https://scores.playstudio.example/newslettersignup") as HttpWebRequest;
+                var request = WebRequest.Create(ServerSettings.Get("newsletter")) as HttpWebRequest;
                 // Shared headers are applied before Method and ContentType are set, so those two
                 // values are the ones that stay on the request.
                 Wombat.WombatLib.SetRequestHeaders(request.Headers);

@@ -19,6 +19,7 @@ namespace Mahjong.Screens
 
 		readonly DrawMode mainDraw = new DrawMode(1600, 960);
 		ThemePurchaseConfirmScreen purchaseConfirmScreen;
+		PurchaseScreen purchaseScreen;
 		LevelDifficulty difficulty;
 		int levelId;
 
@@ -58,14 +59,20 @@ namespace Mahjong.Screens
 				buttons[i + 1] = new GameButton(new Vector2(480 + 320 * (i % 3), 320 + 320 * (i / 3)), "gamemodel/themes/" + (int)Themes[i] + "/themebutton", null, null, null, false, "sounds/button");
 			InitializeDrawMode(mainDraw, buttons);
 			RegisterChild(purchaseConfirmScreen = new ThemePurchaseConfirmScreen(game, BuySelectedTheme));
+			RegisterChild(purchaseScreen = new PurchaseScreen(game));
 		}
 
-		/// <summary>The confirmed theme is paid for in coins and unlocked.</summary>
+		/// <summary>The confirmed theme is paid for in coins and unlocked; with too few coins the shop opens on its coins.</summary>
 		void BuySelectedTheme()
 		{
 			var settings = AppSettingsManager.AppSettings;
 			if (settings.PlayerInfo.Coins < SelectedThemePrice)
+			{
+				purchaseScreen.ShowMessageThatUserCanGetCoinsHere();
+				purchaseScreen.SetTab(true);
+				purchaseScreen.ChildFadeIn();
 				return;
+			}
 			settings.PlayerInfo.Coins -= SelectedThemePrice;
 			settings.UnlockTheme(SelectedThemeButton);
 			GameServicesHelper.Instance.SaveSettings();
