@@ -5,6 +5,7 @@ using System;
 using System.IO;
 using System.Net.Sockets;
 using Charon;
+using Newsletter;
 using Wombat.Service;
 
 namespace Host
@@ -24,6 +25,10 @@ namespace Host
 				Console.WriteLine($"[host] log server stand-in not started: {e.Message}");
 			}
 
+			NewsletterServer newsletter = null;
+			try { newsletter = new NewsletterServer(); }
+			catch (System.Net.HttpListenerException e) { Console.WriteLine($"[host] newsletter stand-in not started: {e.Message}"); }
+
 			WombatService.PromotionsFolder = Path.Combine(AppContext.BaseDirectory, "promotions");
 			var activityType = Launcher.FindMainActivity();
 			Console.WriteLine($"[host] launching {activityType.FullName}");
@@ -32,6 +37,7 @@ namespace Host
 			Launcher.RunUntilFinished(activity);
 			Console.WriteLine("[host] the app has finished");
 			logServer?.Dispose();
+			newsletter?.Dispose();
 			return 0;
 		}
 	}

@@ -77,6 +77,7 @@ namespace Mahjong
 
 			base.OnCreate(bundle);
 
+			WombatConfig.InitBilling();
 			AdSettings.StartAds();
 
 			ReferrerVendorManager.CheckForAlririoPreinstall();
