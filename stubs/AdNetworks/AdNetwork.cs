@@ -18,8 +18,8 @@ namespace AdNetworks
 		/// <summary>Every ad that went on screen, as "network placement", oldest first.</summary>
 		public static readonly List<string> Played = new List<string>();
 
-		/// <summary>Set when the viewer closes the ad on screen; null while none plays.</summary>
-		static ManualResetEventSlim closeAd;
+		/// <summary>Set when the viewer closes the ad on screen.</summary>
+		static ManualResetEventSlim closeAd = new ManualResetEventSlim();
 
 		readonly string name;
 		readonly HashSet<string> loaded = new HashSet<string>();
@@ -49,7 +49,7 @@ namespace AdNetworks
 
 		/// <summary>
 		/// Plays the placement's loaded ad once; onEnded tells whether it was watched to the end. Nothing
-		/// plays without a loaded ad, with the app in the background or over another ad.
+		/// plays without a loaded ad or with the app in the background.
 		/// </summary>
 		public void Play(string placement, Action<bool> onEnded) => Task.Run(() =>
 		{
@@ -58,7 +58,7 @@ namespace AdNetworks
 			lock (Played)
 			{
 				lock (loaded)
-					plays = Foreground && closeAd == null && loaded.Remove(placement);
+					plays = Foreground && loaded.Remove(placement);
 				if (plays)
 				{
 					closeAd = close;
@@ -68,11 +68,7 @@ namespace AdNetworks
 			Log.Info(name, (plays ? "plays " : "cannot play ") + placement);
 			bool watched = plays && !close.Wait(AdLength);
 			if (plays)
-			{
-				lock (Played)
-					closeAd = null;
 				Log.Info(name, (watched ? "watched " : "closed ") + placement);
-			}
 			onEnded(watched);
 		});
 
@@ -80,7 +76,7 @@ namespace AdNetworks
 		public static void CloseAd()
 		{
 			lock (Played)
-				closeAd?.Set();
+				closeAd.Set();
 		}
 	}
 }

@@ -12,10 +12,10 @@ namespace Mahjong.Tests
 {
 	public class BoardTests
 	{
-		static GameModelUI Board => (GameModelUI)MahjongGame.Current["gameModel"];
+		internal static GameModelUI Board => (GameModelUI)MahjongGame.Current["gameModel"];
 		static AppSettings Settings => AppSettingsManager.AppSettings;
 
-		static T OnGame<T>(Func<T> read)
+		internal static T OnGame<T>(Func<T> read)
 		{
 			T value = default;
 			Player.OnGame(() => value = read());
@@ -42,7 +42,7 @@ namespace Mahjong.Tests
 		}
 
 		/// <summary>A fresh install past its tutorial, on the main menu.</summary>
-		static Android.App.Activity StartPastTutorial()
+		internal static Android.App.Activity StartPastTutorial()
 		{
 			App.FreshDevice();
 			var activity = Player.Start();
@@ -51,7 +51,7 @@ namespace Mahjong.Tests
 		}
 
 		/// <summary>Resumes a kept game whose board holds these tiles, as Continue does.</summary>
-		static void ResumeWith(params (Point3d, Tile)[] tiles)
+		internal static void ResumeWith(params (Point3d, Tile)[] tiles)
 		{
 			Player.OnGame(() =>
 			{
@@ -132,12 +132,12 @@ namespace Mahjong.Tests
 			Assert.Equal(before.Values.Select(t => (t.Type, t.Kind)).OrderBy(t => t), after.Values.Select(t => (t.Type, t.Kind)).OrderBy(t => t));
 			Assert.NotNull(BoardRules.FindFreePair(after));
 
-			// With no shuffle left the button asks to get more.
+			// With no shuffle left the button offers a video for more (the ads loaded at start).
 			BoardIdle();
 			Player.OnGame(() => Settings.PlayerInfo.Shuffles = 0);
 			Player.Tap(Board, GameModelUI.ButtonIndexes.RESHUFFLE_BUTTON);
-			Assert.Same(Board.askBuyShuffles, OnGame(() => Board.ActiveChild));
-			Player.Tap(Board.askBuyShuffles, ConfirmDialog.ButtonIndexes.NO_BUTTON);
+			Assert.Same(Board.videoOnReshuffle, OnGame(() => Board.ActiveChild));
+			Player.Tap(Board.videoOnReshuffle, Board.videoOnReshuffle.NO_BUTTON);
 
 			Player.Tap(Board, GameModelUI.ButtonIndexes.PAUSE_BUTTON);
 			Assert.Same(Board.pauseDialog, OnGame(() => Board.ActiveChild));

@@ -4,6 +4,7 @@ namespace Salad.Notifications { }
 namespace Salad.Input { }
 namespace Salad.AD { }
 namespace Salad.Dialogs { }
+namespace Salad.Advertising.VideoProviders { }
 namespace Salad.Tweening { }
 namespace Salad.Tweening.Easings { }
 namespace Mahjong.Utils.Extensions { }

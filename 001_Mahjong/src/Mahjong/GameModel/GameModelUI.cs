@@ -5,6 +5,7 @@ using Mahjong.Screens;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input.Touch;
 using Salad;
+using Salad.Advertising;
 
 namespace Mahjong.GameModel
 {
@@ -62,6 +63,8 @@ namespace Mahjong.GameModel
 		internal PauseDialog pauseDialog;
 		internal GameOverDialog gameOverDialog;
 		internal ConfirmDialog askReshuffle, askBuyShuffles, askReshuffleOnGameOver, askBuyShufflesOnGameOver, tutorialFinished, tutorialQuit;
+		internal ShowAdsDialog videoOnGameOver, videoOnReshuffle;
+		AutomaticRewardCollectDialog rewardDialog;
 
 		public GameModelUI(SaladGame game) : base(game)
 		{
@@ -84,8 +87,14 @@ namespace Mahjong.GameModel
 			RegisterChild(gameOverDialog = new GameOverDialog(game));
 			RegisterChild(askReshuffle = new ConfirmDialog(game, ConfirmDialog.Mode.ModeAskUserItHeWantsToReshuffle, Reshuffle));
 			RegisterChild(askBuyShuffles = new ConfirmDialog(game, ConfirmDialog.Mode.ModeAskUserIfHeWantsToBuyMoreShuffles, null));
-			RegisterChild(askReshuffleOnGameOver = new ConfirmDialog(game, ConfirmDialog.Mode.ModeAskUserToReshuffleOnGameOver, Reshuffle, gameOverDialog.ChildPopIn));
-			RegisterChild(askBuyShufflesOnGameOver = new ConfirmDialog(game, ConfirmDialog.Mode.ModeAskUserToBuyShufflesOnGameOver, null, gameOverDialog.ChildPopIn));
+			RegisterChild(askReshuffleOnGameOver = new ConfirmDialog(game, ConfirmDialog.Mode.ModeAskUserToReshuffleOnGameOver, Reshuffle, ShowGameOver));
+			RegisterChild(askBuyShufflesOnGameOver = new ConfirmDialog(game, ConfirmDialog.Mode.ModeAskUserToBuyShufflesOnGameOver, null, ShowGameOver));
+			// Without a video to show, each video offer gives way to the offer to buy shuffles. A
+			// video watched at game over brings its shuffles, and then the offer to reshuffle.
+			RegisterChild(videoOnGameOver = new ShowAdsDialog(game, ShowAdsDialog.Mode.ModeGameOverPromptToWatchVideoToGetShuffles,
+				mode => askBuyShufflesOnGameOver.ChildPopIn(), watched => { if (!watched) ShowGameOver(); }, mode => askBuyShufflesOnGameOver.ChildPopIn()));
+			RegisterChild(videoOnReshuffle = new ShowAdsDialog(game, ShowAdsDialog.Mode.ModeGameScreenGetShufflesIfClickOnReshuffleButton, mode => askBuyShuffles.ChildPopIn()));
+			RegisterChild(rewardDialog = new AutomaticRewardCollectDialog(game));
 			RegisterChild(tutorialFinished = new ConfirmDialog(game, ConfirmDialog.Mode.ModeTutorialFinished,
 				() => { EndTutorial(); NewGame(Settings.CurrentLevelStartingState.CurrentLevelDificulty, Settings.CurrentLevelStartingState.CurrentLevelId, Settings.CurrentLevelStartingState.CurrentLevelTheme, false); },
 				() => { EndTutorial(); game.StartTransition("mainMenu"); }));
@@ -307,12 +316,35 @@ namespace Mahjong.GameModel
 			game.StartTransition("mainMenu");
 		}
 
-		/// <summary>No free pair is left: a reshuffle is offered, or shuffles to buy, then the game-over dialog.</summary>
+		/// <summary>
+		/// No free pair is left: a reshuffle is offered, or a video for shuffles, or shuffles to buy,
+		/// then the game-over dialog.
+		/// </summary>
 		void GameOver()
 		{
 			if (IsDailyPuzzle)
 				Settings.DailyPuzzleInProgress = false;
-			(Settings.PlayerInfo.Shuffles > 0 ? askReshuffleOnGameOver : askBuyShufflesOnGameOver).ChildPopIn();
+			if (Settings.PlayerInfo.Shuffles > 0)
+				askReshuffleOnGameOver.ChildPopIn();
+			else
+				OfferVideo(videoOnGameOver, askBuyShufflesOnGameOver);
+		}
+
+		/// <summary>The game is lost: unless ads are removed, an interstitial shows over the game-over dialog.</summary>
+		void ShowGameOver()
+		{
+			if (!MainActivity.Current.CheckAdsRemoved())
+				AdManager.Instance.ShowInterstitial(AppConstants.Interstitial.GameOver);
+			gameOverDialog.ChildPopIn();
+		}
+
+		/// <summary>A video for shuffles, once its placement's cooldown allows; until then the other offer.</summary>
+		void OfferVideo(ShowAdsDialog video, ConfirmDialog otherwise)
+		{
+			if (Settings.CanWatchVideoDueToTimer(video.GetVideoZoneFromMode()))
+				video.ChildPopIn();
+			else
+				otherwise.ChildPopIn();
 		}
 
 		public void Undo()
@@ -343,12 +375,15 @@ namespace Mahjong.GameModel
 			SaveGame();
 		}
 
-		/// <summary>The reshuffle button: asks to use one of the player's shuffles, or to get more.</summary>
+		/// <summary>The reshuffle button: asks to use one of the player's shuffles, or to get more (a video first).</summary>
 		void AskReshuffle()
 		{
 			if (BoardState != BoardState.Idle || (tutorial != null && !tutorial.CanReshuffle()))
 				return;
-			(Settings.PlayerInfo.Shuffles > 0 ? askReshuffle : askBuyShuffles).ChildPopIn();
+			if (Settings.PlayerInfo.Shuffles > 0)
+				askReshuffle.ChildPopIn();
+			else
+				OfferVideo(videoOnReshuffle, askBuyShuffles);
 		}
 
 		/// <summary>Deals the tiles left anew on the places left, for one of the player's shuffles.</summary>
@@ -452,6 +487,15 @@ namespace Mahjong.GameModel
 				tile.Update(seconds);
 			leaving.RemoveAll(t => !IsMoving(t));
 			if (ActiveChild != null || IsTransitioning || !Visible)
+				return;
+			rewardDialog.ProcessMessages();
+			if (Settings.WasGameOverRewardGiven && ActiveChild == null)
+			{
+				Settings.WasGameOverRewardGiven = false;
+				if (BoardState == BoardState.EndGameOver)
+					GameOver();
+			}
+			if (ActiveChild != null)
 				return;
 			if (afterAnimations != null && leaving.Count == 0 && !tiles.Values.Any(IsMoving))
 			{

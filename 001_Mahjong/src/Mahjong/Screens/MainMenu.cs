@@ -10,7 +10,8 @@ namespace Mahjong.Screens
 	/// <summary>
 	/// The screen the game opens on, and the hub of its dialogs: settings, the exit question on
 	/// back, the review request every few launches until the player has reviewed the game, the daily
-	/// reward once per interval, the pop-ups of prizes awarded, and the studio's other games.
+	/// reward once per interval, the gift of coins for a video, the pop-ups of prizes awarded, and the
+	/// studio's other games.
 	/// </summary>
 	public class MainMenu : SaladGameComponent
 	{
@@ -24,6 +25,7 @@ namespace Mahjong.Screens
 			public const int DAILY_BUTTON = 2;
 			public const int CONTINUE_BUTTON = 3;
 			public const int MORE_GAMES_BUTTON = 4;
+			public const int GIFT_BUTTON = 5;
 		}
 
 		SettingsScreen settingsScreen;
@@ -34,6 +36,7 @@ namespace Mahjong.Screens
 		ThemeDialog themeDialog;
 		DailyRewardDialog dailyRewardDialog;
 		AutomaticRewardCollectDialog rewardDialog;
+		ShowAdsDialog giftDialog;
 		AdPopupDialogUI adPopupDialog;
 		AdCrossPromoDialogUI crossPromoDialog;
 
@@ -58,6 +61,8 @@ namespace Mahjong.Screens
 				new GameButton(new Vector2(800, 720), "mainmenu/button1", game.GetResourceString("MainMenu/Continue"), "fonts/franklin_gothic_demi_cond_regular49",
 					Color.White, false, "sounds/button", 1.2f),
 				new GameButton(new Vector2(800, 820), "mainmenu/button1", game.GetResourceString("Crosspromo/Title"), "fonts/franklin_gothic_demi_cond_regular49",
+					Color.White, false, "sounds/button", 1.2f),
+				new GameButton(new Vector2(1400, 100), "mainmenu/button1", game.GetResourceString("Dialog/TitleFreeCoins"), "fonts/franklin_gothic_demi_cond_regular49",
 					Color.White, false, "sounds/button", 1.2f));
 
 			RegisterChild(settingsScreen = new SettingsScreen(game));
@@ -68,6 +73,7 @@ namespace Mahjong.Screens
 			RegisterChild(themeDialog = new ThemeDialog(game));
 			RegisterChild(dailyRewardDialog = new DailyRewardDialog(game));
 			RegisterChild(rewardDialog = new AutomaticRewardCollectDialog(game));
+			RegisterChild(giftDialog = new ShowAdsDialog(game, ShowAdsDialog.Mode.ModeMainMenuGift));
 			RegisterChild(adPopupDialog = new AdPopupDialogUI(game));
 			RegisterChild(crossPromoDialog = new AdCrossPromoDialogUI(game));
 		}
@@ -121,6 +127,8 @@ namespace Mahjong.Screens
 				crossPromoDialog.ChildFadeIn();
 			else if (button == ButtonIndexes.PLAY_BUTTON)
 				levelSelectDialog.ChildFadeIn();
+			else if (button == ButtonIndexes.GIFT_BUTTON)
+				giftDialog.ChildPopIn();
 			else if (button == ButtonIndexes.DAILY_BUTTON)
 				dailyInfoDialog.ChildFadeIn();
 			else if (button == ButtonIndexes.CONTINUE_BUTTON)
@@ -131,11 +139,16 @@ namespace Mahjong.Screens
 			}
 		}
 
-		/// <summary>Continue shows while a game is kept in progress.</summary>
+		/// <summary>
+		/// Continue shows while a game is kept in progress; the gift is grey while its video cools
+		/// down or none is loaded.
+		/// </summary>
 		protected override GameButtonState GetButtonState(int button)
 		{
 			if (button == ButtonIndexes.CONTINUE_BUTTON && AppSettingsManager.AppSettings.CurrentGameData.Count == 0)
 				return GameButtonState.NonClickableInvisible;
+			if (button == ButtonIndexes.GIFT_BUTTON && (!AppSettingsManager.AppSettings.CanWatchVideoDueToTimer(giftDialog.GetVideoZoneFromMode()) || !giftDialog.IsVideoAvailable()))
+				return GameButtonState.NonClickableGrey;
 			return GameButtonState.ClickableNormal;
 		}
 
@@ -156,6 +169,10 @@ namespace Mahjong.Screens
 
 			batch.DrawWrappedString(game.GameName.ToUpper(), new Rectangle(0, 200, DrawMode.BaseWidth, 150), FontMode.Center, VerticalAlign.Center, Color.White, false,
 				AssetHelper.GetBMFont("fonts/franklin_gothic_demi_cond_regular_49blue"));
+
+			// While the gift's video cools down, its button shows the time left.
+			var timeToWatch = AppSettingsManager.AppSettings.GetTimeUntilVideoCanBeWatched(giftDialog.GetVideoZoneFromMode());
+			DrawMode.Buttons[ButtonIndexes.GIFT_BUTTON].Caption = timeToWatch.Ticks > 0 ? timeToWatch.ToString(@"hh\:mm\:ss") : game.GetResourceString("Dialog/TitleFreeCoins");
 
 			DrawAllButtons();
 		}
