@@ -10,4 +10,3 @@ namespace Salad.Tweening.Easings { }
 namespace Mahjong.Utils.Extensions { }
 // An empty namespace of the Android stand-in is not seen from this assembly.
 namespace Microsoft.Xna.Framework.GamerServices { }
-namespace Salad.Advertising.VideoProviders { }
