@@ -102,6 +102,25 @@ namespace Mahjong.Tests
 		}
 
 		[Fact]
+		public void TheWinDialogsVideoPaysItsShufflesAndTheDialogStays()
+		{
+			var activity = Start();
+			App.RunUntil(() => OnGame(() => AdManager.Instance.VideoAdController.IsVideoAvailable((int)AppConstants.Video.VideoAdPlacements.GameOverReshuffle)));
+			int shuffles = Settings.PlayerInfo.Shuffles;
+			ResumeWith((new Point3d(0, 0, 0), new Tile(TileType.Bamboos, 0)), (new Point3d(4, 0, 0), new Tile(TileType.Bamboos, 0)));
+			Pick(new Point3d(0, 0, 0));
+			Pick(new Point3d(4, 0, 0));
+			App.RunUntil(() => OnGame(() => Board.ActiveChild == Board.gameWinDialog));
+			Player.Tap(Board.gameWinDialog, GameWinDialog.ButtonIndexes.GET_SHUFFLES_BUTTON);
+			var video = Assert.IsType<ShowAdsDialog>(OnGame(() => Board.gameWinDialog.ActiveChild));
+			Player.Tap(video, video.YES_BUTTON);
+			Collect(Board.gameWinDialog);
+			Assert.Equal(shuffles + 3, Settings.PlayerInfo.Shuffles);
+			Assert.True(Board.gameWinDialog.Visible);
+			Player.Stop(activity);
+		}
+
+		[Fact]
 		public void AnInterstitialShowsAtGameOverAndNoneOnceAdsAreRemoved()
 		{
 			var activity = (MainActivity)Start();

@@ -26,7 +26,7 @@ namespace Mahjong.Tests
 		static void BoardIdle() => App.RunUntil(() => OnGame(() => MahjongGame.Current.CurrentScreen == "gameModel" && !Board.IsTransitioning
 			&& Board.BoardState == BoardState.Idle && Board.tiles.Values.All(t => t.MoveAnimation == null)));
 
-		static void Pick(Point3d p) => Player.OnGame(() => Board.Pick(p));
+		internal static void Pick(Point3d p) => Player.OnGame(() => Board.Pick(p));
 
 		static void NewGame(LevelDifficulty difficulty, int levelId)
 		{
@@ -51,7 +51,9 @@ namespace Mahjong.Tests
 		}
 
 		/// <summary>Resumes a kept game whose board holds these tiles, as Continue does.</summary>
-		internal static void ResumeWith(params (Point3d, Tile)[] tiles)
+		internal static void ResumeWith(params (Point3d, Tile)[] tiles) => ResumeWith(LevelDifficulty.Easy, tiles);
+
+		internal static void ResumeWith(LevelDifficulty difficulty, params (Point3d, Tile)[] tiles)
 		{
 			Player.OnGame(() =>
 			{
@@ -60,7 +62,7 @@ namespace Mahjong.Tests
 				data["History"] = new Stack<Move>();
 				data["Score"] = data["Moves"] = data["Hints"] = 0;
 				data["Time"] = 0.0;
-				Board.NewGame(LevelDifficulty.Easy, 3, ThemeManager.Theme.Modern, true);
+				Board.NewGame(difficulty, 3, ThemeManager.Theme.Modern, true);
 				MahjongGame.Current.StartTransition("gameModel");
 			});
 			App.RunUntil(() => OnGame(() => MahjongGame.Current.CurrentScreen == "gameModel" && Board.afterAnimations == null && Board.tiles.Values.All(t => t.MoveAnimation == null)));
@@ -152,7 +154,8 @@ namespace Mahjong.Tests
 			ResumeWith((new Point3d(0, 0, 0), Bamboo1), (new Point3d(4, 0, 0), new Tile(TileType.Bamboos, 0)));
 			Pick(new Point3d(0, 0, 0));
 			Pick(new Point3d(4, 0, 0));
-			App.RunUntil(() => OnGame(() => MahjongGame.Current.TransitionDest == "mainMenu"));
+			App.RunUntil(() => OnGame(() => Board.ActiveChild == Board.gameWinDialog));
+			Assert.Equal(10, Board.gameWinDialog.Score);
 			Assert.True(Board.IsFirstTimeUserWonThisBadge);
 			Assert.True(Settings.IsLevelBadgeUnlocked(ThemeManager.Theme.Modern, LevelDifficulty.Easy, 3));
 			Assert.Equal(1, Settings.GetNumUnlockedBadges());
@@ -161,6 +164,28 @@ namespace Mahjong.Tests
 			Assert.NotNull(stat.BestTime);
 			Assert.Equal(coins + AppConstants.Currency.Rewards.LevelCompleteRewardCoins, Settings.PlayerInfo.Coins);
 			Assert.Empty(Settings.CurrentGameData);
+
+			// Replay deals the same level again; the main menu button leaves.
+			Player.Tap(Board.gameWinDialog, GameWinDialog.ButtonIndexes.RESTART_BUTTON);
+			BoardIdle();
+			Assert.Equal(Levels.GetLayout(LevelDifficulty.Easy, 3).Count, OnGame(() => Board.board.Count));
+			Player.Stop(activity);
+		}
+
+		[Fact]
+		public void WinningTheDailyPuzzleOpensItsOwnDialogWhoseReplayPlaysItAgain()
+		{
+			var activity = StartPastTutorial();
+			ResumeWith(LevelDifficulty.DailyWinter, (new Point3d(0, 0, 0), Bamboo1), (new Point3d(4, 0, 0), new Tile(TileType.Bamboos, 0)));
+			Player.OnGame(() => Settings.DailyPuzzleInProgress = true);
+			Pick(new Point3d(0, 0, 0));
+			Pick(new Point3d(4, 0, 0));
+			App.RunUntil(() => OnGame(() => Board.ActiveChild == Board.dailyWinDialog));
+			Assert.False(Settings.DailyPuzzleInProgress);
+			Player.Tap(Board.dailyWinDialog, Board.dailyWinDialog.RESTART_BUTTON);
+			BoardIdle();
+			Assert.True(Settings.DailyPuzzleInProgress && Board.IsDailyPuzzle);
+			Assert.Equal(Levels.GetLayout(LevelDifficulty.DailyWinter, 3).Count, OnGame(() => Board.board.Count));
 			Player.Stop(activity);
 		}
 
@@ -173,6 +198,16 @@ namespace Mahjong.Tests
 			Assert.Same(Board.askReshuffleOnGameOver, OnGame(() => Board.ActiveChild));
 			Player.Tap(Board.askReshuffleOnGameOver, ConfirmDialog.ButtonIndexes.NO_BUTTON);
 			Assert.Same(Board.gameOverDialog, OnGame(() => Board.ActiveChild));
+
+			// With no shuffle and no video, yes to buying opens the shop's shuffles; bought, the reshuffle is asked.
+			Player.OnGame(() => { Board.gameOverDialog.ChildPopOut(); Settings.PlayerInfo.Shuffles = 0; Settings.MarkVideoWasWatched(AppConstants.Video.VideoAdPlacements.GameOverReshuffle); });
+			ResumeWith((new Point3d(0, 0, 0), Bamboo1), (new Point3d(4, 0, 0), new Tile(TileType.Coins, 0)));
+			Player.Tap(Board.askBuyShufflesOnGameOver, ConfirmDialog.ButtonIndexes.OK_BUTTON);
+			Player.Settled(Board.purchaseScreen);
+			Assert.Equal(PurchaseScreen.ButtonIndexes.ShuffleTab, Board.purchaseScreen.SelectedTab);
+			Player.Tap(Board.purchaseScreen, PurchaseScreen.ButtonIndexes.PurchaseBucketOfShuffle);
+			Player.Tap(Board.purchaseScreen, PurchaseScreen.ButtonIndexes.Close);
+			Assert.Same(Board.askReshuffleOnGameOver, OnGame(() => Board.ActiveChild));
 			Player.Stop(activity);
 		}
 

@@ -8,5 +8,7 @@ namespace Salad.Advertising.VideoProviders { }
 namespace Salad.Tweening { }
 namespace Salad.Tweening.Easings { }
 namespace Mahjong.Utils.Extensions { }
+namespace Mahjong.GameModel.PowerUps { }
+namespace Salad.Ads { }
 // An empty namespace of the Android stand-in is not seen from this assembly.
 namespace Microsoft.Xna.Framework.GamerServices { }

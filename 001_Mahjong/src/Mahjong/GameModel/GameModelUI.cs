@@ -62,10 +62,12 @@ namespace Mahjong.GameModel
 
 		internal PauseDialog pauseDialog;
 		internal GameOverDialog gameOverDialog;
-		PurchaseScreen purchaseScreen;
+		internal PurchaseScreen purchaseScreen;
 		internal ConfirmDialog askReshuffle, askBuyShuffles, askReshuffleOnGameOver, askBuyShufflesOnGameOver, tutorialFinished, tutorialQuit;
 		internal ShowAdsDialog videoOnGameOver, videoOnReshuffle;
 		AutomaticRewardCollectDialog rewardDialog;
+		internal GameWinDialog gameWinDialog;
+		internal DailyWinDialog dailyWinDialog;
 
 		public GameModelUI(SaladGame game) : base(game)
 		{
@@ -87,9 +89,10 @@ namespace Mahjong.GameModel
 			RegisterChild(pauseDialog = new PauseDialog(game));
 			RegisterChild(gameOverDialog = new GameOverDialog(game));
 			RegisterChild(askReshuffle = new ConfirmDialog(game, ConfirmDialog.Mode.ModeAskUserItHeWantsToReshuffle, Reshuffle));
-			RegisterChild(askBuyShuffles = new ConfirmDialog(game, ConfirmDialog.Mode.ModeAskUserIfHeWantsToBuyMoreShuffles, null));
+			RegisterChild(askBuyShuffles = new ConfirmDialog(game, ConfirmDialog.Mode.ModeAskUserIfHeWantsToBuyMoreShuffles, () => OpenShuffleShop(null)));
 			RegisterChild(askReshuffleOnGameOver = new ConfirmDialog(game, ConfirmDialog.Mode.ModeAskUserToReshuffleOnGameOver, Reshuffle, ShowGameOver));
-			RegisterChild(askBuyShufflesOnGameOver = new ConfirmDialog(game, ConfirmDialog.Mode.ModeAskUserToBuyShufflesOnGameOver, null, ShowGameOver));
+			RegisterChild(askBuyShufflesOnGameOver = new ConfirmDialog(game, ConfirmDialog.Mode.ModeAskUserToBuyShufflesOnGameOver,
+				() => OpenShuffleShop(() => { if (Settings.PlayerInfo.Shuffles > 0) askReshuffleOnGameOver.ChildPopIn(); else ShowGameOver(); }), ShowGameOver));
 			// Without a video to show, each video offer gives way to the offer to buy shuffles. A
 			// video watched at game over brings its shuffles, and then the offer to reshuffle.
 			RegisterChild(videoOnGameOver = new ShowAdsDialog(game, ShowAdsDialog.Mode.ModeGameOverPromptToWatchVideoToGetShuffles,
@@ -103,6 +106,16 @@ namespace Mahjong.GameModel
 			RegisterChild(purchaseScreen = new PurchaseScreen(game));
 			// The coin and shuffle counters open the shop.
 			RegisterChild(new CurrencyControls(this, mainDraw.BaseWidth, mainDraw.BaseHeight, game, purchaseScreen, new Vector2(130, 180), new Vector2(130, 250), 1, false, CurrencyControls.SnapMode.TopLeft));
+			RegisterChild(gameWinDialog = new GameWinDialog(game));
+			RegisterChild(dailyWinDialog = new DailyWinDialog(game));
+		}
+
+		/// <summary>The shop opens on its shuffles tab; onClose runs once when it closes.</summary>
+		void OpenShuffleShop(PurchaseScreen.OnPurchaseScreenCloseCallback onClose)
+		{
+			purchaseScreen.SetTab(false);
+			purchaseScreen.SetOnCloseAction(onClose);
+			purchaseScreen.ChildPopIn();
 		}
 
 		void EndTutorial()
@@ -315,9 +328,18 @@ namespace Mahjong.GameModel
 			if (IsDailyPuzzle)
 				Settings.DailyPuzzleInProgress = false;
 			GameServicesHelper.Instance.SaveSettings();
-			// GameWinDialog and DailyWinDialog need the shop's and the ads' screens, which are not
-			// built yet; until then a win goes back to the main menu.
-			game.StartTransition("mainMenu");
+			if (IsDailyPuzzle)
+			{
+				dailyWinDialog.Score = Score;
+				dailyWinDialog.Time = Time;
+				dailyWinDialog.ChildPopIn();
+			}
+			else
+			{
+				gameWinDialog.Score = Score;
+				gameWinDialog.Time = Time;
+				gameWinDialog.ChildPopIn();
+			}
 		}
 
 		/// <summary>

@@ -296,10 +296,11 @@ namespace Mahjong.Screens
             }
             else if (button == ButtonIndexes.GET_SHUFFLES_BUTTON)
             {
-                // The video dialog is opened before this dialog pops itself out below.
+                // The video dialog opens over this dialog, which stays open under it.
                 this.confirmDialogWatchVideoForShuffles.ChildPopIn();
+                return;
             }
-            // Runs for every button, so the dialog always closes after any choice.
+            // Runs for every other button, so the dialog closes after those choices.
             ChildPopOut();
         }
 
