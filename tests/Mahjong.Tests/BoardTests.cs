@@ -173,6 +173,21 @@ namespace Mahjong.Tests
 		}
 
 		[Fact]
+		public void TheWinThatReachesAPacksBadgesSaysWhichPackItOpened()
+		{
+			var activity = StartPastTutorial();
+			foreach (var level in new[] { 0, 1, 2, 4, 5 })
+				Player.OnGame(() => Settings.MarkUserWonLevelWithTheme(LevelDifficulty.Easy, level, ThemeManager.Theme.Modern, t => { }));
+			ResumeWith((new Point3d(0, 0, 0), Bamboo1), (new Point3d(4, 0, 0), new Tile(TileType.Bamboos, 0)));
+			Pick(new Point3d(0, 0, 0));
+			Pick(new Point3d(4, 0, 0));
+			App.RunUntil(() => OnGame(() => Board.ActiveChild == Board.gameWinDialog && Board.gameWinDialog.ActiveChild == Board.gameWinDialog.messageDialog));
+			Assert.Equal("Your badges have opened the Animals pack!", Board.gameWinDialog.messageDialog.Message);
+			Assert.True(Settings.IsLevelPackUnlockedWithBadges(LevelDifficulty.Animals));
+			Player.Stop(activity);
+		}
+
+		[Fact]
 		public void WinningTheDailyPuzzleOpensItsOwnDialogWhoseReplayPlaysItAgain()
 		{
 			var activity = StartPastTutorial();
@@ -242,6 +257,22 @@ namespace Mahjong.Tests
 			Assert.False(Settings.PlayTutorial);
 			Assert.Null(OnGame(() => Board.tutorial));
 			Assert.Equal(Levels.GetLayout(LevelDifficulty.Easy, 0).Count, OnGame(() => Board.board.Count));
+			Player.Stop(activity);
+		}
+
+		[Fact]
+		public void QuittingTheTutorialKeepsNoGameToContinue()
+		{
+			App.FreshDevice();
+			var activity = Player.Start();
+			NewGame(LevelDifficulty.Easy, 0);
+			Player.Back();
+			Player.Tap(Board.tutorialQuit, ConfirmDialog.ButtonIndexes.OK_BUTTON);
+			App.RunUntil(() => OnGame(() => !Board.Visible));
+			Player.Stop(activity);
+			activity = Player.Start();
+			Assert.Empty(Settings.CurrentGameData);
+			Assert.False(Settings.PlayTutorial);
 			Player.Stop(activity);
 		}
 

@@ -121,6 +121,8 @@ namespace Mahjong.GameModel
 		void EndTutorial()
 		{
 			Settings.PlayTutorial = false;
+			// The board is emptied too, so that leaving it keeps no game.
+			board.Clear();
 			Settings.CurrentGameData.Clear();
 			GameServicesHelper.Instance.SaveSettings();
 		}
@@ -316,7 +318,9 @@ namespace Mahjong.GameModel
 		{
 			var start = Settings.CurrentLevelStartingState;
 			IsFirstTimeUserWonThisBadge = !Settings.IsLevelBadgeUnlocked(start.CurrentLevelTheme, start.CurrentLevelDificulty, start.CurrentLevelId);
-			Settings.MarkUserWonLevelWithTheme(start.CurrentLevelDificulty, start.CurrentLevelId, start.CurrentLevelTheme, threshold => { });
+			string packUnlocked = null;
+			Settings.MarkUserWonLevelWithTheme(start.CurrentLevelDificulty, start.CurrentLevelId, start.CurrentLevelTheme,
+				threshold => packUnlocked = string.Format(game.GetResourceString("MessageDialog/PackUnlocked"), game.GetResourceString("Pack/" + threshold.difficulty)));
 			var stat = StatsManager.GetStat(start.CurrentLevelDificulty, start.CurrentLevelId);
 			stat.GamesWin++;
 			if (stat.BestTime == null || Time < stat.BestTime)
@@ -328,17 +332,26 @@ namespace Mahjong.GameModel
 			if (IsDailyPuzzle)
 				Settings.DailyPuzzleInProgress = false;
 			GameServicesHelper.Instance.SaveSettings();
+			MessageDialog message;
 			if (IsDailyPuzzle)
 			{
 				dailyWinDialog.Score = Score;
 				dailyWinDialog.Time = Time;
 				dailyWinDialog.ChildPopIn();
+				message = dailyWinDialog.messageDialog;
 			}
 			else
 			{
 				gameWinDialog.Score = Score;
 				gameWinDialog.Time = Time;
 				gameWinDialog.ChildPopIn();
+				message = gameWinDialog.messageDialog;
+			}
+			// A pack opened by this win's badges is told over the win dialog.
+			if (packUnlocked != null)
+			{
+				message.Message = packUnlocked;
+				message.ChildPopIn();
 			}
 		}
 
@@ -569,11 +582,13 @@ namespace Mahjong.GameModel
 				(int)(DrawMode.BaseWidth + 2 * DrawMode.PaddingWidth) + 1, (int)(DrawMode.BaseHeight + 2 * DrawMode.PaddingHeight) + 1), new Color(25, 70, 60));
 
 			var theme = (int)Settings.CurrentLevelStartingState.CurrentLevelTheme;
+			// A guided step of the tutorial marks its pair as a hint's pair is marked.
+			var marked = tutorial != null && tutorial.IsActive && tutorial.Selection1 != null ? new Pair<Point3d, Point3d>(tutorial.Selection1, tutorial.Selection2) : hint;
 			foreach (var tile in DrawOrder().Concat(leaving))
 			{
 				var size = new Vector2(TILE_WIDTH, TILE_HEIGHT) * tile.Scale;
 				game.Util.DrawRectangle(batch, new Rectangle((int)(tile.Position.X - size.X / 2 + LAYER_OFFSET), (int)(tile.Position.Y - size.Y / 2 + LAYER_OFFSET), (int)size.X, (int)size.Y), new Color(0, 0, 0, 120));
-				var color = tile.Point == selected ? Color.Gold : hint != null && (tile.Point == hint.First || tile.Point == hint.Second) ? Color.LightGreen : Color.White;
+				var color = tile.Point == selected ? Color.Gold : marked != null && (tile.Point == marked.First || tile.Point == marked.Second) ? Color.LightGreen : Color.White;
 				batch.Draw("gamemodel/themes/" + theme + "/" + tile.Tile.Type + tile.Tile.Kind, tile.Position, tile.Scale, color);
 			}
 

@@ -32,6 +32,7 @@ namespace Mahjong.Screens
 
     private CurrencyControls currencyControls;
     private PurchaseScreen purchaseDialog;
+    internal MessageDialog messageDialog;
 
 
     public static class Assets
@@ -82,6 +83,7 @@ namespace Mahjong.Screens
 
       RegisterChild(rewardDialog = new Mahjong.Screens.AutomaticRewardCollectDialog(game));
       RegisterChild(purchaseDialog = new PurchaseScreen(game));
+      RegisterChild(messageDialog = new MessageDialog(game));
       // Counters are snapped to the top-left and open purchaseDialog when tapped. Both dialogs are
       // registered as children first, so they share this dialog's lifecycle.
       currencyControls = new CurrencyControls(this, mainDraw.BaseWidth, mainDraw.BaseHeight, game, purchaseDialog, new Vector2(130, 40), new Vector2(130, 110), 1, false, CurrencyControls.SnapMode.TopLeft);

@@ -205,6 +205,7 @@ namespace Mahjong.Screens
         private AutomaticRewardCollectDialog rewardDialog;
         private CurrencyControls currencyControls;
         private PurchaseScreen purchaseDialog;
+        internal MessageDialog messageDialog;
 
         //private
         private Statistic currentLevelStats;
@@ -230,6 +231,7 @@ namespace Mahjong.Screens
             RegisterChild(purchaseDialog);
             RegisterChild(rewardDialog = new AutomaticRewardCollectDialog(game));
             RegisterChild(confirmDialogWatchVideoForShuffles =  new ShowAdsDialog(game, ShowAdsDialog.Mode.ModeGameWinDialogShuffles, null, null, null));
+            RegisterChild(messageDialog = new MessageDialog(game));
             // Built here rather than registered as a child; its Update and Draw are called by hand
             // below.
             currencyControls = new CurrencyControls(this, mainDraw.BaseWidth, mainDraw.BaseHeight, game, purchaseDialog, new Vector2(130, 40), new Vector2(130, 110), 1.0f, false, CurrencyControls.SnapMode.TopLeft);
