@@ -88,6 +88,21 @@ namespace Mahjong.Tests
 		}
 
 		[Fact]
+		public void APromotionWhoseImageCannotBeReadIsNotShownAfterAGoodOne()
+		{
+			App.FreshDevice();
+			Serve(("com.lorvivio.solitaire", "Try Solitaire", true), ("com.lorvivio.broken", "Broken", false));
+			var activity = Player.Start();
+			App.RunUntil(() => Player.Menu.ActiveChild is AdPopupDialogUI);
+			var popup = (AdPopupDialogUI)Player.Menu.ActiveChild;
+			Player.Settled(popup);
+			Player.Tap(popup, 0);
+			RunFor(1.5);
+			Assert.Null(Player.Menu.ActiveChild);
+			Player.Stop(activity);
+		}
+
+		[Fact]
 		public void TheCarouselPagesThroughThePromotionsAndOpensOne()
 		{
 			App.FreshDevice();

@@ -196,8 +196,8 @@ namespace WombatUIHelpers
 
             _popup = popup; //remember currently showing popup
 
-            // This also decodes the image; if decoding fails, the texture from the previous popup
-            // is kept.
+            // This also decodes the image; if decoding fails, there is no texture and the popup is
+            // not shown.
             SetupUIFromPopup(popup);
 
             //request being opened
@@ -282,6 +282,7 @@ namespace WombatUIHelpers
 			catch (Exception) //general exception not good, but this crashed silently on android, so need to catch it
 			{
 				//error, cull this promo as its broken and we cant show it up
+				_textureOfPromoImageFromWeb = null;
 				WombatPopupLib.InvalidatePopupImage(popup);
 			}
         }
