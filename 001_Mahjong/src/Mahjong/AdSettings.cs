@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using System.IO;
-using Android.App;
 using Salad.Advertising;
 
 namespace Mahjong
@@ -11,28 +8,17 @@ namespace Mahjong
 	/// </summary>
 	internal static class AdSettings
 	{
+		const string Ads = "ads.txt";
+
 		/// <summary>Runs at each start of MainActivity, once Current is set.</summary>
 		public static void StartAds()
 		{
-			var ids = new Dictionary<string, string>();
-			using (var reader = new StreamReader(Application.Context.Assets.Open("ads.txt")))
-			{
-				string line;
-				while ((line = reader.ReadLine()) != null)
-				{
-					int equals = line.IndexOf('=');
-					if (!line.StartsWith("#") && equals > 0)
-						ids[line.Substring(0, equals)] = line.Substring(equals + 1).Trim();
-				}
-			}
-			string Id(string name) => ids.GetValueOrDefault(name);
-
 			// A recreated activity registers its providers anew, in place of the last one's.
 			AdManager.Instance.ClearZones();
-			MainActivity.InitAnalytics(int.Parse(Id("analytics_sampling_percent")), Id("analytics_release_id"), Id("analytics_debug_id"));
-			MainActivity.InitAdProvider_IronSource(Id("ironsource_app_key"), Id("ironsource_main_menu_gift"), Id("ironsource_purchase_menu_coins"), Id("ironsource_purchase_menu_shuffles"), Id("ironsource_game_over_reshuffle"));
-			MainActivity.InitAdProvider_Vungle(Id("vungle_app_id"), Id("vungle_main_menu_gift"), Id("vungle_purchase_menu_coins"), Id("vungle_purchase_menu_shuffles"), Id("vungle_game_over_reshuffle"));
-			MainActivity.InitAdProvider_Interstitials(Id("ironsource_app_key"), Id("ironsource_interstitial"), Id("leadbolt_api_key"), Id("applovin_zone_id"));
+			MainActivity.InitAnalytics(int.Parse(ServerSettings.Get("analytics_sampling_percent", Ads)), ServerSettings.Get("analytics_release_id", Ads), ServerSettings.Get("analytics_debug_id", Ads));
+			MainActivity.InitAdProvider_IronSource(ServerSettings.Get("ironsource_app_key", Ads), ServerSettings.Get("ironsource_main_menu_gift", Ads), ServerSettings.Get("ironsource_purchase_menu_coins", Ads), ServerSettings.Get("ironsource_purchase_menu_shuffles", Ads), ServerSettings.Get("ironsource_game_over_reshuffle", Ads));
+			MainActivity.InitAdProvider_Vungle(ServerSettings.Get("vungle_app_id", Ads), ServerSettings.Get("vungle_main_menu_gift", Ads), ServerSettings.Get("vungle_purchase_menu_coins", Ads), ServerSettings.Get("vungle_purchase_menu_shuffles", Ads), ServerSettings.Get("vungle_game_over_reshuffle", Ads));
+			MainActivity.InitAdProvider_Interstitials(ServerSettings.Get("ironsource_app_key", Ads), ServerSettings.Get("ironsource_interstitial", Ads), ServerSettings.Get("leadbolt_api_key", Ads), ServerSettings.Get("applovin_zone_id", Ads));
 			MainActivity.FinishAdProviderInitialization();
 		}
 	}

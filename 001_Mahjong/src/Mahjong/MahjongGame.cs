@@ -6,9 +6,6 @@ namespace Mahjong
 {
 	public class MahjongGame : SaladGame
 	{
-		/// <summary>Every session's events are sent.</summary>
-		const int AnalyticsSamplingPercent = 100;
-
 		public static MahjongGame Current { get; private set; }
 
 		/// <summary>The music track, an asset name.</summary>
@@ -24,9 +21,6 @@ namespace Mahjong
 		protected override void Initialize()
 		{
 			base.Initialize();
-			// The analytics service's ids are not part of this build.
-			MainActivity.InitAnalytics(AnalyticsSamplingPercent, null, null);
-
 			RegisterScreen("mainMenu", new MainMenu(this));
 			RegisterScreen("gameModel", new GameModel.GameModelUI(this));
 			StartTransition("mainMenu");

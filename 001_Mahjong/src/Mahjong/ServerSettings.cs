@@ -10,7 +10,7 @@ namespace Mahjong
 	{
 		/// <summary>
 		/// The address set for the name, or null when the asset does not set one. Other settings
-		/// shipped as such an asset (billing.txt) are read by naming the asset.
+		/// shipped as such an asset (billing.txt, ads.txt) are read by naming the asset.
 		/// </summary>
 		public static string Get(string name, string asset = "servers.txt")
 		{
