@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Android.Emulation;
+using Host;
 using Mahjong.Screens;
 using Mahjong.Common;
 using Mahjong.GameModel;
@@ -87,6 +88,30 @@ namespace Mahjong.Tests
 			// The cloud copy was kept on this device too.
 			AppSettingsManager.LoadSettings();
 			Assert.Equal(4321, Settings.PlayerInfo.Coins);
+		}
+
+		[Fact]
+		public void SigningInToACloudCopyWithTheSoundOffStopsTheMusic()
+		{
+			FreshDeviceAndCloud();
+			var activity = Player.Start();
+			GameServicesHelper.Instance.SignIn();
+			App.RunUntil(() => GameServicesHelper.Instance.SignedIn);
+			var settings = OpenSettings();
+			Player.Tap(settings, settings.BUTTON_SOUND);
+			Player.Stop(activity);
+
+			App.FreshDevice();
+			activity = Player.Start();
+			App.RunUntil(() => ScreenTests.Playing() != null);
+			GameServicesHelper.Instance.SignIn();
+			App.RunUntil(() => !AppSettingsManager.SaladSettings.SFXEnabled);
+			App.RunUntil(() => ScreenTests.Playing() == null);
+			// Nor does it come back at the next resume.
+			Launcher.MoveToBackground(activity);
+			Launcher.BringToForeground(activity);
+			Assert.Null(ScreenTests.Playing());
+			Player.Stop(activity);
 		}
 
 		[Fact]

@@ -95,7 +95,7 @@ namespace Mahjong.Tests
 	{
 		public void Dispose() => Player.StopRunning();
 
-		static MediaPlayer Playing() { lock (MediaPlayer.Live) return MediaPlayer.Live.FirstOrDefault(p => p.IsPlaying); }
+		internal static MediaPlayer Playing() { lock (MediaPlayer.Live) return MediaPlayer.Live.FirstOrDefault(p => p.IsPlaying); }
 
 		[Fact]
 		public void TheSoundButtonTurnsMusicOffAndTheChoiceOutlivesARestart()

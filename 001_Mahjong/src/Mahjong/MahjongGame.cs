@@ -47,6 +47,18 @@ namespace Mahjong
 			PlatformHelper.DispatchOnUIThread(() => MainActivity.Current.StopSound());
 		}
 
+		/// <summary>The game song plays while the sound is on and stops while it is off.</summary>
+		public void MusicFollowsSound()
+		{
+			if (AppSettingsManager.SaladSettings.SFXEnabled)
+			{
+				SwitchMusic("sounds/gamesong");
+				PlayMusic();
+			}
+			else
+				StopMusic();
+		}
+
 		protected override void Update(GameTime gameTime)
 		{
 			// Prizes are awarded when due, whichever screen is up; their messages wait for a reward dialog.

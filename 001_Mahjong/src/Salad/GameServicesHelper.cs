@@ -1,6 +1,7 @@
 using System.Text;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
+using Mahjong;
 
 namespace Salad
 {
@@ -43,7 +44,7 @@ namespace Salad
 			gameServices.SaveAsync(Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(holder)));
 		}
 
-		/// <summary>Brings back the cloud copy of the settings, if there is one, and saves it on this device.</summary>
+		/// <summary>Brings back the cloud copy of the settings, if there is one, saves it on this device, and the music follows its sound setting.</summary>
 		public async Task RestoreFromCloud()
 		{
 			byte[] data = await gameServices.LoadAsync();
@@ -52,6 +53,7 @@ namespace Salad
 				return;
 			cloud.Load();
 			AppSettingsManager.SaveSettings();
+			MahjongGame.Current.MusicFollowsSound();
 		}
 	}
 }

@@ -127,17 +127,8 @@ namespace Mahjong.Screens
         /// </summary>
         private void OnButtonClickSwapSoundSettings()
         {
-            if (!AppSettingsManager.SaladSettings.SFXEnabled)
-            {
-                AppSettingsManager.SaladSettings.SFXEnabled = true;
-                MahjongGame.Current.SwitchMusic("sounds/gamesong");
-                MahjongGame.Current.PlayMusic();
-            }
-            else
-            {
-                AppSettingsManager.SaladSettings.SFXEnabled = false;
-                MahjongGame.Current.StopMusic();
-            }
+            AppSettingsManager.SaladSettings.SFXEnabled = !AppSettingsManager.SaladSettings.SFXEnabled;
+            MahjongGame.Current.MusicFollowsSound();
         }
 
         public void SetSoundButtonTexture()
