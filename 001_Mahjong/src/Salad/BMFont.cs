@@ -23,6 +23,8 @@ namespace Salad
 		}
 
 		public int LineHeight { get; private set; }
+		/// <summary>The text size the font was made at.</summary>
+		public int Size { get; private set; }
 
 		readonly Dictionary<char, Glyph> glyphs = new Dictionary<char, Glyph>();
 		readonly List<string> pageFiles = new List<string>();
@@ -44,7 +46,9 @@ namespace Salad
 				int Int(string key) => int.Parse(values[key], CultureInfo.InvariantCulture);
 
 				string tag = line.Split(' ')[0];
-				if (tag == "common")
+				if (tag == "info")
+					Size = Int("size");
+				else if (tag == "common")
 					LineHeight = Int("lineHeight");
 				else if (tag == "page")
 					pageFiles.Insert(Int("id"), values["file"]);

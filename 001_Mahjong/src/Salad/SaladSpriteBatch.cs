@@ -31,15 +31,20 @@ namespace Salad
 			DrawWrappedString(call.Text, call.Area, call.HorizontalAlign, call.VerticalAlign, call.Color, true, font);
 		}
 
-		/// <summary>
-		/// Draws the text in the area with the line height of the first font. Each character comes
-		/// from the first font that has it. With wrap, lines break between words to fit the area's
-		/// width; a line break in the text always breaks.
-		/// </summary>
 		public void DrawWrappedString(string text, Rectangle area, FontMode horizontal, VerticalAlign vertical, Color color, bool wrap, params BMFont[] fonts)
 		{
-			var lines = BreakLines(text, area.Width, wrap, fonts);
-			int lineHeight = fonts[0].LineHeight;
+			DrawWrappedString(text, area, horizontal, vertical, color, wrap, 1f, fonts);
+		}
+
+		/// <summary>
+		/// Draws the text in the area with the line height of the first font, its glyphs scaled by
+		/// scale. Each character comes from the first font that has it. With wrap, lines break
+		/// between words to fit the area's width; a line break in the text always breaks.
+		/// </summary>
+		public void DrawWrappedString(string text, Rectangle area, FontMode horizontal, VerticalAlign vertical, Color color, bool wrap, float scale, params BMFont[] fonts)
+		{
+			var lines = BreakLines(text, (int)(area.Width / scale), wrap, fonts);
+			float lineHeight = fonts[0].LineHeight * scale;
 			float y = area.Top;
 			if (vertical == VerticalAlign.Center)
 				y += (area.Height - lines.Count * lineHeight) / 2f;
@@ -48,7 +53,7 @@ namespace Salad
 
 			foreach (var line in lines)
 			{
-				float width = MeasureWidth(line, fonts);
+				float width = MeasureWidth(line, fonts) * scale;
 				float x = horizontal == FontMode.LeftJustify ? area.Left
 					: horizontal == FontMode.RightJustify ? area.Right - width
 					: area.Left + (area.Width - width) / 2f;
@@ -56,8 +61,8 @@ namespace Salad
 				{
 					if (!TryGetGlyph(c, fonts, out var font, out var glyph))
 						continue;
-					Draw(font.GetPage(glyph.Page), new Vector2((int)x, (int)y) + glyph.Offset, glyph.Source, color);
-					x += glyph.XAdvance;
+					Draw(font.GetPage(glyph.Page), new Vector2((int)x, (int)y) + glyph.Offset * scale, glyph.Source, color, 0, Vector2.Zero, scale, SpriteEffects.None, 0);
+					x += glyph.XAdvance * scale;
 				}
 				y += lineHeight;
 			}

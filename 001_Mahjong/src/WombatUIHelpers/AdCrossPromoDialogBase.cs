@@ -14,8 +14,8 @@ namespace WombatUIHelpers
 	/// studio's service; their images show one at a time, the arrows page through them and the ad
 	/// button opens the store page of the one shown. A promotion whose image cannot be read is
 	/// invalidated. Until there are images, the smaller portrait layout (the buttons for no images)
-	/// shows the loading text. The text sizes are not read (the bitmap fonts come in one size), nor
-	/// the background's scale (the derived class draws the background).
+	/// shows the loading text. The ad button's caption is drawn at the text size given for the layout;
+	/// the other text sizes are not read, nor the background's scale (the derived class draws the background).
 	/// </summary>
 	public class AdCrossPromoDialogBase : SaladGameComponent
 	{
@@ -44,6 +44,7 @@ namespace WombatUIHelpers
 		readonly string _bgTextureLandscape, _bgTexturePortrait;
 		readonly string _adButtonFont, _homepageText, _loadingText;
 		readonly float _adButtonTextMargin;
+		readonly int _adButtonTextSizeLandscape, _adButtonTextSizePortrait;
 		readonly bool _adButtonTextWrap;
 		readonly Color _homepageTextColor, _visitedColor, _loadingTextColor;
 
@@ -77,6 +78,8 @@ namespace WombatUIHelpers
 			_adButtonFont = adButtonFont;
 			_adButtonTextMargin = adButtonTextMargin;
 			_adButtonTextWrap = adButtonTextWrap;
+			_adButtonTextSizeLandscape = adButtonTextSizeLandscape;
+			_adButtonTextSizePortrait = adButtonTextSizePortrait;
 			_homepageText = homepageText;
 			_homepageTextColor = homepageTextColor;
 			_visitedColor = visitedColor;
@@ -199,13 +202,14 @@ namespace WombatUIHelpers
 			var font = AssetHelper.GetBMFont(_adButtonFont);
 			if (shown)
 			{
-				// The ad button's caption, inside its margin, in the visited colour once its store page was opened.
+				// The ad button's caption, inside its margin, at the layout's text size, in the visited colour once its store page was opened.
 				var adButton = DrawMode.Buttons[AD_BUTTON];
 				var texture = AssetHelper.GetTexture(adButton.ButtonTex);
 				var size = new Vector2(texture.Width, texture.Height) * adButton.Scale * (1 - _adButtonTextMargin);
 				var color = _visited.Contains(_promotions[_current].id) ? _visitedColor : _homepageTextColor;
+				var textSize = _imageMode == ImageMode.Landscape ? _adButtonTextSizeLandscape : _adButtonTextSizePortrait;
 				batch.DrawWrappedString(_homepageText, new Rectangle((int)(adButton.Center.X - size.X / 2), (int)(adButton.Center.Y - size.Y / 2), (int)size.X, (int)size.Y),
-					FontMode.Center, VerticalAlign.Center, color, _adButtonTextWrap, font);
+					FontMode.Center, VerticalAlign.Center, color, _adButtonTextWrap, (float)textSize / font.Size, font);
 			}
 			else if (_fetch != null)
 			{
