@@ -1,7 +1,7 @@
 // Stand-in of the Java side of com.vungle.warren.Vungle, AdConfig and com.vungle.warren.error: a plain ad
-// service. Init starts it on the SDK's thread; an ad loads for any placement once it is started, and a
-// loaded ad plays to its end once; the callbacks come on the UI thread (written from the binding's
-// names, signatures and comments).
+// service. Init starts it on the SDK's thread; once it is started, an ad loads for any placement but an
+// empty one, and a loaded ad plays to its end once; the callbacks come on the UI thread (written from the
+// binding's names, signatures and comments).
 using System.Collections.Generic;
 using Android.Content;
 using Android.Emulation;
@@ -49,9 +49,9 @@ namespace VungleJava
 		[JavaMember("loadAd.(Ljava/lang/String;Lcom/vungle/warren/LoadAdCallback;)V")]
 		static void LoadAd(string placementId, object callback) => Background(() =>
 		{
-			if (!initialized)
+			if (!initialized || string.IsNullOrEmpty(placementId))
 			{
-				Callback(callback, "onError.(Ljava/lang/String;Ljava/lang/Throwable;)V", placementId, new VungleException("Vungle is not initialized"));
+				Callback(callback, "onError.(Ljava/lang/String;Ljava/lang/Throwable;)V", placementId, new VungleException(initialized ? "No placement id is given" : "Vungle is not initialized"));
 				return;
 			}
 			lock (loaded)
