@@ -127,8 +127,17 @@ namespace Mahjong.Screens
         /// </summary>
         private void OnButtonClickSwapSoundSettings()
         {
-            AppSettingsManager.SaladSettings.SFXEnabled = !AppSettingsManager.SaladSettings.SFXEnabled;
-            MahjongGame.Current.MusicFollowsSound();
+            if (!AppSettingsManager.SaladSettings.SFXEnabled)
+            {
+                AppSettingsManager.SaladSettings.SFXEnabled = true;
+                MahjongGame.Current.SwitchMusic("sounds/gamesong");
+                MahjongGame.Current.PlayMusic();
+            }
+            else
+            {
+                AppSettingsManager.SaladSettings.SFXEnabled = false;
+                MahjongGame.Current.StopMusic();
+            }
         }
 
         public void SetSoundButtonTexture()
