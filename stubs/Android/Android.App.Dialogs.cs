@@ -75,7 +75,7 @@ namespace Android.App
 
 		public Button GetButton(int whichButton) => buttons.TryGetValue(whichButton, out var b) ? b : null;
 
-		public override string ToString() => "AlertDialog { " + title + " }";
+		public override string ToString() => "AlertDialog { " + title + string.Concat(buttons.Values.Select(b => " [" + b.Text + "]")) + " }";
 
 		public class Builder : Java.Lang.Object
 		{

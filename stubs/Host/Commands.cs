@@ -4,17 +4,20 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text.Json;
 using System.Threading;
 using Android.App;
+using Android.Content;
 using Android.Emulation;
+using AdNetworks;
 using Firebase.Emulation;
 
 namespace Host
 {
 	public static class Commands
 	{
-		const string Help = "[host] commands: home, resume, advance HOURS, open ID, push FILE|JSON, token, quit";
+		const string Help = "[host] commands: home, resume, advance HOURS, open ID, push FILE|JSON, token, type TEXT, press BUTTON, close, quit";
 
 		/// <summary>Reads standard input on a thread of its own and posts each line to the UI thread.</summary>
 		public static void ReadInput(Activity activity)
@@ -60,6 +63,17 @@ namespace Host
 					case "token":
 						Fcm.RefreshToken();
 						break;
+					case "type":
+						var shown = ShownDialog();
+						if (shown != null)
+							DialogWindows.EnterText(shown, arg);
+						break;
+					case "press":
+						Press(arg);
+						break;
+					case "close":
+						AdNetwork.CloseAd();
+						break;
 					case "quit":
 						activity.Finish();
 						break;
@@ -72,6 +86,29 @@ namespace Host
 			{
 				Console.WriteLine($"[host] {line}: {e.Message}");
 			}
+		}
+
+		/// <summary>The dialog on top of the screen, or null (and a line saying so).</summary>
+		static AlertDialog ShownDialog()
+		{
+			var dialog = DialogWindows.Showing.OfType<AlertDialog>().LastOrDefault();
+			if (dialog == null)
+				Console.WriteLine("[host] no dialog is shown");
+			return dialog;
+		}
+
+		/// <summary>Presses the button of the shown dialog whose label is given.</summary>
+		static void Press(string label)
+		{
+			var dialog = ShownDialog();
+			if (dialog == null)
+				return;
+			var button = new[] { DialogButtonType.Positive, DialogButtonType.Negative, DialogButtonType.Neutral }
+				.Select(which => dialog.GetButton((int)which)).FirstOrDefault(b => b != null && string.Equals(b.Text, label, StringComparison.OrdinalIgnoreCase));
+			if (button != null)
+				button.PerformClick();
+			else
+				Console.WriteLine("[host] the dialog has no button " + label);
 		}
 
 		/// <summary>Opens a posted notification as a tap does: its content intent is sent, and an auto-cancel one goes away.</summary>

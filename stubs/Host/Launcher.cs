@@ -49,10 +49,13 @@ namespace Host
 			Device.UiThreadId = Environment.CurrentManagedThreadId;
 			var activity = (Activity)Activator.CreateInstance(activityType);
 			// The activity is single-task: an intent that starts its class again reaches it as a new intent.
+			// The home screen's intent brings up the launcher, which sends the app to the background.
 			Device.ActivityStarter = started =>
 			{
 				if (started.ComponentType == activityType)
 					Device.Post(() => DeliverNewIntent(activity, started));
+				else if (started.Action == Intent.ActionMain && started.Categories.Contains(Intent.CategoryHome))
+					Device.Post(() => { if (!activity.IsDestroyed && !IsInBackground(activity)) MoveToBackground(activity); });
 			};
 			activity.Intent = intent ?? new Intent(Intent.ActionMain).AddCategory("android.intent.category.LAUNCHER");
 			Call(activity, "OnCreate", new object[] { savedInstanceState });

@@ -4,6 +4,8 @@
 using System;
 using System.IO;
 using System.Net.Sockets;
+using Android.Content;
+using Android.Emulation;
 using Charon;
 using Newsletter;
 using Wombat.Service;
@@ -12,6 +14,9 @@ namespace Host
 {
 	public static class Program
 	{
+		/// <summary>Environment variable that makes the device a vendor's, naming the referrer its app answers.</summary>
+		public const string VendorReferrerVariable = "ALRIRIO_REFERRER";
+
 		public static int Main(string[] args)
 		{
 			CharonServer logServer = null;
@@ -30,6 +35,10 @@ namespace Host
 			catch (System.Net.HttpListenerException e) { Console.WriteLine($"[host] newsletter stand-in not started: {e.Message}"); }
 
 			WombatService.PromotionsFolder = Path.Combine(AppContext.BaseDirectory, "promotions");
+			// A device of the vendor Alririo: its app answers the preinstall referrer that the variable names.
+			string referrer = Environment.GetEnvironmentVariable(VendorReferrerVariable);
+			if (!string.IsNullOrEmpty(referrer))
+				InstalledApps.Install("com.alririo.intent.action.GET_PREINSTALL_REFERRER", request => new Intent().PutExtra("referrer", referrer));
 			var activityType = Launcher.FindMainActivity();
 			Console.WriteLine($"[host] launching {activityType.FullName}");
 			var activity = Launcher.Launch(activityType);

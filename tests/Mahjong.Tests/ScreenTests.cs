@@ -48,12 +48,12 @@ namespace Mahjong.Tests
 
 		public static MainMenu Menu => (MainMenu)MahjongGame.Current["mainMenu"];
 
-		/// <summary>Runs the job in the game's next update and waits for it.</summary>
+		/// <summary>Runs the job in the game's next update and waits for it, or for the app to go to the background, where the game stops.</summary>
 		public static void OnGame(Action job)
 		{
 			var done = new ManualResetEventSlim();
 			MahjongGame.Current.DispatchOnGameThread(() => { job(); done.Set(); });
-			App.RunUntil(() => done.IsSet);
+			App.RunUntil(() => done.IsSet || Launcher.IsInBackground(running));
 		}
 
 		/// <summary>
@@ -173,6 +173,7 @@ namespace Mahjong.Tests
 			Assert.Equal(Intent.ActionMain, home.Action);
 			Assert.Equal(new[] { Intent.CategoryHome }, home.Categories);
 			Assert.Equal(ActivityFlags.NewTask, home.Flags);
+			App.RunUntil(() => Launcher.IsInBackground(activity));
 			Player.Stop(activity);
 		}
 

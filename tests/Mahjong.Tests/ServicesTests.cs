@@ -69,6 +69,26 @@ namespace Mahjong.Tests
 		}
 
 		[Fact]
+		public void APrizeThatFallsDueInTheBackgroundWaitsForTheReturnAndItsReminderShows()
+		{
+			App.FreshDevice();
+			var activity = Start();
+			var settings = AppSettingsManager.AppSettings;
+			int coins = settings.PlayerInfo.Coins;
+			Common.DelayedPrize.CreateAndRegisterAwardCoins(50, DateTime.Now.AddMilliseconds(300));
+			Launcher.MoveToBackground(activity);
+			App.RunUntil(() => settings.CheckPrizeReady());
+			Thread.Sleep(200);
+
+			Advance(1);
+			Assert.Equal(1337, Device.Notifications.Single().Id);
+			Assert.Equal(coins, settings.PlayerInfo.Coins);
+			Launcher.BringToForeground(activity);
+			App.RunUntil(() => settings.PlayerInfo.Coins == coins + 50);
+			Close(activity);
+		}
+
+		[Fact]
 		public void ReminderMessagesRotateWithoutRepeatingAcrossAReshuffle()
 		{
 			App.FreshDevice();
