@@ -17,8 +17,8 @@ namespace Microsoft.Xna.Framework
 		static readonly MethodInfo onGameThread = typeof(Game).Assembly.GetType("Microsoft.Xna.Framework.Threading")
 			.GetMethod("OnUIThread", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic, new[] { typeof(Action) });
 
-		// Set at the end of the latest pause; each pause has its own, so that a quick pause after a
-		// resume cannot hold the loop that the resume let go.
+		// The latest pause's event, set when it ends (OnResume or Finish); each pause has its own, so
+		// that a quick pause after a resume cannot hold the loop that the resume let go.
 		volatile ManualResetEventSlim resumed = new ManualResetEventSlim(true);
 
 		protected override void OnCreate(Bundle savedInstanceState)

@@ -7,17 +7,17 @@ using System.IO;
 using System.Linq;
 using System.Text.Json;
 using System.Threading;
+using AdNetworks;
 using Android.App;
 using Android.Content;
 using Android.Emulation;
-using AdNetworks;
 using Firebase.Emulation;
 
 namespace Host
 {
 	public static class Commands
 	{
-		const string Help = "[host] commands: home, resume, advance HOURS, open ID, push FILE|JSON, token, type TEXT, press BUTTON, close, quit";
+		const string Help = "[host] commands: home, resume, advance HOURS, open ID, push FILE|JSON, token, type TEXT, press LABEL, close, quit";
 
 		/// <summary>Reads standard input on a thread of its own and posts each line to the UI thread.</summary>
 		public static void ReadInput(Activity activity)
