@@ -149,6 +149,14 @@ namespace Android.Widget
 		public LinearLayout(Context context) { }
 		public Orientation Orientation { get; set; }
 		internal IReadOnlyList<View> Children => children;
-		public void AddView(View child) => children.Add(child);
+
+		/// <summary>Adds the child; a child that already has a parent is refused, as Android does.</summary>
+		public void AddView(View child)
+		{
+			if (child.Parent != null)
+				throw new Java.Lang.IllegalStateException("The specified child already has a parent.");
+			child.Parent = this;
+			children.Add(child);
+		}
 	}
 }

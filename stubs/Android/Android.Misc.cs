@@ -34,6 +34,8 @@ namespace Android.Views
 
 	public class View : Java.Lang.Object
 	{
+		/// <summary>The layout the view was added to; a view is in one layout at most.</summary>
+		internal View Parent;
 	}
 }
 

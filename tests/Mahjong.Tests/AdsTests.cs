@@ -73,6 +73,23 @@ namespace Mahjong.Tests
 		}
 
 		[Fact]
+		public void WhileAZonesVideoPlaysNoOtherAdOfTheZoneLoadsAndAfterThePlayOneDoes()
+		{
+			var activity = Start();
+			AdNetwork.AdLength = TimeSpan.FromSeconds(5);
+			int played = AdNetwork.Played.Count;
+			WatchGift();
+			App.RunUntil(() => AdNetwork.Played.Count > played);
+			// The main menu asks for the gift's video at each frame while it plays.
+			for (int frame = 0; frame < 20; frame++)
+				Player.OnGame(() => { });
+			Assert.False(OnGame(() => AdManager.Instance.VideoAdController.IsVideoAvailable(Gift)));
+			AdNetwork.CloseAd();
+			App.RunUntil(() => OnGame(() => AdManager.Instance.VideoAdController.IsVideoAvailable(Gift)));
+			Player.Stop(activity);
+		}
+
+		[Fact]
 		public void ASecondGiftWithinTheIntervalIsRefusedAndItsButtonShowsTheTimeLeft()
 		{
 			var activity = Start();

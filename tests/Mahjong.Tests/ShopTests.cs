@@ -48,6 +48,16 @@ namespace Mahjong.Tests
 			Player.Tap(shop.ActiveChild, 0);
 		}
 
+		/// <summary>Opens the newsletter's e-mail dialog on the coins tab, types the address and confirms it.</summary>
+		static void SubscribeWith(PurchaseScreen shop, string address)
+		{
+			Player.Tap(shop, PurchaseScreen.ButtonIndexes.SubscribeForCoins);
+			App.RunUntil(() => DialogWindows.Showing.Count == 1);
+			var email = (AlertDialog)DialogWindows.Showing[0];
+			DialogWindows.EnterText(email, address);
+			email.GetButton((int)DialogButtonType.Negative).PerformClick();
+		}
+
 		[Fact]
 		public void ShufflesAreBoughtWithCoinsInTheShop()
 		{
@@ -158,11 +168,7 @@ namespace Mahjong.Tests
 			int coins = Wallet.Coins;
 			var shop = OpenShop(0);
 
-			Player.Tap(shop, PurchaseScreen.ButtonIndexes.SubscribeForCoins);
-			App.RunUntil(() => DialogWindows.Showing.Count == 1);
-			var email = (AlertDialog)DialogWindows.Showing[0];
-			DialogWindows.EnterText(email, "player@example.com");
-			email.GetButton((int)DialogButtonType.Negative).PerformClick();
+			SubscribeWith(shop, "player@example.com");
 			Collect(shop, coins += Rewards.NewsletterRewardCoins);
 			Assert.Equal(("Mahjong", "player@example.com", "ANDROID"), newsletter.SignUps.Single());
 
@@ -178,6 +184,28 @@ namespace Mahjong.Tests
 			Player.OnGame(() => { });
 			Assert.Empty(DialogWindows.Showing);
 			Assert.Equal((coins, AppConstants.Currency.InitialShuffles), (Wallet.Coins, Wallet.Shuffles));
+			Player.Stop(activity);
+		}
+
+		[Fact]
+		public void TheEmailDialogOpenedAgainAfterAMalformedAddressTakesAGoodOne()
+		{
+			using var newsletter = new NewsletterServer();
+			var activity = Start();
+			int coins = Wallet.Coins;
+			var shop = OpenShop(0);
+
+			SubscribeWith(shop, "player.example.com");
+			App.RunUntil(() => shop.ActiveChild is MessageDialog);
+			var message = (MessageDialog)shop.ActiveChild;
+			Assert.Equal(MahjongGame.Current.GetResourceString("MessageDialog/EmailNotValidated"), message.Message);
+			Player.Settled(message);
+			Player.Tap(message, MessageDialog.ButtonIndexes.OK_BUTTON);
+			App.RunUntil(() => shop.ActiveChild == null);
+
+			SubscribeWith(shop, "player@example.com");
+			Collect(shop, coins + Rewards.NewsletterRewardCoins);
+			Assert.Equal(("Mahjong", "player@example.com", "ANDROID"), newsletter.SignUps.Single());
 			Player.Stop(activity);
 		}
 	}

@@ -29,19 +29,24 @@ namespace Salad
 
 		public override string GetInputValue(int index) => inputs[index].Text;
 
+		/// <summary>The first show builds the dialog; later shows show the same dialog again, as a view is in one layout at most.</summary>
 		public override void Show()
 		{
 			activity.RunOnUiThread(() =>
 			{
-				var layout = new LinearLayout(activity) { Orientation = Orientation.Vertical };
-				foreach (var input in inputs)
-					layout.AddView(input);
-				dialog = new AlertDialog.Builder(activity)
-					.SetTitle(title)
-					.SetView(layout)
-					.SetPositiveButton(positive, (s, e) => Accepted())
-					.SetNegativeButton(negative, (s, e) => Rejected())
-					.Show();
+				if (dialog == null)
+				{
+					var layout = new LinearLayout(activity) { Orientation = Orientation.Vertical };
+					foreach (var input in inputs)
+						layout.AddView(input);
+					dialog = new AlertDialog.Builder(activity)
+						.SetTitle(title)
+						.SetView(layout)
+						.SetPositiveButton(positive, (s, e) => Accepted())
+						.SetNegativeButton(negative, (s, e) => Rejected())
+						.Create();
+				}
+				dialog.Show();
 			});
 		}
 

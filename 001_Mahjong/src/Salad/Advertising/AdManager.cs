@@ -97,7 +97,7 @@ namespace Salad.Advertising
 	}
 
 	/// <summary>
-	/// One zone's providers and the ad it has loaded or is loading.
+	/// One zone's providers and the ad it has loaded, is loading or plays.
 	/// </summary>
 	class AdZone
 	{
@@ -140,7 +140,7 @@ namespace Salad.Advertising
 			}));
 		}
 
-		/// <summary>Shows the loaded ad, then loads the next; onFinished hears whether it was watched to the end.</summary>
+		/// <summary>Shows the loaded ad, then, once it has played, loads the next; onFinished hears whether it was watched to the end.</summary>
 		public void Show(Action<bool> onFinished)
 		{
 			AdProvider provider;
@@ -148,6 +148,9 @@ namespace Salad.Advertising
 			{
 				provider = loaded;
 				loaded = null;
+				// While the ad plays, the zone starts no other load.
+				if (provider != null)
+					loading = provider;
 			}
 			if (provider == null)
 			{
@@ -156,6 +159,8 @@ namespace Salad.Advertising
 			}
 			provider.ShowAd(new ShowAdTask(watched =>
 			{
+				lock (this)
+					loading = null;
 				IsAvailable();
 				onFinished(watched);
 			}));
