@@ -1,6 +1,7 @@
 // Stand-in of Mono.Android's Android.App namespace: the activity lifecycle, the application context,
 // alarms, pending intents and notifications, backed by the emulated device (Device.cs).
 using System;
+using System.Collections.Generic;
 using Android.Content;
 using Android.Emulation;
 using Android.OS;
@@ -112,36 +113,68 @@ namespace Android.App
 	{
 		enum Kind { Activity, Broadcast }
 
+		/// <summary>The pending intents the system holds: asking again for a matching one gets the held one,
+		/// with its first extras unless UpdateCurrent is asked, as Android does.</summary>
+		static readonly List<PendingIntent> held = new List<PendingIntent>();
+		const PendingIntentFlags Requests = PendingIntentFlags.NoCreate | PendingIntentFlags.CancelCurrent | PendingIntentFlags.UpdateCurrent;
+
 		readonly Kind kind;
 		readonly Context context;
 		readonly int requestCode;
+		readonly PendingIntentFlags flags;
 
-		public Intent Intent { get; }
+		public Intent Intent { get; private set; }
 
-		PendingIntent(Kind kind, Context context, int requestCode, Intent intent)
+		PendingIntent(Kind kind, Context context, int requestCode, Intent intent, PendingIntentFlags flags)
 		{
-			this.kind = kind; this.context = context; this.requestCode = requestCode; Intent = intent;
+			this.kind = kind; this.context = context; this.requestCode = requestCode; Intent = intent; this.flags = flags & ~Requests;
+		}
+
+		static PendingIntent Get(Kind kind, Context context, int requestCode, Intent intent, PendingIntentFlags flags)
+		{
+			var asked = new PendingIntent(kind, context, requestCode, intent, flags);
+			lock (held)
+			{
+				int i = held.IndexOf(asked);
+				if (i >= 0 && (flags & PendingIntentFlags.CancelCurrent) == 0)
+				{
+					if ((flags & PendingIntentFlags.UpdateCurrent) != 0)
+						held[i].Intent = intent;
+					return held[i];
+				}
+				if (i >= 0)
+					held.RemoveAt(i);
+				held.Add(asked);
+			}
+			return asked;
+		}
+
+		internal static void ForgetAll()
+		{
+			lock (held) held.Clear();
 		}
 
 		public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags)
-			=> new PendingIntent(Kind.Activity, context, requestCode, intent);
+			=> Get(Kind.Activity, context, requestCode, intent, flags);
 
 		public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags)
-			=> new PendingIntent(Kind.Broadcast, context, requestCode, intent);
+			=> Get(Kind.Broadcast, context, requestCode, intent, flags);
 
 		public void Send()
 		{
+			if ((flags & PendingIntentFlags.OneShot) != 0)
+				lock (held) held.Remove(this);
 			if (kind == Kind.Broadcast)
 				Device.SendBroadcast(context, Intent);
 			else
 				Device.StartActivity(Intent);
 		}
 
-		/// <summary>Two pending intents are the same when they do the same thing to the same component, as Android matches them.</summary>
-		public override bool Equals(object obj) => obj is PendingIntent p && p.kind == kind && p.requestCode == requestCode
+		/// <summary>Two pending intents are the same when they do the same thing to the same component with the same flags, as Android matches them.</summary>
+		public override bool Equals(object obj) => obj is PendingIntent p && p.kind == kind && p.requestCode == requestCode && p.flags == flags
 			&& p.Intent.ComponentType == Intent.ComponentType && p.Intent.Action == Intent.Action;
 
-		public override int GetHashCode() => HashCode.Combine(kind, requestCode, Intent.ComponentType, Intent.Action);
+		public override int GetHashCode() => HashCode.Combine(kind, requestCode, flags, Intent.ComponentType, Intent.Action);
 	}
 
 	public enum NotificationImportance { None = 0, Min = 1, Low = 2, Default = 3, High = 4, Max = 5 }

@@ -274,6 +274,7 @@ namespace Android.Content.Res
 		public Java.IO.FileDescriptor FileDescriptor { get; }
 		public long StartOffset { get; }
 		public long Length { get; }
+		public void Close() { }
 	}
 
 	/// <summary>The app's assets: the files of the installed Assets folder.</summary>

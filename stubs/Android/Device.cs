@@ -151,6 +151,7 @@ namespace Android.Emulation
 		{
 			while (queue.TryDequeue(out _)) { }
 			lock (alarms) alarms.Clear();
+			PendingIntent.ForgetAll();
 			lock (StartedActivities) StartedActivities.Clear();
 			lock (Notifications) Notifications.Clear();
 			ActivityStarter = null;

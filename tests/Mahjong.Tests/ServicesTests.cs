@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using Android.App;
 using Android.Content;
@@ -120,7 +124,13 @@ namespace Mahjong.Tests
 			App.RunUntil(() => WombatService.ClickCount(activity.PackageName, "promo-store") == 1);
 			Assert.Contains(Device.StartedActivities, i => i.Action == Intent.ActionView && i.Data.ToString() == store);
 
-			// A promotion that is not a store one reports its click and opens nothing.
+			// A promotion that is not a store one reports its click and opens nothing; a push that
+			// comes before the last one is opened gives the notification its own message.
+			Fcm.Send(new Dictionary<string, string>
+			{
+				["lorvivioTitle"] = "Sale", ["lorvivioBody"] = "Coins half price",
+				["lorvivioPromoEnbl"] = "false", ["lorvivioPromoId"] = "promo-sale", ["lorvivioClickAction"] = store,
+			});
 			Fcm.Send(new Dictionary<string, string>
 			{
 				["lorvivioTitle"] = "News", ["lorvivioBody"] = "Read it",
@@ -129,6 +139,7 @@ namespace Mahjong.Tests
 			int started = Device.StartedActivities.Count;
 			Device.Notifications.Single(n => n.Id == 0).Notification.ContentIntent.Send();
 			App.RunUntil(() => WombatService.ClickCount(activity.PackageName, "promo-news") == 1);
+			Assert.Equal(0, WombatService.ClickCount(activity.PackageName, "promo-sale"));
 			Assert.Equal(started + 1, Device.StartedActivities.Count);
 			Close(activity);
 		}
@@ -172,6 +183,30 @@ namespace Mahjong.Tests
 			Assert.Equal(tags, server.Lines.Where(l => l.EndsWith(";" + id)).Select(l => l.Split(';')[3]));
 
 			// The sender has stopped; a later line starts a new send.
+			WombatAuxLogger.Log("later", id);
+			App.RunUntil(() => server.Lines.Any(l => l.EndsWith(";later;" + id)));
+		}
+
+		[Fact]
+		public void ALineAnsweredWithAPageInsteadOfTheTimeIsDroppedAndLaterLinesAreSent()
+		{
+			App.FreshDevice();
+			string id = Guid.NewGuid().ToString("N");
+			// A captive portal answers the log's time request with its page.
+			var portal = new TcpListener(IPAddress.Loopback, new Uri(CharonServer.Address).Port);
+			portal.Start();
+			WombatAuxLogger.Log("portal", id);
+			using (var client = portal.AcceptTcpClient())
+			{
+				var stream = client.GetStream();
+				var reader = new StreamReader(stream, Encoding.ASCII);
+				while (!string.IsNullOrEmpty(reader.ReadLine())) { }
+				var page = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 6\r\nConnection: close\r\n\r\n<html>");
+				stream.Write(page, 0, page.Length);
+			}
+			portal.Stop();
+
+			using var server = new CharonServer().Serve();
 			WombatAuxLogger.Log("later", id);
 			App.RunUntil(() => server.Lines.Any(l => l.EndsWith(";later;" + id)));
 		}

@@ -67,7 +67,13 @@ namespace Mahjong
 		private static void SendMessage(string message)
 		{
 			while (message != null) {
-				SecurePost(Address, ApiKey, message);
+				try {
+					SecurePost(Address, ApiKey, message);
+				}
+				catch (Exception) {
+					// A line that fails in any other way is dropped as a network failure drops it, so
+					// the sender goes on to the queued ones.
+				}
 				lock (_lock) {
 					if (_messages.Count > 0) {
 						message = _messages.Dequeue();
@@ -88,7 +94,7 @@ namespace Mahjong
 			}
 			int t1 = UnixTime();
 			int tlc = t1 - t0;
-			int tsm = Convert.ToInt32(serverTime) - tlc / 2;
+			int tsm = Convert.ToInt32(serverTime) + tlc / 2;
 			var token = EncryptToken(apiKey, tsm);
 			var securedPayload = $"{token};{payload}";
 			return TryPost(uri, securedPayload);
@@ -159,9 +165,10 @@ namespace Mahjong
 
 		private static string GetResponse(HttpWebRequest request)
 		{
-			HttpWebResponse response = (HttpWebResponse) request.GetResponse();
-			StreamReader reader = new StreamReader(response.GetResponseStream());
-			return reader.ReadToEnd();
+			using (HttpWebResponse response = (HttpWebResponse) request.GetResponse())
+			using (StreamReader reader = new StreamReader(response.GetResponseStream())) {
+				return reader.ReadToEnd();
+			}
 		}
 	}
 }

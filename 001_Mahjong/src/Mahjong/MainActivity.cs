@@ -173,6 +173,7 @@ namespace Mahjong
 			// Offset and length are passed because an asset descriptor can point into a larger
 			// file; the descriptor alone would read from the wrong start.
 			player.SetDataSource(afd.FileDescriptor, afd.StartOffset, afd.Length);
+			afd.Close();
 			player.Prepare();
 			player.Looping = true;
 			player.SetVolume(0.4f, 0.4f);

@@ -239,7 +239,7 @@ namespace WombatUIHelpers
                 {
                     // A title that cannot be read is ignored, and the previous or default text
                     // stays.
-                    TextTitle = JsonHelpers.ReadNullableStringFromJsonObject(JsonHelpers.ReadObjectFromValue(_popup.titleTextData), "text");
+                    TextTitle = JsonHelpers.ReadNullableStringFromJsonObject(JsonHelpers.ReadObjectFromValue(_popup.titleTextData), "text") ?? TextTitle;
                 }
             }
             catch
@@ -277,6 +277,7 @@ namespace WombatUIHelpers
 			{
 				// The downloaded bytes are decoded into a GPU texture. Null or corrupt bytes end
 				// in the catch, which invalidates the popup's image.
+				_textureOfPromoImageFromWeb?.Dispose();
 				_textureOfPromoImageFromWeb = Texture2D.FromStream(game.GraphicsDevice, new MemoryStream(popup.imageBytes));
 			}
 			catch (Exception) //general exception not good, but this crashed silently on android, so need to catch it

@@ -382,7 +382,7 @@ namespace Mahjong.Screens {
                     if (emailIsValid) {
                         // The request is only sent for an address that passed the local pattern
                         // check, so an invalid address never reaches the server.
-                        apiResult = await SubscribeToNewsletter(email);
+                        apiResult = await SubscribeToNewsletter(email.Trim());
                     }
                 }
 

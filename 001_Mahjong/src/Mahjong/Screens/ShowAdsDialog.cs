@@ -59,8 +59,8 @@ namespace Mahjong.Screens
 		/// </summary>
 		private static DateTime VideoAdStartTime = DateTime.Now;
 		/// <summary>
-		/// Grows every frame in Update and is never reset here, so the 12 second rule in
-		/// GetButtonState counts from the dialog's first update, not from pressing Yes.
+		/// Grows every frame in Update and is reset in DoVideo, so the 12 second rule in
+		/// GetButtonState counts from pressing Yes.
 		/// </summary>
 		private TimeSpan LoadingAdTime = TimeSpan.Zero;
 		private bool IsShowingAd;
@@ -189,6 +189,7 @@ namespace Mahjong.Screens
 			    VideoAdStartTime = DateTime.Now;
             }
 			IsShowingAd = true;
+			LoadingAdTime = TimeSpan.Zero;
 
             int videoZone = (int)GetVideoZoneFromMode();
 			if (AdManager.Instance.VideoAdController.IsVideoAvailable(videoZone))

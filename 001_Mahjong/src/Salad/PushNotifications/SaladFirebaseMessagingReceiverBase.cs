@@ -282,7 +282,7 @@ namespace Salad.PushNotifications
 				
 				const int pendingIntentId = 0;
 				
-				var pendingIntent = PendingIntent.GetActivity(this, pendingIntentId, intent, PendingIntentFlags.OneShot);
+				var pendingIntent = PendingIntent.GetActivity(this, pendingIntentId, intent, PendingIntentFlags.OneShot | PendingIntentFlags.UpdateCurrent);
 				
 				string title = data["lorvivioTitle"];
 				string message = data["lorvivioBody"];

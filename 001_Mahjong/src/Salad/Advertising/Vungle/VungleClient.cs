@@ -200,6 +200,11 @@ namespace Salad.Advertising.Vungle
 			public void OnError(string p0, Java.Lang.Throwable p1)
 			{
 				Log("OnError " + p0, p1);
+				lock (_client)
+				{
+					_client._showTask?.Finish(false);
+					_client._showTask = null;
+				}
 			}
 		}
 	}
