@@ -87,56 +87,56 @@ namespace Com.Vungle.Warren.UI.State {
 			return JNIEnv.GetString (__rm, JniHandleOwnership.TransferLocalRef);
 		}
 
-		static Delegate cb_put0;
-		static Delegate GetPut_Ljava_lang_String_ZHandler () => cb_put0 ??= JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, IntPtr, bool>) n_put0);
+		static Delegate cb_put_Ljava_lang_String_Z;
+		static Delegate GetPut_Ljava_lang_String_ZHandler () => cb_put_Ljava_lang_String_Z ??= JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, IntPtr, bool>) n_put_Ljava_lang_String_Z);
 
-		static void n_put0 (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, bool p1)
+		static void n_put_Ljava_lang_String_Z (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, bool p1)
 		{
 			IOptionsState __this = global::Java.Lang.Object.GetObject<IOptionsState> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			string p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
 			__this.Put (p0, p1);
 		}
 
-		IntPtr id_put0;
+		IntPtr id_put_Ljava_lang_String_Z;
 		public unsafe void Put (string p0, bool p1)
 		{
-			if (id_put0 == IntPtr.Zero)
-				id_put0 = JNIEnv.GetMethodID (class_ref, "put", "(Ljava/lang/String;Z)V");
+			if (id_put_Ljava_lang_String_Z == IntPtr.Zero)
+				id_put_Ljava_lang_String_Z = JNIEnv.GetMethodID (class_ref, "put", "(Ljava/lang/String;Z)V");
 			IntPtr native_p0 = JNIEnv.NewString (p0);
 			JValue* __args = stackalloc JValue [2];
 			__args [0] = new JValue (native_p0);
 			__args [1] = new JValue (p1);
-			JNIEnv.CallVoidMethod (Handle, id_put0, __args);
+			JNIEnv.CallVoidMethod (Handle, id_put_Ljava_lang_String_Z, __args);
 			JNIEnv.DeleteLocalRef (native_p0);
 		}
 
-		static Delegate cb_put1;
-		static Delegate GetPut_Ljava_lang_String_IHandler () => cb_put1 ??= JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, IntPtr, int>) n_put1);
+		static Delegate cb_put_Ljava_lang_String_I;
+		static Delegate GetPut_Ljava_lang_String_IHandler () => cb_put_Ljava_lang_String_I ??= JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, IntPtr, int>) n_put_Ljava_lang_String_I);
 
-		static void n_put1 (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, int p1)
+		static void n_put_Ljava_lang_String_I (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, int p1)
 		{
 			IOptionsState __this = global::Java.Lang.Object.GetObject<IOptionsState> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			string p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
 			__this.Put (p0, p1);
 		}
 
-		IntPtr id_put1;
+		IntPtr id_put_Ljava_lang_String_I;
 		public unsafe void Put (string p0, int p1)
 		{
-			if (id_put1 == IntPtr.Zero)
-				id_put1 = JNIEnv.GetMethodID (class_ref, "put", "(Ljava/lang/String;I)V");
+			if (id_put_Ljava_lang_String_I == IntPtr.Zero)
+				id_put_Ljava_lang_String_I = JNIEnv.GetMethodID (class_ref, "put", "(Ljava/lang/String;I)V");
 			IntPtr native_p0 = JNIEnv.NewString (p0);
 			JValue* __args = stackalloc JValue [2];
 			__args [0] = new JValue (native_p0);
 			__args [1] = new JValue (p1);
-			JNIEnv.CallVoidMethod (Handle, id_put1, __args);
+			JNIEnv.CallVoidMethod (Handle, id_put_Ljava_lang_String_I, __args);
 			JNIEnv.DeleteLocalRef (native_p0);
 		}
 
-		static Delegate cb_put2;
-		static Delegate GetPut_Ljava_lang_String_Ljava_lang_String_Handler () => cb_put2 ??= JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, IntPtr, IntPtr>) n_put2);
+		static Delegate cb_put_Ljava_lang_String_Ljava_lang_String_;
+		static Delegate GetPut_Ljava_lang_String_Ljava_lang_String_Handler () => cb_put_Ljava_lang_String_Ljava_lang_String_ ??= JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, IntPtr, IntPtr>) n_put_Ljava_lang_String_Ljava_lang_String_);
 
-		static void n_put2 (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, IntPtr native_p1)
+		static void n_put_Ljava_lang_String_Ljava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, IntPtr native_p1)
 		{
 			IOptionsState __this = global::Java.Lang.Object.GetObject<IOptionsState> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			string p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
@@ -144,17 +144,17 @@ namespace Com.Vungle.Warren.UI.State {
 			__this.Put (p0, p1);
 		}
 
-		IntPtr id_put2;
+		IntPtr id_put_Ljava_lang_String_Ljava_lang_String_;
 		public unsafe void Put (string p0, string p1)
 		{
-			if (id_put2 == IntPtr.Zero)
-				id_put2 = JNIEnv.GetMethodID (class_ref, "put", "(Ljava/lang/String;Ljava/lang/String;)V");
+			if (id_put_Ljava_lang_String_Ljava_lang_String_ == IntPtr.Zero)
+				id_put_Ljava_lang_String_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "put", "(Ljava/lang/String;Ljava/lang/String;)V");
 			IntPtr native_p0 = JNIEnv.NewString (p0);
 			IntPtr native_p1 = JNIEnv.NewString (p1);
 			JValue* __args = stackalloc JValue [2];
 			__args [0] = new JValue (native_p0);
 			__args [1] = new JValue (native_p1);
-			JNIEnv.CallVoidMethod (Handle, id_put2, __args);
+			JNIEnv.CallVoidMethod (Handle, id_put_Ljava_lang_String_Ljava_lang_String_, __args);
 			JNIEnv.DeleteLocalRef (native_p0);
 			JNIEnv.DeleteLocalRef (native_p1);
 		}

@@ -55,10 +55,10 @@ namespace Com.Vungle.Warren.Utility {
 			JNIEnv.CallVoidMethod (Handle, id_cancelAll);
 		}
 
-		static Delegate cb_schedule0;
-		static Delegate GetSchedule_Ljava_lang_Runnable_Ljava_lang_String_JHandler () => cb_schedule0 ??= JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, IntPtr, IntPtr, long>) n_schedule0);
+		static Delegate cb_schedule_Ljava_lang_Runnable_Ljava_lang_String_J;
+		static Delegate GetSchedule_Ljava_lang_Runnable_Ljava_lang_String_JHandler () => cb_schedule_Ljava_lang_Runnable_Ljava_lang_String_J ??= JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, IntPtr, IntPtr, long>) n_schedule_Ljava_lang_Runnable_Ljava_lang_String_J);
 
-		static void n_schedule0 (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, IntPtr native_p1, long p2)
+		static void n_schedule_Ljava_lang_Runnable_Ljava_lang_String_J (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, IntPtr native_p1, long p2)
 		{
 			IScheduler __this = global::Java.Lang.Object.GetObject<IScheduler> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			Java.Lang.IRunnable p0 = global::Java.Lang.Object.GetObject<Java.Lang.IRunnable> (native_p0, JniHandleOwnership.DoNotTransfer);
@@ -66,42 +66,42 @@ namespace Com.Vungle.Warren.Utility {
 			__this.Schedule (p0, p1, p2);
 		}
 
-		IntPtr id_schedule0;
+		IntPtr id_schedule_Ljava_lang_Runnable_Ljava_lang_String_J;
 		public unsafe void Schedule (Java.Lang.IRunnable p0, string p1, long p2)
 		{
-			if (id_schedule0 == IntPtr.Zero)
-				id_schedule0 = JNIEnv.GetMethodID (class_ref, "schedule", "(Ljava/lang/Runnable;Ljava/lang/String;J)V");
+			if (id_schedule_Ljava_lang_Runnable_Ljava_lang_String_J == IntPtr.Zero)
+				id_schedule_Ljava_lang_Runnable_Ljava_lang_String_J = JNIEnv.GetMethodID (class_ref, "schedule", "(Ljava/lang/Runnable;Ljava/lang/String;J)V");
 			IntPtr native_p0 = JNIEnv.ToLocalJniHandle (p0);
 			IntPtr native_p1 = JNIEnv.NewString (p1);
 			JValue* __args = stackalloc JValue [3];
 			__args [0] = new JValue (native_p0);
 			__args [1] = new JValue (native_p1);
 			__args [2] = new JValue (p2);
-			JNIEnv.CallVoidMethod (Handle, id_schedule0, __args);
+			JNIEnv.CallVoidMethod (Handle, id_schedule_Ljava_lang_Runnable_Ljava_lang_String_J, __args);
 			JNIEnv.DeleteLocalRef (native_p0);
 			JNIEnv.DeleteLocalRef (native_p1);
 		}
 
-		static Delegate cb_schedule1;
-		static Delegate GetSchedule_Ljava_lang_Runnable_JHandler () => cb_schedule1 ??= JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, IntPtr, long>) n_schedule1);
+		static Delegate cb_schedule_Ljava_lang_Runnable_J;
+		static Delegate GetSchedule_Ljava_lang_Runnable_JHandler () => cb_schedule_Ljava_lang_Runnable_J ??= JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, IntPtr, long>) n_schedule_Ljava_lang_Runnable_J);
 
-		static void n_schedule1 (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, long p1)
+		static void n_schedule_Ljava_lang_Runnable_J (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, long p1)
 		{
 			IScheduler __this = global::Java.Lang.Object.GetObject<IScheduler> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			Java.Lang.IRunnable p0 = global::Java.Lang.Object.GetObject<Java.Lang.IRunnable> (native_p0, JniHandleOwnership.DoNotTransfer);
 			__this.Schedule (p0, p1);
 		}
 
-		IntPtr id_schedule1;
+		IntPtr id_schedule_Ljava_lang_Runnable_J;
 		public unsafe void Schedule (Java.Lang.IRunnable p0, long p1)
 		{
-			if (id_schedule1 == IntPtr.Zero)
-				id_schedule1 = JNIEnv.GetMethodID (class_ref, "schedule", "(Ljava/lang/Runnable;J)V");
+			if (id_schedule_Ljava_lang_Runnable_J == IntPtr.Zero)
+				id_schedule_Ljava_lang_Runnable_J = JNIEnv.GetMethodID (class_ref, "schedule", "(Ljava/lang/Runnable;J)V");
 			IntPtr native_p0 = JNIEnv.ToLocalJniHandle (p0);
 			JValue* __args = stackalloc JValue [2];
 			__args [0] = new JValue (native_p0);
 			__args [1] = new JValue (p1);
-			JNIEnv.CallVoidMethod (Handle, id_schedule1, __args);
+			JNIEnv.CallVoidMethod (Handle, id_schedule_Ljava_lang_Runnable_J, __args);
 			JNIEnv.DeleteLocalRef (native_p0);
 		}
 	}
