@@ -179,7 +179,7 @@ namespace Mahjong.Tests
 			// Both offers are spent, on either tab.
 			Player.Tap(shop, PurchaseScreen.ButtonIndexes.SubscribeForCoins);
 			Player.Tap(shop, PurchaseScreen.ButtonIndexes.ShuffleTab);
-			Player.Tap(shop, PurchaseScreen.ButtonIndexes.FacebookFoShuffles);
+			Player.Tap(shop, PurchaseScreen.ButtonIndexes.FacebookForShuffles);
 			Player.Tap(shop, PurchaseScreen.ButtonIndexes.SubscribeForShuffles);
 			Player.OnGame(() => { });
 			Assert.Empty(DialogWindows.Showing);

@@ -93,9 +93,9 @@ namespace Mahjong
 				return null;
 			}
 			int t1 = UnixTime();
-			int tlc = t1 - t0;
-			int tsm = Convert.ToInt32(serverTime) + tlc / 2;
-			var token = EncryptToken(apiKey, tsm);
+			int roundTrip = t1 - t0;
+			int serverNow = Convert.ToInt32(serverTime) + roundTrip / 2;
+			var token = EncryptToken(apiKey, serverNow);
 			var securedPayload = $"{token};{payload}";
 			return TryPost(uri, securedPayload);
 		}

@@ -54,17 +54,17 @@ namespace Mahjong
 			if (serializedMessages == null || (messageIdxs = DeserializeIntArray(serializedMessages)) == null) {
 				messageIdxs = RandomizeMessages(-1, messageIds.Length);
 			}
-			var id = messageIdxs[0];
+			var messageIdx = messageIdxs[0];
 			if (messageIdxs.Count == 1) {
-				messageIdxs = RandomizeMessages(id, messageIds.Length);
+				messageIdxs = RandomizeMessages(messageIdx, messageIds.Length);
 			} else {
 				messageIdxs.RemoveAt(0);
 			}
 			serializedMessages = SerializeIntArray(messageIdxs);
 			prefs.Edit().PutString(PrefKey, serializedMessages).Commit();
 
-			Log($"currentMessage: {id}, next messages: {serializedMessages}");
-			return Context.Resources.GetString(messageIds[id]);
+			Log($"currentMessage: {messageIdx}, next messages: {serializedMessages}");
+			return Context.Resources.GetString(messageIds[messageIdx]);
 		}
 
 		private bool CheckAvailable()

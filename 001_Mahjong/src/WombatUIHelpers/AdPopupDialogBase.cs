@@ -351,20 +351,18 @@ namespace WombatUIHelpers
                         if (touch.State == TouchLocationState.Released)
                         {
                             //if clicked inside, check if the click is of the dialog background
-                            var clickedOnBackground = false;
+                            var clickedOnButton = false;
 
                             //handle buttons
                             for (int u = 0; u < DrawMode.Buttons.Length; u++)
                             {
-                                // The flag is named for the background, but it is set when the
-                                // touch hits a button and it excludes that touch.
                                 if (DrawMode.Buttons[u].Contains(touch.Position))
                                 {
-                                    clickedOnBackground = true;
+                                    clickedOnButton = true;
                                 }
                             }
 
-                            if (!clickedOnBackground)
+                            if (!clickedOnButton)
                             {
                                 var backgroundTexture = AssetHelper.GetTexture(_dialogBackgroundTexture);
                                 // The hit box is the scaled background texture centred on its

@@ -295,7 +295,7 @@ namespace Mahjong.GameModel
 			tile.Radius = toStart.Length();
 			tile.StartAngle = (float)Math.Atan2(toStart.Y, toStart.X);
 			tile.StopAngle = tile.StartAngle + (fromRight ? -MathHelper.Pi : MathHelper.Pi);
-			tile.StarFromRight = fromRight;
+			tile.StartFromRight = fromRight;
 			tile.StartMatchAnimation(new Vector2(0.5f), new[] { target, new Vector2(target.X, -TILE_HEIGHT) });
 		}
 

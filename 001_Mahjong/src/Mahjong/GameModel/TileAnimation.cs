@@ -72,15 +72,15 @@ namespace Mahjong.GameModel
 			float progress = time / duration;
 			// The sweep is scaled by progress and then eased again, so the angle grows faster than
 			// linearly; at half time only a quarter-scaled sweep is eased.
-			float stopAngle = (Parent.StopAngle-Parent.StartAngle)*progress;
-			float currentAngle = EaseIn(time, Parent.StartAngle, stopAngle, duration);
+			float sweep = (Parent.StopAngle-Parent.StartAngle)*progress;
+			float currentAngle = EaseIn(time, Parent.StartAngle, sweep, duration);
 			
 			// Shifts the arc by half a tile width times Scale, shrinking to zero as progress
 			// reaches 1; e.g. at progress 0.5 the offset is a quarter tile width times Scale.
 			Vector2 scaleTranslate = (1-progress)*new Vector2(GameModelUI.TILE_WIDTH, 0)/2 * Parent.Scale;
 
 			Vector2 pos = Parent.Center + Extensions.GetPositionAtCircle(MathHelper.ToDegrees(currentAngle), Parent.Radius);
-			if(Parent.StarFromRight)
+			if(Parent.StartFromRight)
 				pos -= scaleTranslate;
 			else
 				pos += scaleTranslate;

@@ -10,7 +10,7 @@ namespace Mahjong.GameModel
 		public float Radius;
 		public float StartAngle;
 		public float StopAngle;
-		public bool StarFromRight;
+		public bool StartFromRight;
 		public bool CanSpawnMatchEffect;
 		
 		public Vector2 Position;

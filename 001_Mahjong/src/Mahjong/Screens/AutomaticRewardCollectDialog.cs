@@ -33,7 +33,7 @@ namespace Mahjong.Screens
         /// Static, so messages can be queued before any dialog instance exists and survive across
         /// instances. Items are taken in FIFO order by ProcessMessages.
         /// </summary>
-        static List<EnqueuedMessage> enquedMessages = new List<EnqueuedMessage>();
+        static List<EnqueuedMessage> enqueuedMessages = new List<EnqueuedMessage>();
         /// <summary>
         /// Starts as an empty placeholder so Draw never reads a null message before the first one
         /// is dequeued.
@@ -46,8 +46,7 @@ namespace Mahjong.Screens
         /// </summary>
         public static void EnqueueMessage(string title, string bodyText, string buttonText, ImageMode imageMode, OnButtonClickedOrDialogDismissed onButtonClickedOrDialogDismissed = null)
         {
-            EnqueuedMessage m = new EnqueuedMessage(title, bodyText, buttonText, imageMode, onButtonClickedOrDialogDismissed);
-            enquedMessages.Add(m);
+            enqueuedMessages.Add(new EnqueuedMessage(title, bodyText, buttonText, imageMode, onButtonClickedOrDialogDismissed));
         }
 
         Salad.DrawMode mainDraw = new Salad.DrawMode(960, 960);
@@ -97,13 +96,13 @@ namespace Mahjong.Screens
             // call.
             AppSettingsManager.AppSettings.ExecuteDelayedPrizeIfAny();
             
-            if (!Visible && enquedMessages.Count > 0)
+            if (!Visible && enqueuedMessages.Count > 0)
             {
                 // Removing the head before popping in means each message is shown once, even if
                 // the dialog is closed without pressing the button.
-                this.currentMessage = enquedMessages[0];
+                this.currentMessage = enqueuedMessages[0];
 
-                enquedMessages.RemoveAt(0);
+                enqueuedMessages.RemoveAt(0);
 
                 // A queued null entry is replaced by an empty placeholder so Draw can still read
                 // its fields.

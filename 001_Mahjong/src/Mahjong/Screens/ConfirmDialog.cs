@@ -169,8 +169,8 @@ namespace Mahjong.Screens
 
             string bodyText = GetBodyText();            
  
-            Microsoft.Xna.Framework.Graphics.Texture2D bod = AssetHelper.GetTexture(Assets.DialogBackground1);
-            batch.Draw(bod, new Vector2(DrawMode.BaseWidth / 2, 475), null, Color.White, 0, bod.GetOrigin(), new Vector2(1.6f, 1.0f), SpriteEffects.None, 0);
+            Microsoft.Xna.Framework.Graphics.Texture2D bodyTexture = AssetHelper.GetTexture(Assets.DialogBackground1);
+            batch.Draw(bodyTexture, new Vector2(DrawMode.BaseWidth / 2, 475), null, Color.White, 0, bodyTexture.GetOrigin(), new Vector2(1.6f, 1.0f), SpriteEffects.None, 0);
 
             batch.DrawWrappedString(bodyText, new Rectangle(350, 310, 900, 250),
                 FontMode.Center, VerticalAlign.Center, Color.White, true,

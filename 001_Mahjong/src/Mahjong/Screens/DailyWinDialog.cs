@@ -49,7 +49,7 @@ namespace Mahjong.Screens
     /// Index 0 is the close cross. Back also maps here, and it leads to the main menu like
     /// MAIN_MENU_BUTTON.
     /// </summary>
-    public int RESUME_BUTTON=0;
+    public int CLOSE_BUTTON=0;
 
     public DailyWinDialog(SaladGame game) : base(game)
     {
@@ -69,16 +69,15 @@ namespace Mahjong.Screens
       base.Initialize();
 
 
-            DrawMode d = mainDraw;
-            GameButton[] e = new GameButton[3];
+            GameButton[] buttons = new GameButton[3];
 
-            e[RESUME_BUTTON] = new GameButton(new Vector2(1200, 170), "updated/close_cross", null, null, color: null, playSound: "sounds/button");
+            buttons[CLOSE_BUTTON] = new GameButton(new Vector2(1200, 170), "updated/close_cross", null, null, color: null, playSound: "sounds/button");
 
             // The button label is fitted inside textBoundingBox, which is relative to the button
             // sprite and scaled with it by 1.2.
-            e[MAIN_MENU_BUTTON] = new GameButton(new Vector2(560, 735), "updated/buttonGreen", game.GetResourceString("PauseDialog/MainMenu"), "fonts/franklin_gothic_demi_cond_regular49", Color.White, false, "sounds/button", 1.2f, textBoundingBox: new Rectangle(8, 10, 195, 50));
-            e[RESTART_BUTTON] = new GameButton(new Vector2(1024, 735), "updated/buttonBlue2", game.GetResourceString("PauseDialog/Replay"), "fonts/franklin_gothic_demi_cond_regular49", Color.White, false, "sounds/button", 1.2f, textBoundingBox: new Rectangle(8, 10, 195, 50));
-            InitializeDrawMode(d, e);
+            buttons[MAIN_MENU_BUTTON] = new GameButton(new Vector2(560, 735), "updated/buttonGreen", game.GetResourceString("PauseDialog/MainMenu"), "fonts/franklin_gothic_demi_cond_regular49", Color.White, false, "sounds/button", 1.2f, textBoundingBox: new Rectangle(8, 10, 195, 50));
+            buttons[RESTART_BUTTON] = new GameButton(new Vector2(1024, 735), "updated/buttonBlue2", game.GetResourceString("PauseDialog/Replay"), "fonts/franklin_gothic_demi_cond_regular49", Color.White, false, "sounds/button", 1.2f, textBoundingBox: new Rectangle(8, 10, 195, 50));
+            InitializeDrawMode(mainDraw, buttons);
       
 
       RegisterChild(rewardDialog = new Mahjong.Screens.AutomaticRewardCollectDialog(game));
@@ -116,12 +115,12 @@ namespace Mahjong.Screens
 
     internal override void OnBackButton()
     {
-      ButtonSelected(RESUME_BUTTON);
+      ButtonSelected(CLOSE_BUTTON);
     }
 
     public override void ButtonSelected(int button)
     {
-      if (button == RESUME_BUTTON)
+      if (button == CLOSE_BUTTON)
       {
         game.StartTransition("mainMenu");
       }

@@ -82,7 +82,7 @@ namespace Mahjong.Screens {
             public const int PurchaseChestOfShuffle = 12;
             public const int PurchaseWagonOfShuffle = 13;
             public const int VideoForShuffles = 14;
-            public const int FacebookFoShuffles = 15;
+            public const int FacebookForShuffles = 15;
             public const int SubscribeForShuffles = 16;
         }
 
@@ -168,7 +168,7 @@ namespace Mahjong.Screens {
                ButtonIndexes.PurchaseChestOfShuffle,
                ButtonIndexes.PurchaseWagonOfShuffle,
                ButtonIndexes.VideoForShuffles,
-               ButtonIndexes.FacebookFoShuffles,
+               ButtonIndexes.FacebookForShuffles,
                ButtonIndexes.SubscribeForShuffles
             }
         };
@@ -199,7 +199,7 @@ namespace Mahjong.Screens {
             base.Initialize();
 
             var coinsTabName = SaladGame.Instance.GetResourceString("Shop/TabCoins");
-            var shulffleTabName = SaladGame.Instance.GetResourceString("Shop/TabShuffles");
+            var shuffleTabName = SaladGame.Instance.GetResourceString("Shop/TabShuffles");
 
             var tabFontName = "fonts/franklin_gothic_demi_cond_regular_red-export";
             var itemFontName = "fonts/franklin_gothic_demi_cond_regular_49blue";
@@ -216,7 +216,7 @@ namespace Mahjong.Screens {
             _buttonTabShuffles = new GameButton(
                 new Vector2(1180, 178),
                 Assets.InvisibleTabButton, 
-                shulffleTabName,
+                shuffleTabName,
                 tabFontName,
                 null,
                 false,
@@ -510,7 +510,7 @@ namespace Mahjong.Screens {
                 }
                 // Facebook rewards share one FacebookOpened flag, so opening the page from either
                 // tab greys both buttons.
-                if (button == ButtonIndexes.FacebookFoShuffles) {
+                if (button == ButtonIndexes.FacebookForShuffles) {
                     if (AppSettingsManager.AppSettings.FacebookOpened) {
                         return GameButtonState.NonClickableGrey;
                     }
@@ -615,7 +615,7 @@ namespace Mahjong.Screens {
                 OpenFacebook(true);
                 return;
             }
-            if (button == ButtonIndexes.FacebookFoShuffles) {
+            if (button == ButtonIndexes.FacebookForShuffles) {
                 SaladAnalytics.Instance.Custom.LogCustomEvent("PurchaseScreenAction", "FacebookFoShuffles");
                 OpenFacebook(false);
                 return;
@@ -688,7 +688,7 @@ namespace Mahjong.Screens {
         }
 
         void TryPurchasingCoinProduct(CoinsProduct product) {
-            SaladAnalytics.Instance.Custom.LogCustomEvent("PurchaseScreenAction", "Coin IAP: " + product.GeTelemetrytEnglishIdentifier());
+            SaladAnalytics.Instance.Custom.LogCustomEvent("PurchaseScreenAction", "Coin IAP: " + product.GetEnglishIdentifier());
             PurchaseManager.Instance.Purchase(product);
         }
 
@@ -808,9 +808,9 @@ namespace Mahjong.Screens {
 
             foreach (var button in tabContentButtons[SelectedTab]) {
 
-                string str = "";
-                string str3 = "";
-                string str2 = "";
+                string itemName = "";
+                string priceText = "";
+                string amountText = "";
                 Color color;
 
 
@@ -830,107 +830,107 @@ namespace Mahjong.Screens {
                 }
 
                 if (button == ButtonIndexes.FacebookForCoins) {
-                    str = SaladGame.Instance.GetResourceString("Shop/FacebookCoins");
-                    str3 = SaladGame.Instance.GetResourceString("Dialog/TitleFreeCoins");
-                    str2 = "50";
+                    itemName = SaladGame.Instance.GetResourceString("Shop/FacebookCoins");
+                    priceText = SaladGame.Instance.GetResourceString("Dialog/TitleFreeCoins");
+                    amountText = AppConstants.Currency.Rewards.FacebookRewardCoins.ToString();
                     textureName = Assets.IconFacebook;
                 } else if (button == ButtonIndexes.VideoForCoins) {
                     var timeToWatch = AppSettingsManager.AppSettings.GetTimeUntilVideoCanBeWatched(AppConstants.Video.VideoAdPlacements.PurchaseMenuCoins);
                     // While the cooldown is running, the title shows the remaining time as
                     // hh:mm:ss instead of the free-coins caption.
                     if(timeToWatch.Ticks > 0) {
-                        str3 = timeToWatch.ToString(@"hh\:mm\:ss");
+                        priceText = timeToWatch.ToString(@"hh\:mm\:ss");
                     } else { 
-                        str3 = SaladGame.Instance.GetResourceString("Dialog/TitleFreeCoins");
+                        priceText = SaladGame.Instance.GetResourceString("Dialog/TitleFreeCoins");
                     }
-                    str = SaladGame.Instance.GetResourceString("Shop/WatchVideoCoins");
+                    itemName = SaladGame.Instance.GetResourceString("Shop/WatchVideoCoins");
                     textureName = Assets.IconVideo;
-                    str2 = "50";
+                    amountText = AppConstants.Currency.Rewards.VideoRewardPurchaseMenuCoins.ToString();
                 } else if (button == ButtonIndexes.SubscribeForCoins) {
-                    str = SaladGame.Instance.GetResourceString("Shop/SubscribeCoins");
-                    str3 = SaladGame.Instance.GetResourceString("Dialog/TitleFreeCoins");
+                    itemName = SaladGame.Instance.GetResourceString("Shop/SubscribeCoins");
+                    priceText = SaladGame.Instance.GetResourceString("Dialog/TitleFreeCoins");
                     textureName = Assets.IconSubscribe;
-                    str2 = "50";
+                    amountText = AppConstants.Currency.Rewards.NewsletterRewardCoins.ToString();
                 } else if (button == ButtonIndexes.PurchasePouchOfGold) {
-                    str = SaladGame.Instance.GetResourceString("Shop/ItemPouchCoins");
+                    itemName = SaladGame.Instance.GetResourceString("Shop/ItemPouchCoins");
                     // These prices are fixed display text formatted with the current culture, so a
                     // comma may appear as the decimal mark; they are not read from the store.
-                    str3 = 0.99.ToString();
-                    str2 = 1000.ToString();
+                    priceText = AppConstants.Currency.IAPCoins.PurchasePouchCostRealMoney.ToString();
+                    amountText = AppConstants.Currency.IAPCoins.RecieveNumCoinsPouch.ToString();
                     textureName = Assets.IconBag;
                 } else if (button == ButtonIndexes.PurchaseBucketOfGold) {
-                    str = SaladGame.Instance.GetResourceString("Shop/ItemBucketCoins");
-                    str3 = 1.99.ToString();
-                    str2 = 2500.ToString();
+                    itemName = SaladGame.Instance.GetResourceString("Shop/ItemBucketCoins");
+                    priceText = AppConstants.Currency.IAPCoins.PurchaseBucketCostRealMoney.ToString();
+                    amountText = AppConstants.Currency.IAPCoins.RecieveNumCoinsBucket.ToString();
                     textureName = Assets.IconBucket;
                 } else if (button == ButtonIndexes.PurchaseChestOfGold) {
-                    str = SaladGame.Instance.GetResourceString("Shop/ItemChestCoins");
-                    str3 = 4.99.ToString();
-                    str2 = 7500.ToString();
+                    itemName = SaladGame.Instance.GetResourceString("Shop/ItemChestCoins");
+                    priceText = AppConstants.Currency.IAPCoins.PurchaseChestCostRealMoney.ToString();
+                    amountText = AppConstants.Currency.IAPCoins.RecieveNumCoinsChest.ToString();
                     textureName = Assets.IconChest;
                 } else if (button == ButtonIndexes.PurchaseWagonOfGold) {
-                    str = SaladGame.Instance.GetResourceString("Shop/ItemWagonCoins");
-                    str3 = 9.99.ToString();
-                    str2 = 15000.ToString();
+                    itemName = SaladGame.Instance.GetResourceString("Shop/ItemWagonCoins");
+                    priceText = AppConstants.Currency.IAPCoins.PurchaseWagonCostRealMoney.ToString();
+                    amountText = AppConstants.Currency.IAPCoins.RecieveNumCoinsWagon.ToString();
                     textureName = Assets.IconWagon;
                 }
 
                 // This chain is separate from the coin chain, but the indexes do not overlap, so
                 // at most one branch in either chain sets the texts.
-                if (button == ButtonIndexes.FacebookFoShuffles) {
-                    str = SaladGame.Instance.GetResourceString("Shop/FacebookShuffles");
-                    str3 = SaladGame.Instance.GetResourceString("Dialog/TitleFreeShuffles");
-                    str2 = 3.ToString();
+                if (button == ButtonIndexes.FacebookForShuffles) {
+                    itemName = SaladGame.Instance.GetResourceString("Shop/FacebookShuffles");
+                    priceText = SaladGame.Instance.GetResourceString("Dialog/TitleFreeShuffles");
+                    amountText = AppConstants.Currency.Rewards.FacebookRewardShuffles.ToString();
                     textureName = Assets.IconFacebook;
                 } else if (button == ButtonIndexes.VideoForShuffles) {
                     var timeToWatch = AppSettingsManager.AppSettings.GetTimeUntilVideoCanBeWatched(AppConstants.Video.VideoAdPlacements.PurchaseMenuShuffles);
                     if (timeToWatch.Ticks > 0) {
-                        str3 = timeToWatch.ToString(@"hh\:mm\:ss");
+                        priceText = timeToWatch.ToString(@"hh\:mm\:ss");
                     } else {
-                        str3 = SaladGame.Instance.GetResourceString("Dialog/TitleFreeShuffles");
+                        priceText = SaladGame.Instance.GetResourceString("Dialog/TitleFreeShuffles");
                     }
-                    str = SaladGame.Instance.GetResourceString("Shop/WatchVideoShuffles");
+                    itemName = SaladGame.Instance.GetResourceString("Shop/WatchVideoShuffles");
                     textureName = Assets.IconVideo;
-                    str2 = 3.ToString();
+                    amountText = AppConstants.Currency.Rewards.VideoRewardPurchaseMenuShuffles.ToString();
                 } else if (button == ButtonIndexes.SubscribeForShuffles) {
-                    str = SaladGame.Instance.GetResourceString("Shop/SubscribeShuffles");
-                    str3 = SaladGame.Instance.GetResourceString("Dialog/TitleFreeShuffles");
-                    str2 = 3.ToString();
+                    itemName = SaladGame.Instance.GetResourceString("Shop/SubscribeShuffles");
+                    priceText = SaladGame.Instance.GetResourceString("Dialog/TitleFreeShuffles");
+                    amountText = AppConstants.Currency.Rewards.NewsletterRewardShuffles.ToString();
                     textureName = Assets.IconSubscribe;
                 } else if (button == ButtonIndexes.PurchasePouchOfShuffle) {
-                    str = SaladGame.Instance.GetResourceString("Shop/ItemPouchShuffles");
-                    // For shuffle packs str3 is the coin cost and str2 is the number of shuffles,
+                    itemName = SaladGame.Instance.GetResourceString("Shop/ItemPouchShuffles");
+                    // For shuffle packs priceText is the coin cost and amountText is the number of shuffles,
                     // for example 100 coins for 5 shuffles.
-                    str3 = 100.ToString();
-                    str2 = 5.ToString();
+                    priceText = AppConstants.Currency.IAPShuffles.PurchasePouchCostCoins.ToString();
+                    amountText = AppConstants.Currency.IAPShuffles.RecieveNumShufflesPouch.ToString();
                     textureName = Assets.IconBagShuffles;
                     rectPrice = rectCount;
                     countInNormalRect = true;
                 } else if (button == ButtonIndexes.PurchaseBucketOfShuffle) {
-                    str = SaladGame.Instance.GetResourceString("Shop/ItemBucketShuffles");
-                    str3 = 200.ToString();
-                    str2 = 10.ToString();
+                    itemName = SaladGame.Instance.GetResourceString("Shop/ItemBucketShuffles");
+                    priceText = AppConstants.Currency.IAPShuffles.PurchaseBucketCoins.ToString();
+                    amountText = AppConstants.Currency.IAPShuffles.RecieveNumShufflesBucket.ToString();
                     textureName = Assets.IconBucketShuffles;
                     rectPrice = rectCount;
                     countInNormalRect = true;
                 } else if (button == ButtonIndexes.PurchaseChestOfShuffle) {
-                    str = SaladGame.Instance.GetResourceString("Shop/ItemChestShuffles");
-                    str3 = 400.ToString();
-                    str2 = 20.ToString();
+                    itemName = SaladGame.Instance.GetResourceString("Shop/ItemChestShuffles");
+                    priceText = AppConstants.Currency.IAPShuffles.PurchaseChestCostCoins.ToString();
+                    amountText = AppConstants.Currency.IAPShuffles.RecieveNumShufflesChest.ToString();
                     textureName = Assets.IconChestShuffles;
                     rectPrice = rectCount;
                     countInNormalRect = true;
                 } else if (button == ButtonIndexes.PurchaseWagonOfShuffle) {
-                    str = SaladGame.Instance.GetResourceString("Shop/ItemWagonShuffles");
-                    str3 = 1000.ToString();
-                    str2 = 50.ToString();
+                    itemName = SaladGame.Instance.GetResourceString("Shop/ItemWagonShuffles");
+                    priceText = AppConstants.Currency.IAPShuffles.PurchaseWagonCostCoins.ToString();
+                    amountText = AppConstants.Currency.IAPShuffles.RecieveNumShufflesWagon.ToString();
                     textureName = Assets.IconWagonShuffles;
                     rectPrice = rectCount;
                     countInNormalRect = true;
                 }
                 
 
-                var rectName = CalcRect(button, new Rectangle(30, 24, 146, 42));
+                var rectAmount = CalcRect(button, new Rectangle(30, 24, 146, 42));
                 var rectNW = CalcRect(button, new Rectangle(0, -10, 205, 36));
                 Vector2 pos = DrawMode.Buttons[button].Center;
                 batch.Draw("updated/buttonOrangeOutline", pos + new Vector2(0, 105), new Vector2(1.04f, 1f), color);
@@ -947,9 +947,9 @@ namespace Mahjong.Screens {
                     batch.Draw(Assets.IconCoin, pos + new Vector2(-63, 106), 0.85f, color);
                 }
                 
-                batch.DrawWrappedString(AssetHelper.GetBMFont("fonts/franklin_gothic_demi_cond_regular_49blue"), new WrappedTextCall(str, rectNW, FontMode.Center, VerticalAlign.Center, color));
-                batch.DrawWrappedString(AssetHelper.GetBMFont("fonts/franklin_gothic_demi_cond_regular49"), new WrappedTextCall(str2, rectName, FontMode.Center, VerticalAlign.Center, color));
-                batch.DrawWrappedString(AssetHelper.GetBMFont("fonts/franklin_gothic_demi_cond_regular49"), new WrappedTextCall(str3, rectPrice, countInNormalRect ? FontMode.LeftJustify : FontMode.Center, VerticalAlign.Center, color));
+                batch.DrawWrappedString(AssetHelper.GetBMFont("fonts/franklin_gothic_demi_cond_regular_49blue"), new WrappedTextCall(itemName, rectNW, FontMode.Center, VerticalAlign.Center, color));
+                batch.DrawWrappedString(AssetHelper.GetBMFont("fonts/franklin_gothic_demi_cond_regular49"), new WrappedTextCall(amountText, rectAmount, FontMode.Center, VerticalAlign.Center, color));
+                batch.DrawWrappedString(AssetHelper.GetBMFont("fonts/franklin_gothic_demi_cond_regular49"), new WrappedTextCall(priceText, rectPrice, countInNormalRect ? FontMode.LeftJustify : FontMode.Center, VerticalAlign.Center, color));
             }
         }
 

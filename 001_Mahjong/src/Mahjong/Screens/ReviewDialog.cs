@@ -27,7 +27,7 @@ namespace Mahjong.Screens
         /// Left at 0, so it means the close cross; anything other than OK_BUTTON only closes the
         /// dialog.
         /// </summary>
-        public int RESUME_BUTTON;
+        public int CLOSE_BUTTON;
         private DrawMode mainDraw = new DrawMode(1600, 960);
 
         private MainMenu MainMenu { get { return (MainMenu)game["mainMenu"]; } }
@@ -67,7 +67,7 @@ namespace Mahjong.Screens
 
         internal override void OnBackButton()
         {
-            ButtonSelected(RESUME_BUTTON);
+            ButtonSelected(CLOSE_BUTTON);
         }
 
         public override void ButtonSelected(int button)
@@ -95,7 +95,7 @@ namespace Mahjong.Screens
         {
             base.Draw(gameTime);
 
-            batch.Draw("updated/miscdialogs/ratedialog", new Vector2(DrawMode.BaseWidth / 2, 480), 1.62f);
+            batch.Draw(Assets.Dialog, new Vector2(DrawMode.BaseWidth / 2, 480), 1.62f);
 
             batch.DrawWrappedString 
 			(game.GetResourceString("Review"), 

@@ -161,8 +161,8 @@ namespace Mahjong.Screens
             base.Draw(gameTime);
 
             // Body
-            Texture2D bod = AssetHelper.GetTexture(Assets.DialogBackground);
-            batch.Draw(bod, new Vector2(805, 480), null, Color.White, 0, bod.GetOrigin(), new Vector2(1.25f, 1.07f), SpriteEffects.None, 0);
+            Texture2D bodyTexture = AssetHelper.GetTexture(Assets.DialogBackground);
+            batch.Draw(bodyTexture, new Vector2(805, 480), null, Color.White, 0, bodyTexture.GetOrigin(), new Vector2(1.25f, 1.07f), SpriteEffects.None, 0);
 
             // Refreshed every frame so the icon follows changes made anywhere, not only from this
             // button.

@@ -11,7 +11,7 @@ namespace Mahjong.Screens
 	/// </summary>
 	public class ThemeDialog : SaladGameComponent
 	{
-		public static ThemeManager.Theme SelectedThemeButton;
+		public static ThemeManager.Theme SelectedTheme;
 		public static int SelectedThemePrice;
 
 		const int CLOSE_BUTTON = 0;
@@ -74,7 +74,7 @@ namespace Mahjong.Screens
 				return;
 			}
 			settings.PlayerInfo.Coins -= SelectedThemePrice;
-			settings.UnlockTheme(SelectedThemeButton);
+			settings.UnlockTheme(SelectedTheme);
 			GameServicesHelper.Instance.SaveSettings();
 		}
 
@@ -101,7 +101,7 @@ namespace Mahjong.Screens
 			var theme = Themes[button - 1];
 			if (!AppSettingsManager.AppSettings.IsThemeUnlocked(theme))
 			{
-				SelectedThemeButton = theme;
+				SelectedTheme = theme;
 				SelectedThemePrice = GetPrice(theme);
 				purchaseConfirmScreen.ChildPopIn();
 				return;

@@ -26,12 +26,12 @@ namespace Mahjong.Screens
         /// <summary>
         /// The empty delegate passed to the base is replaced straight away by the caller's action.
         /// </summary>
-        public ThemePurchaseConfirmScreen(SaladGame game, Action OnYesClicked) : base(game, Mode.ModeThemePurchase, delegate()
+        public ThemePurchaseConfirmScreen(SaladGame game, Action yesAction) : base(game, Mode.ModeThemePurchase, delegate()
         {
             
         })
         {
-            onYesClicked = OnYesClicked;
+            onYesClicked = yesAction;
 
             // The money icon is drawn in Draw, so it is registered as an asset here.
             this.RegisterDemandAssets(new string[] { "updated/iap/tab_icon_money" });
@@ -68,11 +68,10 @@ namespace Mahjong.Screens
                 FontMode.Center, VerticalAlign.Center, Color.White, true,
                 AssetHelper.GetBMFont("fonts/franklin_gothic_demi_cond_regular_red-export"));
 
-            // The theme thumbnail path is built from the numeric value of the selected theme
-            // button.
-            string Tex = "gamemodel/themes/" + (int)ThemeDialog.SelectedThemeButton + "/themebutton";
+            // The theme thumbnail path is built from the numeric value of the selected theme.
+            string themeButtonTexture = "gamemodel/themes/" + (int)ThemeDialog.SelectedTheme + "/themebutton";
 
-            batch.Draw(Tex, new Vector2(1050, 450), 0.92f, Color.White);
+            batch.Draw(themeButtonTexture, new Vector2(1050, 450), 0.92f, Color.White);
             batch.Draw("updated/iap/tab_icon_money", new Vector2(725, 455), 1.3f, Color.White);
 
             // Concatenating with an empty string turns the price into text; the text is

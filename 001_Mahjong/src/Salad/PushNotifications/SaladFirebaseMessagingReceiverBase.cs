@@ -80,11 +80,11 @@ namespace Salad.PushNotifications
 		
 		public static void Initialize(Android.App.Activity activity, Android.Content.Intent intent)
 		{
-			bool playServicesAvailbleYet = IsPlayServicesAvailbleYet(); // reshow dialog message if needed
+			bool playServicesAvailableYet = IsPlayServicesAvailableYet(); // reshow dialog message if needed
 
 			try
 			{
-				if(playServicesAvailbleYet)
+				if(playServicesAvailableYet)
 				{
 					CheckIfGameWasStartedByPushNotification(intent);
 				}
@@ -123,11 +123,11 @@ namespace Salad.PushNotifications
 				Log.Verbose(Wombat.WombatLib.GetLogTagPushNotifications(), "Cross promo?: " + isPromoUpdateStr);
 
 				// cross promo found
-				string reCounter = GetStringSafeFromIntent(intent, "lorvivioPromoId");
+				string promotionId = GetStringSafeFromIntent(intent, "lorvivioPromoId");
 					
-				if(reCounter != null && reCounter.Length > 0)
+				if(promotionId != null && promotionId.Length > 0)
 				{
-					Wombat.WombatLib.OnPushClickAction_AndroidService(Microsoft.Xna.Framework.Game.Activity, reCounter);
+					Wombat.WombatLib.OnPushClickAction_AndroidService(Microsoft.Xna.Framework.Game.Activity, promotionId);
 				}
 				else
 				{
@@ -163,7 +163,7 @@ namespace Salad.PushNotifications
 		
 		
 
-		static bool IsPlayServicesAvailbleYet()
+		static bool IsPlayServicesAvailableYet()
 		{
 			Android.Gms.Common.GoogleApiAvailability googleApi = Android.Gms.Common.GoogleApiAvailability.Instance;
 			int resultEnum = googleApi.IsGooglePlayServicesAvailable(Android.App.Application.Context);

@@ -18,7 +18,7 @@ namespace Mahjong.Common.IAP
 		}
 
 		/// <summary>The pack's name in analytics events.</summary>
-		public string GeTelemetrytEnglishIdentifier() => englishIdentifier;
+		public string GetEnglishIdentifier() => englishIdentifier;
 
 		public override void OnPurchased()
 		{
