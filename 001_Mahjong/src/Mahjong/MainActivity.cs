@@ -225,12 +225,11 @@ namespace Mahjong
 		public static void InitAdProvider_IronSource(string IronSourceAppId, string IronSource_Ad_MainMenuGift, string IronSource_Ad_PurchaseMenuCoins, string IronSource_Ad_PurchaseMenuShuffles, string IronSource_Ad_GameOverReshuffle)
 		{
 			var instance = Current.InitIronSourceClient(IronSourceAppId);
-			// Zones 0 to 3 match the four placements by argument order; the Vungle method fills
-			// the same zones.
-			AdManager.Instance.RegisterVideoAdProvider(0, instance.CreateVideoAdProvider(IronSource_Ad_MainMenuGift));
-			AdManager.Instance.RegisterVideoAdProvider(1, instance.CreateVideoAdProvider(IronSource_Ad_PurchaseMenuCoins));
-			AdManager.Instance.RegisterVideoAdProvider(2, instance.CreateVideoAdProvider(IronSource_Ad_PurchaseMenuShuffles));
-			AdManager.Instance.RegisterVideoAdProvider(3, instance.CreateVideoAdProvider(IronSource_Ad_GameOverReshuffle));
+			// The Vungle method fills the same zones.
+			AdManager.Instance.RegisterVideoAdProvider((int)AppConstants.Video.VideoAdPlacements.MainMenuGift, instance.CreateVideoAdProvider(IronSource_Ad_MainMenuGift));
+			AdManager.Instance.RegisterVideoAdProvider((int)AppConstants.Video.VideoAdPlacements.PurchaseMenuCoins, instance.CreateVideoAdProvider(IronSource_Ad_PurchaseMenuCoins));
+			AdManager.Instance.RegisterVideoAdProvider((int)AppConstants.Video.VideoAdPlacements.PurchaseMenuShuffles, instance.CreateVideoAdProvider(IronSource_Ad_PurchaseMenuShuffles));
+			AdManager.Instance.RegisterVideoAdProvider((int)AppConstants.Video.VideoAdPlacements.GameOverReshuffle, instance.CreateVideoAdProvider(IronSource_Ad_GameOverReshuffle));
 
 			RegisterLifecycleListenerPublic(instance);
 		}
@@ -240,44 +239,43 @@ namespace Mahjong
 		public static void InitAdProvider_Vungle(string VungleId, string Vungle_Ad_MainMenuGift, string Vungle_Ad_PurchaseMenuCoins, string Vungle_Ad_PurchaseMenuShuffles, string Vungle_Ad_GameOverReshuffle)
 		{
 			var instance = new Salad.Advertising.Vungle.VungleClient(Current, VungleId);
-			AdManager.Instance.RegisterVideoAdProvider(0, instance.CreateVideoAdProvider(Vungle_Ad_MainMenuGift));
-			AdManager.Instance.RegisterVideoAdProvider(1, instance.CreateVideoAdProvider(Vungle_Ad_PurchaseMenuCoins));
-			AdManager.Instance.RegisterVideoAdProvider(2, instance.CreateVideoAdProvider(Vungle_Ad_PurchaseMenuShuffles));
-			AdManager.Instance.RegisterVideoAdProvider(3, instance.CreateVideoAdProvider(Vungle_Ad_GameOverReshuffle));
+			AdManager.Instance.RegisterVideoAdProvider((int)AppConstants.Video.VideoAdPlacements.MainMenuGift, instance.CreateVideoAdProvider(Vungle_Ad_MainMenuGift));
+			AdManager.Instance.RegisterVideoAdProvider((int)AppConstants.Video.VideoAdPlacements.PurchaseMenuCoins, instance.CreateVideoAdProvider(Vungle_Ad_PurchaseMenuCoins));
+			AdManager.Instance.RegisterVideoAdProvider((int)AppConstants.Video.VideoAdPlacements.PurchaseMenuShuffles, instance.CreateVideoAdProvider(Vungle_Ad_PurchaseMenuShuffles));
+			AdManager.Instance.RegisterVideoAdProvider((int)AppConstants.Video.VideoAdPlacements.GameOverReshuffle, instance.CreateVideoAdProvider(Vungle_Ad_GameOverReshuffle));
 		}
 
 		public static void InitAdProvider_Interstitials(string ironSourceKey, string ironSourceId, string leadboltKey, string appLovinId)
 		{
-			var instance = AdManager.Instance;
-			// Every present network registers an interstitial in the same zone 0; a null key
+			var adManager = AdManager.Instance;
+			// Every present network registers an interstitial in the same zone; a null key
 			// leaves that network out.
-			int zone = 0;
+			int zone = AppConstants.Interstitial.GameOver;
 			if (ironSourceKey != null)
 			{
 				var ironsource = Current.InitIronSourceClient(ironSourceKey);
 				RegisterLifecycleListenerPublic(ironsource);
-				instance.RegisterInterstitialAdProvider(zone, ironsource.CreateInterstitialAdProvider(ironSourceId));
+				adManager.RegisterInterstitialAdProvider(zone, ironsource.CreateInterstitialAdProvider(ironSourceId));
 			}
 
 			if (leadboltKey != null)
 			{
 				var leadbolt = new Salad.Advertising.Leadbolt.LeadboltClient(Current, leadboltKey);
-				instance.RegisterInterstitialAdProvider(zone, leadbolt.CreateInterstitialAdProvider());
+				adManager.RegisterInterstitialAdProvider(zone, leadbolt.CreateInterstitialAdProvider());
 			}
 			 
 			if (appLovinId != null)
 			{
 				bool testMode = false;
 				var appLovin = new Salad.Advertising.AppLovin.AppLovinClient(Current, testMode);
-				instance.RegisterInterstitialAdProvider(zone, appLovin.CreateInterstitialAdProvider(appLovinId));
+				adManager.RegisterInterstitialAdProvider(zone, appLovin.CreateInterstitialAdProvider(appLovinId));
 			}
         }
 
         public static void FinishAdProviderInitialization()
         {
-            var instance = AdManager.Instance;
             // Call this only after all providers and zones have been registered.
-            instance.InitializeAdProvidersAfterRegisteringAdZones();
+            AdManager.Instance.InitializeAdProvidersAfterRegisteringAdZones();
         }
 
         public static void InitBilling(string appKey, string IAPGplayIDCoinsBucket, string IAPGplayIDCoinsWagon, string IAPGplayIDCoinsChest, string IAPGplayIDCoinsPouch, string IAPRemoveAds)
@@ -326,7 +324,7 @@ namespace Mahjong
         {
             adsRemoved = true;
 
-            var prefs = GetSharedPreferences(PrefName, 0);
+            var prefs = GetSharedPreferences(PrefName, Android.Content.FileCreationMode.Private);
             var editor = prefs.Edit();
             editor.PutBoolean(PrefKey, true);
             // Commit writes synchronously, so the flag is on disk before the call returns.
@@ -337,7 +335,7 @@ namespace Mahjong
         {
             if (adsRemoved == null)
             {
-                var prefs = GetSharedPreferences(PrefName, 0);
+                var prefs = GetSharedPreferences(PrefName, Android.Content.FileCreationMode.Private);
                 // A missing key reads as false, so ads show until a purchase sets the flag.
                 adsRemoved = prefs.GetBoolean(PrefKey, false);
             }

@@ -41,10 +41,10 @@ namespace Salad {
                 /// calls close together may get the same seed and the same value.
                 /// </summary>
                 public static int GetRandomDailyRewardCoins() {
-                    int[] vals = new int[] { 5, LevelCompleteRewardCoins, 15, 20 };
+                    int[] vals = new int[] { 5, 10, 15, 20 };
                     Random rnd = new Random();
                     // Next() is never negative, so the modulo always gives an index from 0 to 3.
-                    // For example, 13 % 4 = 1 picks LevelCompleteRewardCoins, which is 10.
+                    // For example, 13 % 4 = 1 picks 10.
                     return vals[rnd.Next() % vals.Length];
                 }
 

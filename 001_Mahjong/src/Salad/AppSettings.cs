@@ -59,7 +59,7 @@ namespace Salad
         /// <summary>
         /// Shared default array. It is only ever replaced, never written to element by element.
         /// </summary>
-        private static int[] DEFAULT_UNLOCKED_TILES = new int[] { 2, 1 };
+        private static int[] DEFAULT_UNLOCKED_TILES = new int[] { (int)ThemeManager.Theme.Modern, (int)ThemeManager.Theme.Traditional };
 
         [DataMember]
         private int[] UnlockedTiles = DEFAULT_UNLOCKED_TILES;
@@ -257,9 +257,8 @@ namespace Salad
 
             // Day-of-year season bands: 60..151 is spring, 152..243 summer, 244..334 autumn, and
             // everything else (1..59 and 335..366) falls through to winter, so early January and
-            // December share the winter pack. The lower bound reuses DAILY_PUZZLE_OTHER_COUNT,
-            // whose value is 60.
-            if (day >= DAILY_PUZZLE_OTHER_COUNT && day <= 151)
+            // December share the winter pack.
+            if (day >= 60 && day <= 151)
             {
                 type = LevelDifficulty.DailySpring;
             }
@@ -532,10 +531,10 @@ namespace Salad
                 if (LastVideoTime.ContainsKey(placement))
                 {
                     DateTime lastTimeVideoWasPlayed = LastVideoTime[placement];
-                    var timeSinceLastVideoInterval = DateTime.Now - lastTimeVideoWasPlayed;
+                    var elapsedSinceLastPlayback = DateTime.Now - lastTimeVideoWasPlayed;
                     
                     // Timer-only check: a placement with no record may always play.
-                    if(!(timeSinceLastVideoInterval >= AppConstants.Video.VideoInterval))
+                    if(!(elapsedSinceLastPlayback >= AppConstants.Video.VideoInterval))
                     {
                         return false;
                     }

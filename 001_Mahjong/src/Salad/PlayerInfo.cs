@@ -9,14 +9,14 @@ namespace Salad
     public class PlayerInfo
     {
         /// <summary>
-        /// 750 is the starting balance for a new player. A deserialized object keeps the saved
+        /// InitialCoins is the starting balance for a new player. A deserialized object keeps the saved
         /// value instead, since DataContract skips field initializers.
         /// </summary>
         [DataMember]
-        private int coins = 750;
+        private int coins = AppConstants.Currency.InitialCoins;
 
         [DataMember]
-        private int shuffles = 3;
+        private int shuffles = AppConstants.Currency.InitialShuffles;
 
         public delegate void HandlerCoinsChanged(int newCoins, int oldCoins);
         public event HandlerCoinsChanged OnCoinsChanged;

@@ -63,8 +63,8 @@ namespace WombatUIHelpers
 
 
                 SaladGame.Instance.GetResourceString("Crosspromo/Homepage"),
-                new Color(255, 255, 255), -11, //color of homepage text and size of visited/unvisited text
-                Color.White, SaladGame.Instance.GetResourceString("Crosspromo/Loading"), new Color(255, 255, 255), 25) //visited / non visited colors and text
+                Color.White, -11, //color of homepage text and size of visited/unvisited text
+                Color.White, SaladGame.Instance.GetResourceString("Crosspromo/Loading"), Color.White, 25) //visited / non visited colors and text
         {
             // Lets the back key close the dialog through the base's back-button handling.
             keyboardButtonsEnabled = true; //enabled back button closing of dialog
@@ -94,8 +94,8 @@ namespace WombatUIHelpers
                 // The panel is centred horizontally on the dialog and as wide as the current image
                 // width. Example in landscape: centre X 480 and width 960 give a left edge of 0;
                 // the top sits 250 above centre and the height is 612 (400 and 852 in portrait).
-                var whiteBackgroundForFontsAndButtons = new Rectangle((int)(origin.X - _crossPromoImageWidthInPixels / 2), (int)(origin.Y + (_imageMode == ImageMode.Landscape ? -250f : -400f)), (int)_crossPromoImageWidthInPixels, (int)(_imageMode == ImageMode.Landscape ? 612f : 852f));
-                game.Util.DrawRectangle(batch, whiteBackgroundForFontsAndButtons, new Color(109, 129, 150));
+                var fallbackPanel = new Rectangle((int)(origin.X - _crossPromoImageWidthInPixels / 2), (int)(origin.Y + (_imageMode == ImageMode.Landscape ? -250f : -400f)), (int)_crossPromoImageWidthInPixels, _imageMode == ImageMode.Landscape ? 612 : 852);
+                game.Util.DrawRectangle(batch, fallbackPanel, new Color(109, 129, 150));
             }
         }
 
@@ -125,7 +125,7 @@ namespace WombatUIHelpers
             if (areAdImagesShown)
             {
                 // Dots are only meaningful when there are images to page through.
-                DrawSeletionDots();
+                DrawSelectionDots();
             }
 
             //heading
@@ -147,7 +147,7 @@ namespace WombatUIHelpers
         /// <summary>
         /// Draws one dot per promo item in a centred row, with the current item highlighted.
         /// </summary>
-        private void DrawSeletionDots()
+        private void DrawSelectionDots()
         {
             var selectionStatus = GetSelectionState();
             // With zero items nothing is drawn, which also keeps numItems - 1 from going negative
@@ -164,7 +164,7 @@ namespace WombatUIHelpers
                 var offset = itemWidth + spacingBetweenItems;
                 for (var i = 0; i < numItems; i++)
                 {
-                    var tex = (string)null;
+                    string tex;
                     if (selectionStatus.currentSelectedIndex == i)
                         tex = CommonAssets.DotSelected;
                     else

@@ -52,9 +52,9 @@ namespace Mahjong.Screens
 
             InitializeDrawMode(mainDraw,
                 new GameButton(new Vector2(1202, 182), "updated/close_cross", null, null, null, false, "sounds/button", 0.85f),
-                new GameButton(new Vector2((float)DrawMode.BaseWidth / 2f - 225f, 470), "updated/daily/box", null, "fonts/franklin_gothic_demi_cond_regular49", Color.White, false, "sounds/button", 1.2f,  ButtonIndexes.BOX_A, new Rectangle(0, 15, 251, 42)),
-                new GameButton(new Vector2((float)DrawMode.BaseWidth / 2f + 235f, 470), "updated/daily/box", null, "fonts/franklin_gothic_demi_cond_regular49", Color.White, false, "sounds/button", 1.2f, ButtonIndexes.BOX_B, new Rectangle(0, 15, 251, 42)),
-                new GameButton(new Vector2((float)DrawMode.BaseWidth / 2f - 15f, 645), "updated/daily/box", null, "fonts/franklin_gothic_demi_cond_regular49", Color.White, false, "sounds/button", 1.2f, ButtonIndexes.BOX_C, new Rectangle(0, 15, 251, 42)));
+                new GameButton(new Vector2(DrawMode.BaseWidth / 2f - 225f, 470), Assets.BoxButton, null, "fonts/franklin_gothic_demi_cond_regular49", Color.White, false, "sounds/button", 1.2f,  ButtonIndexes.BOX_A, new Rectangle(0, 15, 251, 42)),
+                new GameButton(new Vector2(DrawMode.BaseWidth / 2f + 235f, 470), Assets.BoxButton, null, "fonts/franklin_gothic_demi_cond_regular49", Color.White, false, "sounds/button", 1.2f, ButtonIndexes.BOX_B, new Rectangle(0, 15, 251, 42)),
+                new GameButton(new Vector2(DrawMode.BaseWidth / 2f - 15f, 645), Assets.BoxButton, null, "fonts/franklin_gothic_demi_cond_regular49", Color.White, false, "sounds/button", 1.2f, ButtonIndexes.BOX_C, new Rectangle(0, 15, 251, 42)));
         }
 
         protected override void OnVisibleChanged(object sender, EventArgs args)

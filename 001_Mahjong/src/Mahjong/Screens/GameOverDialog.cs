@@ -38,17 +38,16 @@ namespace Mahjong.Screens
     {
       base.Initialize();
 
-	        DrawMode d = mainDraw;
-	        GameButton[] e = new GameButton[3];
+	        GameButton[] buttons = new GameButton[3];
 	        CLOSE_BUTTON = 0;
-	        e[0] = new GameButton(new Vector2(1051, 209), "updated/close_cross", null, null, color: null, playSound: "sounds/back", scale: 0.8f);
+	        buttons[0] = new GameButton(new Vector2(1051, 209), "updated/close_cross", null, null, color: null, playSound: "sounds/back", scale: 0.8f);
 	        MAIN_MENU_BUTTON = 1;
 	        // The label box is relative to the button and scaled by 1.8. The negative offset lets
 	        // the text area extend past the sprite's top-left.
-	        e[1] = new GameButton(new Vector2(805, 380), "updated/buttonGreen", game.GetResourceString("PauseDialog/MainMenu"), "fonts/franklin_gothic_demi_cond_regular49", Color.White, false, "sounds/button", 1.8f, -1, new Rectangle?(new Rectangle(-52, -17, 316, 105)));
+	        buttons[1] = new GameButton(new Vector2(805, 380), "updated/buttonGreen", game.GetResourceString("PauseDialog/MainMenu"), "fonts/franklin_gothic_demi_cond_regular49", Color.White, false, "sounds/button", 1.8f, -1, new Rectangle(-52, -17, 316, 105));
 	        RESTART_BUTTON = 2;
-	        e[2] = new GameButton(new Vector2(805, 620), "updated/buttonOrange", game.GetResourceString("PauseDialog/Replay"), "fonts/franklin_gothic_demi_cond_regular49", Color.White, false, "sounds/button", 1.8f, -1, new Rectangle?(new Rectangle(-52, -17, 316, 105)));
-	        this.InitializeDrawMode(d, e);
+	        buttons[2] = new GameButton(new Vector2(805, 620), "updated/buttonOrange", game.GetResourceString("PauseDialog/Replay"), "fonts/franklin_gothic_demi_cond_regular49", Color.White, false, "sounds/button", 1.8f, -1, new Rectangle(-52, -17, 316, 105));
+	        this.InitializeDrawMode(mainDraw, buttons);
 	        // Assets are registered for on-demand loading together with this dialog.
 	        this.RegisterDemandAssets(new string[]
 	        {
@@ -99,7 +98,7 @@ namespace Mahjong.Screens
     {
       base.Draw(gameTime);
 
-      Texture2D texture = AssetHelper.GetTexture("updated/miscdialogs/dialog_gameover");
+      Texture2D texture = AssetHelper.GetTexture(Assets.Dialog);
       // The texture is drawn around its origin at a non-uniform scale of 0.9 by 0.85, which
       // squashes it slightly in height.
       batch.Draw(texture,  new Vector2(805, 480), null, Color.White, 0, texture.GetOrigin(), new Vector2(0.9f, 0.85f), SpriteEffects.None, 0);

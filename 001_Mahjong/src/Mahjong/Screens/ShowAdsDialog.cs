@@ -462,8 +462,7 @@ namespace Mahjong.Screens
             {
                 case Mode.ModeMainMenuGift:
                     // add 50 coins
-                    const int NUM_COINS_TO_GIVE = 50;
-                    DelayedPrize.CreateAndRegisterAwardCoins (NUM_COINS_TO_GIVE, DateTime.Now);
+                    DelayedPrize.CreateAndRegisterAwardCoins (AppConstants.Currency.Rewards.VideoRewardMainMenuGiftCoins, DateTime.Now);
                     break;
 
                 case Mode.ModePurchaseScreenCoins:
@@ -476,12 +475,12 @@ namespace Mahjong.Screens
 
                 case Mode.ModeGameOverPromptToWatchVideoToGetShuffles:
 					// Same 3 shuffles as the next case, registered with the game-over trigger.
-					DelayedPrize.CreateAndRegisterAwardShufflesWithGameOverTrigger(3, DateTime.Now);
+					DelayedPrize.CreateAndRegisterAwardShufflesWithGameOverTrigger(AppConstants.Currency.Rewards.VideoRewardGameoverShuffles, DateTime.Now);
                     break;
 
                 case Mode.ModeGameWinDialogShuffles:
                 case Mode.ModeGameScreenGetShufflesIfClickOnReshuffleButton:
-					DelayedPrize.CreateAndRegisterAwardShuffles(3, DateTime.Now);
+					DelayedPrize.CreateAndRegisterAwardShuffles(AppConstants.Currency.Rewards.VideoRewardGameoverShuffles, DateTime.Now);
                     break;
             }
 		}
