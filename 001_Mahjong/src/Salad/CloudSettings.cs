@@ -121,7 +121,7 @@ namespace Salad
 
                     // No binder is set here. Type names written with TypeNameHandling.All must
                     // still pass the binder when read back.
-                    var str = Newtonsoft.Json.JsonConvert.SerializeObject(
+                    return Newtonsoft.Json.JsonConvert.SerializeObject(
                         modelToSerialize,
                         new Newtonsoft.Json.JsonSerializerSettings()
                         {
@@ -129,8 +129,6 @@ namespace Salad
                             ObjectCreationHandling = ObjectCreationHandling.Replace
                         }
                     );
-
-                    return str;
                 }
                 catch
                 {

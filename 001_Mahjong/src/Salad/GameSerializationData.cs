@@ -105,7 +105,7 @@ namespace Salad
                 modelToSerialize.SaladSettings = AppSettingsManager.SaladSettings;
                 modelToSerialize.AppSettings = AppSettingsManager.AppSettings;
 
-                var str = Newtonsoft.Json.JsonConvert.SerializeObject(
+                return Newtonsoft.Json.JsonConvert.SerializeObject(
                     modelToSerialize,
                     new Newtonsoft.Json.JsonSerializerSettings()
                     {
@@ -113,8 +113,6 @@ namespace Salad
                         ObjectCreationHandling = Newtonsoft.Json.ObjectCreationHandling.Replace
                     }
                 );
-
-                return str;
             }
             catch (Exception)
             {

@@ -117,7 +117,7 @@ namespace Mahjong.Screens
             var shufflesButtonCenter = DrawMode.Buttons[ButtonIndexes.Shuffles].Center;
 
             // coins text
-            batch.DrawWrappedString(AppSettingsManager.AppSettings.PlayerInfo.Coins.ToString(), new Rectangle((int)((coinsButtonCenter.X - textX) * _scale), (int)((coinsButtonCenter.Y + textY) * _scale + 0), (int)(136 * _scale), (int)(55 * _scale)), FontMode.Center, VerticalAlign.Center, Color.White, false, new BMFont[] { AssetHelper.GetBMFont(ThisAssets.Font) });
+            batch.DrawWrappedString(AppSettingsManager.AppSettings.PlayerInfo.Coins.ToString(), new Rectangle((int)((coinsButtonCenter.X - textX) * _scale), (int)((coinsButtonCenter.Y + textY) * _scale), (int)(136 * _scale), (int)(55 * _scale)), FontMode.Center, VerticalAlign.Center, Color.White, false, new BMFont[] { AssetHelper.GetBMFont(ThisAssets.Font) });
 
             // shuffles text
             batch.DrawWrappedString(AppSettingsManager.AppSettings.PlayerInfo.Shuffles.ToString(), new Rectangle((int)((shufflesButtonCenter.X - textX) * _scale), (int)((shufflesButtonCenter.Y + textY) * _scale), (int)(136 * _scale), (int)(55 * _scale)), FontMode.Center, VerticalAlign.Center, Color.White, false, new BMFont[] { AssetHelper.GetBMFont(ThisAssets.Font) });

@@ -216,7 +216,6 @@ namespace Mahjong.Screens
         {
             base.Initialize();
 
-            Salad.DrawMode draw = this.mainDraw;
             // Array slots must match ButtonIndexes, because ButtonSelected and GetButtonState look
             // buttons up by those values.
             GameButton[] buttons = new GameButton[4];
@@ -225,7 +224,7 @@ namespace Mahjong.Screens
             buttons[ButtonIndexes.RESTART_BUTTON] = new GameButton(new Vector2(530, 690f), "updated/buttonOrange", game.GetResourceString("PauseDialog/Replay"), "fonts/franklin_gothic_demi_cond_regular49", Color.White, false, "sounds/button", 1.4f, 1, new Rectangle(-20, 0, 252, 70));
             buttons[ButtonIndexes.GET_SHUFFLES_BUTTON] = new GameButton(new Vector2(800f, 800f), "updated/buttonGreen2", game.GetResourceString("GameWinDialog/GetMoreFree"), "fonts/franklin_gothic_demi_cond_regular49", Microsoft.Xna.Framework.Color.White, false, "sounds/button", 1.5f, 2, new Rectangle(17, -5, 226, 55));
 
-            this.InitializeDrawMode(draw, buttons);
+            this.InitializeDrawMode(this.mainDraw, buttons);
 
             purchaseDialog = new PurchaseScreen(game);
             RegisterChild(purchaseDialog);

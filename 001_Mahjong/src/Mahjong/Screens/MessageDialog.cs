@@ -47,8 +47,7 @@ namespace Mahjong.Screens
             // picked up.
             string ok = this.game.GetResourceString("OK");
 
-            Salad.DrawMode modeForGameButton = mainDraw;
-            InitializeDrawMode(modeForGameButton,
+            InitializeDrawMode(mainDraw,
                 new GameButton(new Vector2(1195, 204), "updated/close_cross", null, null, null, false, "sounds/button", 0.85f),
                 new GameButton(new Vector2(mainDraw.BaseWidth / 2, 680), "updated/buttonGreen", ok, "fonts/franklin_gothic_demi_cond_regular49", Color.White, false, "sounds/button", 1.3f, 1, new Rectangle(6, 5, 210, 60))
                 );
@@ -97,10 +96,10 @@ namespace Mahjong.Screens
             // content.
             base.Draw(gameTime);
 
-            Texture2D bod = AssetHelper.GetTexture(Assets.DialogBackground);
+            Texture2D bodyTexture = AssetHelper.GetTexture(Assets.DialogBackground);
             // Centred horizontally at BaseWidth/2 = 800 and scaled unevenly (1.4 wide, 0.9 tall)
             // to fit the panel.
-            batch.Draw(bod, new Vector2(DrawMode.BaseWidth / 2, 490), null, Color.White, 0, bod.GetOrigin(), new Vector2(1.4f, 0.9f), SpriteEffects.None, 0);
+            batch.Draw(bodyTexture, new Vector2(DrawMode.BaseWidth / 2, 490), null, Color.White, 0, bodyTexture.GetOrigin(), new Vector2(1.4f, 0.9f), SpriteEffects.None, 0);
 
             // Text box spans x 390 to 1210, giving an 820-wide area centred on 800.
             batch.DrawWrappedString(Message, new Rectangle(390, 330, 820, 240), 

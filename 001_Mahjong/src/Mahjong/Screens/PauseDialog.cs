@@ -27,14 +27,13 @@ namespace Mahjong.Screens
         {
             base.Initialize();
 
-            Salad.DrawMode draw = this.mainDraw;
             GameButton[] buttons = new GameButton[4];
             // Slot 0 is the close cross, the same slot as RESUME_BUTTON, so closing resumes.
             buttons[0] = new GameButton(new Vector2(1050, 148), "updated/close_cross", null, null, null, false, "sounds/button", 0.8f, -1);
             buttons[MAIN_MENU_BUTTON] = new GameButton(new Vector2(805, 315), "updated/buttonGreen", game.GetResourceString("PauseDialog/MainMenu"), "fonts/franklin_gothic_demi_cond_regular49", Color.White, false, "sounds/button", 1.8f, -1, new Rectangle(-52, -17, 316, 105));
             buttons[RESTART_BUTTON] = new GameButton(new Vector2(805, 500), "updated/buttonOrange", game.GetResourceString("PauseDialog/Replay"), "fonts/franklin_gothic_demi_cond_regular49", Color.White, false, "sounds/button", 1.8f, -1, new Rectangle(-52, -17, 316, 105));
             buttons[KEEP_PLAYING] = new GameButton(new Vector2(805, 685), "updated/buttonBlue2", game.GetResourceString("GameOverDialog/KeepPlaying"), "fonts/franklin_gothic_demi_cond_regular49", Color.White, false, "sounds/button", 1.8f, -1, new Rectangle(-52, -17, 316, 105));
-            this.InitializeDrawMode(draw, buttons);
+            this.InitializeDrawMode(this.mainDraw, buttons);
 
             RegisterDemandAssets(new String[] { "language/resume", "pause/dialog", "language/replay" });
         }

@@ -154,7 +154,7 @@ namespace Mahjong.Utils
             Random rand = new Random();
             while (n > 1)
             {
-                int index = (int)(rand.Next(0, n) % n);
+                int index = rand.Next(0, n) % n;
                 n--;
                 T temp = list[index];
                 list[index] = list[n];
@@ -165,7 +165,7 @@ namespace Mahjong.Utils
         /// <summary>
         /// Only the size is scaled; the top-left corner stays where it was.
         /// </summary>
-        public static Rectangle ScaleRectange(this Rectangle rect, Vector2 scale)
+        public static Rectangle ScaleRectangle(this Rectangle rect, Vector2 scale)
             => new Rectangle(rect.X, rect.Y, (int)(rect.Width * scale.X), (int)(rect.Height * scale.Y));
 
         /// <summary>
